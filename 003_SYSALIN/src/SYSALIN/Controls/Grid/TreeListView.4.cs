@@ -1,0 +1,364 @@
+/*
+ * Exposes the grid's public events and the virtual methods that raise them. Each event's add and
+ * remove accessors store handlers in a private delegate field, and the matching On method reads
+ * that same field. Each On method copies the field into a local before the null check, so a
+ * handler removed between the check and the call cannot cause a null invocation.
+ * OnAfterCellValueChange first writes the new value back into the bound list item through the
+ * currency manager and only then notifies handlers. OnRowDetailsPaint works out where a row's
+ * details strip and details area lie, then lets subscribers draw the area.
+ */
+using SYSALIN.Controls.Grid.Data;
+using SYSALIN.Controls.Grid.Events;
+using SYSALIN.Controls.Grid.Render;
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Runtime.CompilerServices;
+using System.Windows.Forms;
+
+namespace SYSALIN.Controls.Grid
+{
+    public partial class TreeListView : Control, IRenderSupport
+    {
+        /// <summary>
+        /// Handlers subscribed here are kept in cv, which OnAfterRowDisplay reads; the other events
+        /// below follow the same pairing between accessor field and On method.
+        /// </summary>
+        [Description("Event is raised after a row is displayed")]
+        public event AfterRowDisplayEventHandler AfterRowDisplay
+        {
+            add { this.cv += value; }
+            remove { this.cv -= value; }
+        }
+
+        [Description("Event is raised before a row is displayed")]
+        public event BeforeRowDisplayEventHandler BeforeRowDisplay
+        {
+            add { this.ct += value; }
+            remove { this.ct -= value; }
+        }
+
+        [Description("Event is raised before a row is added")]
+        public event BeforeRowAddEventHandler BeforeRowAdd
+        {
+            add { this.cz += value; }
+            remove { this.cz -= value; }
+        }
+
+        [Description("Event is raised before a row is expanded")]
+        public event BeforeRowExpandEventHandler BeforeRowExpand
+        {
+            add { this.cw += value; }
+            remove { this.cw -= value; }
+        }
+
+        [Description("Event is raised before a row is removed")]
+        public event BeforeRowRemoveEventHandler BeforeRowRemove
+        {
+            add { this.da += value; }
+            remove { this.da -= value; }
+        }
+
+        [Description("Event is raised after a cell-value has changed")]
+        public event AfterCellValueChangeEventHandler AfterCellValueChange
+        {
+            add { this.dc += value; }
+            remove { this.dc -= value; }
+        }
+
+        [Description("Event is raised before a cell-value is changed")]
+        public event BeforeCellValueChangeEventHandler BeforeCellValueChange
+        {
+            add { this.db += value; }
+            remove { this.db -= value; }
+        }
+
+        [Description("Event is raised when the editor is initialized")]
+        public event EditorInitializedEventHandler EditorInitialized
+        {
+            add { this.dd += value; }
+            remove { this.dd -= value; }
+        }
+
+        [Description("KeyDown is raised from editor")]
+        public event KeyEventHandler EditorKeyDown
+        {
+            add { this.df += value; }
+            remove { this.df -= value; }
+        }
+
+        [Description("KeyUp is raised from editor")]
+        public event KeyEventHandler EditorKeyUp
+        {
+            add { this.dg += value; }
+            remove { this.dg -= value; }
+        }
+
+        [Description("Event is raised before the selection changes")]
+        public event BeforeSelectionChangeEventHandler BeforeSelectionChange
+        {
+            add { this.dh += value; }
+            remove { this.dh -= value; }
+        }
+
+        [Description("Event is raised before the selection has changed")]
+        public event AfterSelectionChangeEventHandler AfterSelectionChange
+        {
+            add { this.di += value; }
+            remove { this.di -= value; }
+        }
+
+        [Description("Event is raised when an element is doubleclicked")]
+        public event DoubleClickEventHandler DoubleClickElement
+        {
+            add { this.dj += value; }
+            remove { this.dj -= value; }
+        }
+
+        [Description("Event is raised when row-details are painted")]
+        public event RowDetailsPaintEventHandler RowDetailsPaint
+        {
+            add { this.cu += value; }
+            remove { this.cu -= value; }
+        }
+
+        public event ClickEventHandler ClickElement
+        {
+            add { this.dk += value; }
+            remove { this.dk -= value; }
+        }
+
+        /// <summary>
+        /// Handlers are raised even when DataSource is null or the write-back fails, and they see
+        /// e.NewValue either way, so they cannot tell from e alone whether the bound item changed.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public virtual void OnAfterCellValueChange(CellCancelEventArgs e)
+        {
+            if (this.DataSource != null)
+            {
+                // BoundIndex must have a value; it is read outside the try, so a row without a
+                // bound index throws before any edit begins.
+                object item = this.dataBindingMgr.CurrencyManager.List[e.Cell.ParentRow.BoundIndex.Value];
+                // Find is case-sensitive here (ignoreCase false); if no property matches
+                // DataPropertyName, descriptor is null, nothing is written, but EndCurrentEdit
+                // still runs.
+                PropertyDescriptor descriptor = this.dataBindingMgr.CurrencyManager.GetItemProperties().Find(e.Cell.ParentColumn.DataPropertyName, false);
+                try
+                {
+                    if ((item != null) && (descriptor != null))
+                    {
+                        descriptor.SetValue(item, e.NewValue);
+                    }
+                    // Commits the pending edit; an exception from SetValue or from the commit
+                    // lands in the catch, which rolls the edit back and swallows the exception.
+                    this.dataBindingMgr.CurrencyManager.EndCurrentEdit();
+                }
+                catch (Exception)
+                {
+                    this.dataBindingMgr.CurrencyManager.CancelCurrentEdit();
+                }
+            }
+            // The local copy keeps the null check and the call on the same delegate instance.
+            AfterCellValueChangeEventHandler handler = this.dc;
+            if (handler != null)
+            {
+                handler(this, e);
+            }
+        }
+
+        /// <summary>
+        /// RowEventArgs is allocated only when someone has subscribed, so rows shown with no
+        /// listeners cost no allocation.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public virtual void OnAfterRowDisplay(TreeListRow row)
+        {
+            AfterRowDisplayEventHandler handler = this.cv;
+            if (handler != null)
+            {
+                RowEventArgs e = new RowEventArgs(row);
+                handler(this, e);
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public virtual void OnAfterSelectionChanged(TreeListElementEventArgs e)
+        {
+            AfterSelectionChangeEventHandler handler = this.di;
+            if (handler != null)
+            {
+                handler(this, e);
+            }
+        }
+
+        /// <summary>
+        /// The method returns nothing; whatever a handler sets on the cancel arguments stays in e
+        /// for the code that passed it in.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public virtual void OnBeforeCellValueChange(CellCancelEventArgs e)
+        {
+            BeforeCellValueChangeEventHandler handler = this.db;
+            if (handler != null)
+            {
+                handler(this, e);
+            }
+        }
+
+        /// <summary>
+        /// As with the other cancel events, the decision is left in e and is not acted on here.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public virtual void OnBeforeRowAdd(RowCancelEventArgs e)
+        {
+            BeforeRowAddEventHandler handler = this.cz;
+            if (handler != null)
+            {
+                handler(this, e);
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public virtual void OnBeforeRowDisplay(TreeListRow row)
+        {
+            BeforeRowDisplayEventHandler handler = this.ct;
+            if (handler != null)
+            {
+                RowEventArgs e = new RowEventArgs(row);
+                handler(this, e);
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public virtual void OnBeforeRowExpand(RowExpandEventArgs e)
+        {
+            BeforeRowExpandEventHandler handler = this.cw;
+            if (handler != null)
+            {
+                handler(this, e);
+            }
+        }
+
+        /// <summary>
+        /// Handlers can mark e to veto removal; this method only delivers it.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public virtual void OnBeforeRowRemove(RowCancelEventArgs e)
+        {
+            BeforeRowRemoveEventHandler handler = this.da;
+            if (handler != null)
+            {
+                handler(this, e);
+            }
+        }
+
+        /// <summary>
+        /// Receives cancel arguments; with no handlers, e is returned untouched and the selection
+        /// change is not vetoed by this method.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public virtual void OnBeforeSelectionChange(TreeListElementCancelEventArgs e)
+        {
+            BeforeSelectionChangeEventHandler handler = this.dh;
+            if (handler != null)
+            {
+                handler(this, e);
+            }
+        }
+
+        /// <summary>
+        /// Handlers are stored in cs; the arguments carry only the kind of list change that
+        /// finished binding.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public virtual void OnDataBindingComplete(System.ComponentModel.ListChangedType listChangedType)
+        {
+            DataBindingCompleteEventHandler handler = this.cs;
+            if (handler != null)
+            {
+                TreeListBindingCompleteEventArgs args = new TreeListBindingCompleteEventArgs(listChangedType);
+                handler(this, args);
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public virtual void OnDoubleClick(TreeListElementEventArgs e)
+        {
+            DoubleClickEventHandler handler = this.dj;
+            if (handler != null)
+            {
+                handler(this, e);
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public virtual void OnEditorInitialized(EditorEventArgs e)
+        {
+            EditorInitializedEventHandler handler = this.dd;
+            if (handler != null)
+            {
+                handler(this, e);
+            }
+        }
+
+        /// <summary>
+        /// Unlike the other raisers, the editor key events pass on the original sender rather than
+        /// this control, so handlers see the editor as sender.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public virtual void OnEditorKeyDown(object sender, KeyEventArgs e)
+        {
+            KeyEventHandler handler = this.df;
+            if (handler != null)
+            {
+                handler(sender, e);
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public virtual void OnEditorKeyUp(object sender, KeyEventArgs e)
+        {
+            KeyEventHandler handler = this.dg;
+            if (handler != null)
+            {
+                handler(sender, e);
+            }
+        }
+
+        /// <summary>
+        /// Draws only when a subscriber exists, the row is non-null and it has RowDetails;
+        /// otherwise DetailsExpansionBounds is left as it was.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void OnRowDetailsPaint(TreeListRow row, Graphics g)
+        {
+            if ((this.cu != null) && ((row != null) && (row.RowDetails != null)))
+            {
+                // The strip starts one pixel inside the row's left edge at its bottom and is
+                // indicator height plus one tall; e.g. Bounds Left 10, Right 210, Bottom 100 with
+                // indicator height 8 gives (11,100)-(210,109). It is stored on the row even when
+                // the indicator height is zero.
+                row.DetailsExpansionBounds = Rectangle.FromLTRB(row.Bounds.Left + 1, row.Bounds.Bottom, row.Bounds.Right, (row.Bounds.Bottom + 1) + row.RowDetails.ExpansionIndicatorHeight);
+                if (row.RowDetails.ExpansionIndicatorHeight > 0)
+                {
+                    // The indicator is painted in its hover state only when this row is the one
+                    // recorded in hoveredRowDetailsExpansionIndicator.
+                    this.Renderer.PaintRowDetailsExpansionIndicator(g, row, row == this.hoveredRowDetailsExpansionIndicator);
+                }
+                if (row.RowDetails.IsExpanded)
+                {
+                    Rectangle detailsExpansionBounds = row.DetailsExpansionBounds;
+                    // The details area runs from the strip's bottom for RowDetails.Height minus
+                    // the indicator height; continuing the example, Height 60 gives top 109 and
+                    // bottom 109 + 60 - 8 = 161, a 52-pixel area.
+                    Rectangle rectangle2 = Rectangle.FromLTRB(detailsExpansionBounds.Left, row.DetailsExpansionBounds.Bottom, row.DetailsExpansionBounds.Right, (row.DetailsExpansionBounds.Bottom + row.RowDetails.Height) - row.RowDetails.ExpansionIndicatorHeight);
+                    RowDetailsEventArgs e = new RowDetailsEventArgs(row, g, rectangle2);
+                    // cu was null-checked on entry, so it is invoked directly; subscribers paint
+                    // into the area through the Graphics they are given.
+                    this.cu(this, e);
+                }
+            }
+        }
+    }
+}

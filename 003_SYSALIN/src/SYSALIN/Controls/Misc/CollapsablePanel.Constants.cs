@@ -1,0 +1,13 @@
+namespace SYSALIN.Controls.Misc
+{
+    public enum SplitterState
+    {
+         Expanded, Collapsed
+    }
+
+    public enum MouseState
+    {
+        Out, Over, OverGrip
+    }
+    
+}
