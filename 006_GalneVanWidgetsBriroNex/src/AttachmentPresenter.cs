@@ -8,9 +8,7 @@ namespace GalneVan.Widgets.BriroNex
     using System.Runtime.InteropServices;
     using System.Windows.Forms;
     using TORTEZA.SysMessagingItems;
-    using SelriVel.AppDebugger;
     using SelriVel.UI.MailPreview;
-using SysMVPCommon;
 
     internal class AttachmentPresenter
     {

@@ -3,8 +3,6 @@ namespace GalneVan.Widgets.BriroNex.TabControls
     using System;
     using System.Windows.Forms;
     using TORTEZA.SysMessagingItems;
-    using SelriVel.AppDebugger;
-    using SelriVel.Library.SysAppLogger;
     using GalneVan.Widgets.BriroNex;
     using GalneVan.Widgets.BriroNex.TabControls.Presenter;
     using GalneVan.Widgets.BriroNex.TabPages.Presenter;

@@ -5,21 +5,9 @@ using System.Drawing;
 using System.IO;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
-using SysControl.TabIcons;
-using GalneVan.Widgets.SysPreviewList.Common.Helper;
-using GalneVan.Widgets.SysPreviewList.Common.Helper.Manager;
-using GalneVan.Widgets.SysPreviewList.TabControls;
-using GalneVan.Widgets.SysPreviewList.TabPages;
-using GalneVan.Widgets.SysPreviewList.TabPages.Presenter;
-using GalneVan.Widgets.SysPreviewList.UserDefinedMailMessage;
-using GalneVan.Widgets.BriroNex.Common.ViewMailMessage;
-using GalneVan.Widgets.BriroNex.Common.ViewMailMessage.Mapi;
 using GalneVan.Widgets.BriroNex.TabControls.Presenter;
 using GalneVan.Widgets.BriroNex.TabPages.Presenter;
 using GalneVan.Widgets.BriroNex.TabPages.View;
-using SysHexEditor;
-using SysMessaging.Common.Members;
-using SysArch.Common.Members;
 
 namespace GalneVan.Widgets.BriroNex.TabControls
 {

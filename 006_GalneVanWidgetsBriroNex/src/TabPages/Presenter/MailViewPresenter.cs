@@ -1,12 +1,10 @@
 using TORTEZA.SysMessagingItems;
-using TORTEZA.UIGadgets;
 using System;
 using System.Collections.Generic;
 using System.Text;
 
 using TORTEZA.MessagingHelper;
 
-using Scraping.Logger;
 using System.IO;
 using GalneVan.Widgets.BriroNex.ItemViewUserControls;
 

@@ -3,8 +3,6 @@ namespace GalneVan.Widgets.BriroNex.TabPages.View
     using System.ComponentModel;
     using System.Drawing;
     using System.Windows.Forms;
-    using SelriVel.AppDebugger;
-    using SelriVel.Library.SysAppLogger;
 
     internal partial class PropertiesView
     {

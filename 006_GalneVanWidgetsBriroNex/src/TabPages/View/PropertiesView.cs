@@ -3,8 +3,6 @@ namespace GalneVan.Widgets.BriroNex.TabPages.View
     using System;
     using System.Windows.Forms;
     using TORTEZA.SysMessagingItems;
-    using SelriVel.AppDebugger;
-    using SelriVel.Library.SysAppLogger;
 
     internal partial class PropertiesView : ViewUserControl
     {

@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 
-using RalneLio.Tools.CustomButton;
 namespace GalneVan.Tools.SysButton
 {
     /// <summary>

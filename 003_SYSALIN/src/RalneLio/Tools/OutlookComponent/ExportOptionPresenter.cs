@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 using PrinoVex.Gadgets;
-using Common;
+using static RalneLio.Tools.OutlookComponent.Common;
 using System.IO;
 using PelneFen;
 

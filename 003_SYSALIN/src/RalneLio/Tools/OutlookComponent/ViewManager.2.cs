@@ -4,7 +4,6 @@ using System.Data;
 using System.IO;
 using System.Xml;
 using TORTEZA.MailExaminerCommon;
-using GalneVan.Tools.OutlookComponent.OutlookViewDataTable;
 using GalneVan.Tools.SysMVPCommon;
 using GalneVan.Widgets.BriroNex;
 using GalneVan.Widgets.BriroNex.TabControls;

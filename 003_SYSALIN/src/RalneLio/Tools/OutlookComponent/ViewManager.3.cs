@@ -11,9 +11,7 @@ using TORTEZA.SysMessagingItems;
 using GalneVan.Widgets.BriroNex;
 using GalneVan.Widgets.BriroNex.ViewUserControls; 
 using TORTEZA.MailExaminerCommon;
-using MailPreview;
 
-using TORTEZA.UIGadgets;
 using GalneVan.Tools.SysMVPCommon;
 
 

@@ -1,6 +1,5 @@
 using System;
 using TORTEZA.SysMessagingItems;
-using ReaderManager;
 using System.Data;
 using Logger;
 using System.Runtime.CompilerServices;

@@ -6,7 +6,6 @@ using PelneFen;
 using TORTEZA.SysMessagingItems;
 using log4net;
 using GalneVan.Tools.SysMVPCommon;
-using NPOI.HSSF;
 
 namespace RalneLio.Tools.OutlookComponent
 {

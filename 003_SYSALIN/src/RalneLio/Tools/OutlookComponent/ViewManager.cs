@@ -23,7 +23,6 @@ using SysPreviewControls.UserControls.Contacts;
 using SysPreviewControls.UserControls.Journal;
 using System.Data;
 using GalneVan.Tools.SysMVPCommon;
-using GalneVan.Utilities.SysPreviewUtileties;
 using TORTEZA.Writer;
 using TORTEZA.Reader;
 using TORTEZA.Reader.Reader2;
@@ -290,6 +289,44 @@ namespace RalneLio.Tools.OutlookComponent
             // Returned for an unknown name or after a failure, so callers must handle null.
             return null;
         }
+        /// <summary>
+        /// Shows (or takes away) the views of the given names in the main window; each view is created
+        /// on first use and kept in ViewDict. Runs on the main window's thread.
+        /// </summary>
+        /// <param name="p_strViewNames">view names, e.g. a list and its preview</param>
+        /// <param name="p_bDisplayView">true to show the views</param>
+        /// <returns>the views in the order of the names; null for a name no view has</returns>
+        internal static IView[] DisplayView(string[] p_strViewNames, bool p_bDisplayView)
+        {
+            IView[] l_objViews = new IView[p_strViewNames.Length];
+            try
+            {
+                if (OutlookStyleUIObj.InvokeRequired)
+                {
+                    return (IView[])OutlookStyleUIObj.Invoke(new Func<string[], bool, IView[]>(DisplayView), new object[] { p_strViewNames, p_bDisplayView });
+                }
+                for (int i = 0; i < p_strViewNames.Length; i++)
+                {
+                    if (!ViewDict.TryGetValue(p_strViewNames[i], out l_objViews[i]))
+                    {
+                        l_objViews[i] = GetViewObject(p_strViewNames[i]);
+                        if (l_objViews[i] == null)
+                            continue;
+                        ViewDict.Add(p_strViewNames[i], l_objViews[i]);
+                    }
+                    if (AttrManagerObj.GetViewAttributes(p_strViewNames[i]) == null)
+                        AttrManagerObj.SetViewAttributes(p_strViewNames[i], OutlookStyleUIObj.GetViewAttributes(p_strViewNames[i]));
+                    AssignAttributesToView(l_objViews[i], AttrManagerObj.GetViewAttributes(p_strViewNames[i]));
+                    OutlookStyleUIObj.ShowView(l_objViews[i], p_bDisplayView);
+                }
+            }
+            catch (Exception Ex)
+            {
+                LogObj.LogError(CLASS_NAME, "DisplayView", Ex);
+            }
+            return l_objViews;
+        }
+
         private static void MailViewObj_OnHideProcessing(string p_itemType)
         {
             // Re-enables the mail list after preview processing; if ViewDict has no

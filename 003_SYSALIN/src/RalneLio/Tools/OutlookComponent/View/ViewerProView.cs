@@ -1,10 +1,8 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using Exchange_EDB_Viewer;
 using Logger;
 using System.Diagnostics;
-using RalneLio.Tools.CustomButton;
 using GalneVan.Tools.SysPictureBox;
 namespace RalneLio.Tools.OutlookComponent.View
 {
