@@ -20,7 +20,6 @@ using System.Diagnostics;
 
 
 
-using PSTV3StringUtiltiy;
 
 using EdbEngine;
 
@@ -45,7 +44,7 @@ namespace PrinoVex.Recovery.Edb
 
 
                     email.Subject = p_objMessage.strSubject;
-                    string strDate = p_objMessage.SentOn;
+                    string strDate = p_objMessage.SentOn.ToString();
                     email.EmailDate = p_objMessage.SentOn;
                     email.AddHeaderField("FlagRequest", p_objMessage.FlagRequest);
 

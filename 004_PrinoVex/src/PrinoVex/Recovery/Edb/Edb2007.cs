@@ -9,6 +9,8 @@ using System.Data;
 using log4net;
 using EdbEngine;
 using TORTEZA;
+using SysReader2Helper = TORTEZA.SysReader2Helper;
+using MessagingHelper = TORTEZA.MessagingHelper;
 using TORTEZA.SysMessagingItems;
 using TORTEZA.Reader;
 namespace PrinoVex.Recovery.Edb

@@ -7,7 +7,6 @@ using System.Collections.Generic;
 using System.IO.MemoryMappedFiles;
 using System.Data;
 using System.Runtime.InteropServices;
-using LimitedRange.Stores.InformationStore;
 using Chilkat;
 
 namespace PrinoVex.Recovery.Edb

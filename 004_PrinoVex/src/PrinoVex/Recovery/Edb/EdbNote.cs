@@ -5,10 +5,9 @@ using System.Data;
 using System.Text;
 using TORTEZA.SysMessagingItems;
 using System.IO;
-using SysReader2Helper;
+using TORTEZA.SysReader2Helper;
 using TORTEZA;   
-using MessagingHelper;
-using zalveVex.MailExaminerCommon.Utilities;
+using TORTEZA.MessagingHelper;
 namespace PrinoVex.Recovery.Edb  
 {
     /// <summary>

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Text;
 using System.Collections;
 using log4net;
-using TORTEZA.Reader2;
 using TORTEZA.SysMessagingItems;
 using System.IO;
 using System.Data;

@@ -5,7 +5,6 @@ using System.Text;
 
 using System.IO;
 
-using PSTV3StringUtiltiy;
 
 using System.Data;
 
