@@ -6,7 +6,8 @@ namespace TORTEZA.SysMessagingItems
 		Second=2,
 		Third=3,
 		Fourth=4,
-		Fifth=5
+		Fifth=5,
+		Last=Fifth
 	}
 	public enum AppoinmentType
 	{

@@ -15,7 +15,7 @@ namespace TORTEZA.SysMessagingItems
         public AppointmentID(AppointmentID p_objAppointmentID)
         {
             m_objFolderID = new FolderID(p_objAppointmentID.m_objFolderID);
-            m_objFolderID.m_FolderType = FolderType.Calender;
+            m_objFolderID.m_FolderType = (int)FolderType.Calender;
             strCalendarID = p_objAppointmentID.strCalendarID;
             m_strGenericID = strCalendarID;
         }
@@ -23,7 +23,7 @@ namespace TORTEZA.SysMessagingItems
         public AppointmentID(String p_strReaderID, String p_strMailboxID, String p_strFolderID, String p_strCalendarID)
         {
             m_objFolderID = new FolderID(p_strReaderID, p_strMailboxID, p_strFolderID);
-            m_objFolderID.m_FolderType = FolderType.Calender;
+            m_objFolderID.m_FolderType = (int)FolderType.Calender;
             strCalendarID = p_strCalendarID;
             m_strGenericID = strCalendarID;
         }

@@ -113,7 +113,7 @@ namespace TORTEZA.SysMessagingItems
                     l_objFolderID = FolderID.GetFolderObject(l_strFolderID);
 
 
-                    switch (l_objFolderID.m_FolderType)
+                    switch ((FolderType)l_objFolderID.m_FolderType)
                     {
                         case FolderType.Mail:
                            l_objAttachmentID.m_objItemID = MailID.GetMailIDObject(l_strItemUniqueID);

@@ -16,7 +16,26 @@ namespace TORTEZA.SysMessagingItems
 		TASK=6,
 		CONTACT=7,
 		CONTACTGROUP=8,
-		OTHERS=9
+		OTHERS=9,
+		// The names the readers and the program use for the same kinds (NOTE is mail, STICKYNOTE notes),
+		// so that the ID encodings below keep one number per kind.
+		CALENDAR=APPOINTMENT, CALENDARITEM=APPOINTMENT, Calender=APPOINTMENT, Calendar=APPOINTMENT,
+		TORTEZA_CALENDAR=APPOINTMENT, EDB_Calendar=APPOINTMENT, CalendarFolder=APPOINTMENT,
+		FolderTypeCalendar=APPOINTMENT, ERecoveryMessageTypeU2FConstantsVS_TYPE_CALENDAR=APPOINTMENT,
+		MAIL=NOTE, Mail=NOTE, EMAIL=NOTE, TORTEZA_MAIL=NOTE, EmailFolder=NOTE, FolderTypeEMail=NOTE,
+		Inbox=NOTE, EDB_Mailbox_Private=NOTE, ERecoveryMessageTypeU2FConstantsVS_TYPE_MAIL=NOTE,
+		NOTEITEM=STICKYNOTE, Note=STICKYNOTE, TORTEZA_NOTE=STICKYNOTE, EDB_Notes=STICKYNOTE,
+		NoteFolder=STICKYNOTE, FolderTypeNotes=STICKYNOTE, ERecoveryMessageTypeU2FConstantsVS_TYPE_NOTES=STICKYNOTE,
+		JOURNALITEM=JOURNAL, Journal=JOURNAL, TORTEZA_JOURNAL=JOURNAL, EDB_PRIVATE_JOURNALS=JOURNAL,
+		JournalFolder=JOURNAL, FolderTypeJournal=JOURNAL, ERecoveryMessageTypeU2FConstantsVS_TYPE_JOURNAL=JOURNAL,
+		TASKITEM=TASK, Task=TASK, TORTEZA_TASK=TASK, EDB_PRIVATE_TASKS=TASK,
+		TaskFolder=TASK, FolderTypeTask=TASK, ERecoveryMessageTypeU2FConstantsVS_TYPE_TASK=TASK,
+		CONTACTITEM=CONTACT, Contact=CONTACT, TORTEZA_CONTACT=CONTACT, EDB_Contact=CONTACT,
+		ContactFolder=CONTACT, FolderTypeContact=CONTACT, ERecoveryMessageTypeU2FConstantsVS_TYPE_CONTACT=CONTACT,
+		DistroList=CONTACTGROUP, DistList=CONTACTGROUP,
+		FOLDER=OTHERS, FolderTypeUnknown=OTHERS, UknownFolder=OTHERS, ERecoveryMessageTypeU2FConstantsVS_TYPE_UNKNOWN=OTHERS,
+		// Kinds only the program tells apart (they sit in the same switch as the names above).
+		SentMail=10, FolderTypeOutbox=11, EmailDeletedLostMsgFolder=12, EDB_Mailbox_Public=13
 	};
 	[Serializable()]
 	public class FolderID

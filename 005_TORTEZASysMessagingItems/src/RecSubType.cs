@@ -7,6 +7,8 @@ namespace TORTEZA.SysMessagingItems
 	{
 		None=0,
 		Absolute=1,
-		Relative=2
+		Relative=2,
+		AsOn=Absolute,
+		NthOf=Relative
 	}
 }

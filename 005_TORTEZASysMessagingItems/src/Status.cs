@@ -9,6 +9,7 @@ namespace TORTEZA.SysMessagingItems
 		InProgress=1,
 		Completed=2,
 		WaitingForSomeOneElse=3,
-		Deferred=4
+		Deferred=4,
+		Waiting=WaitingForSomeOneElse
 	}
 }

@@ -538,6 +538,12 @@ namespace TORTEZA.SysReader2Helper
 
         ConfigurationRssRule = 12,
 
-        Journal = 13
+        Journal = 13,
+
+        // The names the readers pass for the same kinds (mail is Note, as in IPMClassType).
+        MAIL = Note, TORTEZA_MAIL = Note,
+        TASK = Task, TASKITEM = Task, TORTEZA_TASK = Task,
+        CALENDAR = Appointment, CALENDARITEM = Appointment, TORTEZA_APPOINTMENTITEM = Appointment,
+        CONTACT = Contact
     }
 }

@@ -8,7 +8,8 @@ namespace TORTEZA.Writer.SysWriterCommon
     }
     public enum Mode{
         CREATE,
-        APPEND
+        APPEND,
+        Organized
     }
 
     public enum WriterSubTypes

@@ -1,0 +1,17 @@
+using System;
+namespace TORTEZA.SysMessagingItems
+{
+	/// <summary>
+	/// Distribution list item.
+	/// </summary>
+	[Serializable()]
+	public class DistListItem : GenericMessageItem
+	{
+		public DistributionListID DistList_ID { get; set; }
+		public string DLName { get; set; }
+		/// <summary>
+		/// Members of the list
+		/// </summary>
+		public DistListEntry[] Members { get; set; }
+	}
+}
