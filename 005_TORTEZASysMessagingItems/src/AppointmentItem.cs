@@ -29,6 +29,5 @@ namespace TORTEZA.SysMessagingItems
 		/// Path of the .ics file made for the item
 		/// </summary>
 		public string ICSPath { get; set; }
-		public string Location { get; set; }
 	}
 }

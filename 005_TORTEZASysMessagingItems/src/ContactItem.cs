@@ -21,7 +21,6 @@ namespace TORTEZA.SysMessagingItems
 		public string HomeTelephoneNumber { get; set; }
 		public string MobileTelephoneNumber { get; set; }
 		public bool Journal { get; set; }
-		public string Location { get; set; }
 
 		/// <summary>
 		/// The folder path, under the name the readers set it by

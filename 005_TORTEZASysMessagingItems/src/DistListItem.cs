@@ -9,9 +9,5 @@ namespace TORTEZA.SysMessagingItems
 	{
 		public DistributionListID DistList_ID { get; set; }
 		public string DLName { get; set; }
-		/// <summary>
-		/// Members of the list
-		/// </summary>
-		public DistListEntry[] Members { get; set; }
 	}
 }

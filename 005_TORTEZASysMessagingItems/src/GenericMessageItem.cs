@@ -39,5 +39,6 @@ namespace TORTEZA.SysMessagingItems
 		public string FlagRequest { get; set; }
 		public int Flags { get; set; }
 		public string FolderPath { get; set; }
+		public string Location { get; set; }
 	}
 }
