@@ -1214,9 +1214,9 @@ namespace PrinoVex.Recovery.Edb
                                 case "N67b4":
                                     try
                                     {
-                                        EdbRecipient[] To = null;
-                                        EdbRecipient[] CC = null;
-                                        EdbRecipient[] BCC = null;
+                                        string To = null;
+                                        string CC = null;
+                                        string BCC = null;
                                         string strRecepientNodeID = al[0].ToString();
                                         EdbRecipient.GetRecepients(strRecepientNodeID, ref To, ref CC, ref BCC);
                                         m_oJournal.To = To;
@@ -1651,9 +1651,9 @@ namespace PrinoVex.Recovery.Edb
                                 case "RecipientList":
                                     try
                                     {
-                                        EdbRecipient[] To = null;
-                                        EdbRecipient[] CC = null;
-                                        EdbRecipient[] BCC = null;
+                                        string To = null;
+                                        string CC = null;
+                                        string BCC = null;
                                         string strRecepientNodeID = al[0].ToString();
                                         EdbRecipient.GetRecepients(strRecepientNodeID, ref To, ref CC, ref BCC);
                                         m_oJournal.To = To;
