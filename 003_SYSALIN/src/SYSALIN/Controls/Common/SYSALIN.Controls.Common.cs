@@ -1,25 +1,16 @@
 namespace SYSALIN.Controls.Common
 {
-    using SYSALIN.Controls.Grid.About;
     using SYSALIN.Controls.Grid.Buttons;
     using SYSALIN.Controls.Grid.Checkbox;
     using SYSALIN.Controls.Grid.Columns;
     using SYSALIN.Controls.Grid.Common;
     using SYSALIN.Controls.Grid.Container;
-    using SYSALIN.Controls.Grid.DragDrop;
     using SYSALIN.Controls.Grid.Editor;
     using SYSALIN.Controls.Grid.Events;
     using SYSALIN.Controls.Grid.Filter;
     using SYSALIN.Controls.Grid.Input;
-    using SYSALIN.Controls.Grid.Loading;
     using SYSALIN.Controls.Grid.Render;
-    using SYSALIN.Controls.Grid.Resize;
-    using SYSALIN.Controls.Grid.Scroll;
-    using SYSALIN.Controls.Grid.Sort;
-    using SYSALIN.Controls.Grid.TileMenu;
-    using SYSALIN.Controls.Grid.TooltipWindow;
     using SYSALIN.Controls.Grid.Util;
-    using SYSALIN.Controls.Grid.Visual;
     using System.CodeDom.Compiler;
     using System.Runtime.CompilerServices;
     using System.Windows.Forms;

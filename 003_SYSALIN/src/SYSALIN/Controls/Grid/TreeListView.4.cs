@@ -20,6 +20,24 @@ namespace SYSALIN.Controls.Grid
 {
     public partial class TreeListView : Control, IRenderSupport
     {
+        #region event handler fields
+        private AfterRowDisplayEventHandler cv;
+        private BeforeRowDisplayEventHandler ct;
+        private BeforeRowAddEventHandler cz;
+        private BeforeRowExpandEventHandler cw;
+        private BeforeRowRemoveEventHandler da;
+        private AfterCellValueChangeEventHandler dc;
+        private BeforeCellValueChangeEventHandler db;
+        private EditorInitializedEventHandler dd;
+        private KeyEventHandler df;
+        private KeyEventHandler dg;
+        private BeforeSelectionChangeEventHandler dh;
+        private AfterSelectionChangeEventHandler di;
+        private DoubleClickEventHandler dj;
+        private RowDetailsPaintEventHandler cu;
+        private ClickEventHandler dk;
+        #endregion
+
         /// <summary>
         /// Handlers subscribed here are kept in cv, which OnAfterRowDisplay reads; the other events
         /// below follow the same pairing between accessor field and On method.
@@ -268,13 +286,13 @@ namespace SYSALIN.Controls.Grid
         }
 
         /// <summary>
-        /// Handlers are stored in cs; the arguments carry only the kind of list change that
-        /// finished binding.
+        /// Handlers are those of DataBindingComplete; the arguments carry only the kind of list
+        /// change that finished binding.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual void OnDataBindingComplete(System.ComponentModel.ListChangedType listChangedType)
         {
-            DataBindingCompleteEventHandler handler = this.cs;
+            DataBindingCompleteEventHandler handler = this.DataBindingComplete;
             if (handler != null)
             {
                 TreeListBindingCompleteEventArgs args = new TreeListBindingCompleteEventArgs(listChangedType);

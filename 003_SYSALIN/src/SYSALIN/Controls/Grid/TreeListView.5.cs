@@ -16,26 +16,12 @@ using System.ComponentModel;
 using System.ComponentModel.Design.Serialization;
 using System.Windows.Forms;
 using SYSALIN.Controls.Grid.Data;
-using SYSALIN.Controls.Grid.Serialize;
 using SYSALIN.Controls.Grid.Events;
 using SYSALIN.Controls.Grid.Input;
-using SYSALIN.Controls.Grid.TableSource.Interfaces;
 using SYSALIN.Controls.Grid.Design;
-using SYSALIN.Controls.Grid.TableSource;
-using SYSALIN.Controls.Grid.Indent;
-using SYSALIN.Controls.Grid.Sort;
-using SYSALIN.Controls.Grid.Grouping;
-using SYSALIN.Controls.Grid.Selection;
-using SYSALIN.Controls.Grid.Editing;
-using SYSALIN.Controls.Grid.Details.Interfaces;
-using SYSALIN.Controls.Grid.Render.Interfaces;
 using System.Collections.Generic;
-using SYSALIN.Controls.Grid.Rendering;
 using SYSALIN.Controls.Grid.Render;
-using SYSALIN.Controls.Grid.Resize;
 using SYSALIN.Controls.Grid.Summary;
-using SYSALIN.Controls.Grid.Summary.Interfaces;
-using SYSALIN.Controls.Grid.Data.Events;
 
 namespace SYSALIN.Controls.Grid
 {
@@ -53,9 +39,9 @@ namespace SYSALIN.Controls.Grid
 		{
 			// Raises ClickElement only when a handler is attached, so a click with no subscribers
 			// costs nothing.
-			if (ClickElement != null)
+			if (dk != null)
 			{
-				ClickElement(this, e);
+				dk(this, e);
 			}
 		}
 

@@ -25,9 +25,6 @@ using SYSALIN.Controls.Grid.Design;
 
 namespace SYSALIN.Controls.Grid
 {
-    [DefaultProperty("Columns")]
-    [ToolboxBitmap(typeof(TreeListView), "SYSALIN.Controls.Grid.TreeListView.bmp")]
-    [Designer(typeof(TreeListViewControlDesigner))]
     public partial class TreeListView : Control, IRenderSupport
     {
         [MethodImpl(MethodImplOptions.NoInlining)]

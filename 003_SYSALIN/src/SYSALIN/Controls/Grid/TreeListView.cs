@@ -18,7 +18,6 @@ using SYSALIN.Controls.Grid.Render;
 using SYSALIN.Controls.Grid.Events;
 using SYSALIN.Controls.Grid.Input;
 using SYSALIN.Controls.Grid.Filter;
-using EnSorting = SYSALIN.Controls.Grid.Data.EnSorting;
 using System.Drawing.Text;
 using System.Runtime.InteropServices;
 using SYSALIN.Controls.Grid.Summary;

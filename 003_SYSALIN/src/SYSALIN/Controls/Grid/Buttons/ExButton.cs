@@ -19,6 +19,7 @@ namespace SYSALIN.Controls.Grid.Buttons
         public enum State
         {
             None,
+            Normal = None,
             Hover,
             HoverSplit,
             Pressed,

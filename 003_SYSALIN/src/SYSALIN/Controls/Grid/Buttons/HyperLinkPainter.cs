@@ -32,7 +32,7 @@ namespace SYSALIN.Controls.Grid.Buttons
 
             FontStyle style = FontStyle.Regular;
 
-            if (linkDescription.LinkUnderline == EnLinkUnderline.Yes)
+            if (linkDescription.LinkUnderline == EnLinkUnderline.Always)
             {
                 style = FontStyle.Underline;
             }
@@ -88,7 +88,7 @@ namespace SYSALIN.Controls.Grid.Buttons
 
             FontStyle style = FontStyle.Regular;
 
-            if (linkUnderline == EnLinkUnderline.Yes)
+            if (linkUnderline == EnLinkUnderline.Always)
             {
                 style = FontStyle.Underline;
             }

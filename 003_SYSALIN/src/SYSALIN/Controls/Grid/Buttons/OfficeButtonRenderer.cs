@@ -49,7 +49,7 @@ namespace SYSALIN.Controls.Grid.Buttons
         
         protected override void SetColors()
         {
-            if (renderType == EnRenderType.Office2007Blue)
+            if (renderType == EnRenderType.Office2007)
             {
                 borderColor = Color.FromArgb(120, 148, 186);
                 borderColorHover = Color.FromArgb(251, 192, 092);

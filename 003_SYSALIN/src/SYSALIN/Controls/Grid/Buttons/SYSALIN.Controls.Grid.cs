@@ -253,7 +253,6 @@ namespace SYSALIN.Controls.Grid.Input
     using SYSALIN.Controls.Grid.Editor;
     using SYSALIN.Controls.Grid.Events;
     using SYSALIN.Controls.Grid.Util;
-    using SYSALIN.Controls.Grid.Visual;
     using System.CodeDom.Compiler;
     using System.ComponentModel;
     using System.Runtime.CompilerServices;

@@ -5,11 +5,8 @@ using System.Windows.Forms;
 using SYSALIN.Controls.Grid.Data;
 using SYSALIN.Controls.Grid.Events;
 using System.Drawing;
-using SYSALIN.Controls.Grid.Helpers;
-using SYSALIN.Controls.Grid.Constants;
 using SYSALIN.Controls.Grid.Buttons;
 using SYSALIN.Controls.Grid.Columns;
-using SYSALIN.Controls.Grid.Exceptions;
 using SYSALIN.Controls.Grid.Checkbox;
 using System.Diagnostics;
 

@@ -2,9 +2,6 @@ using System;
 using System.Drawing;
 using SYSALIN.Controls.Grid.Data;
 using SYSALIN.Controls.Grid.Events;
-using SYSALIN.Controls.Grid.Helpers;
-using SYSALIN.Controls.Grid.Sorting;
-using SYSALIN.Controls.Grid.Filtering;
 using SYSALIN.Controls.Grid.Buttons;
 using SYSALIN.Controls.Grid.Cells;
 

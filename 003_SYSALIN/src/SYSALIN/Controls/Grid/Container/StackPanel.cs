@@ -204,7 +204,7 @@ namespace SYSALIN.Controls.Grid.Container
         /// <summary>
         /// ScrollbarRenderer of all Scrollbars uised for scrolling the StackPanel
         /// </summary>
-        [TypeConverter(typeof(Grid.Render.ScrollBarTypeConverter))]
+        [TypeConverter(typeof(Grid.ScrollBar.ScrollBarTypeConverter))]
         public ScrollBarExRenderer ScrollBarRenderer
         {
             get

@@ -5,8 +5,6 @@ namespace SYSALIN.Controls.Grid.Container {
 	using System.Windows.Forms;
 	using System.ComponentModel;
     using System.ComponentModel.Design;
-	using SYSALIN.Drawing;
-	using SYSALIN.Localization;
     using System.Runtime.CompilerServices;
 	
 	[ToolboxItem(true)]

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.ComponentModel;
 using System.Drawing;
-using SYSALIN.Controls.Container.Tile;
 
 namespace SYSALIN.Controls.Grid.Container
 {

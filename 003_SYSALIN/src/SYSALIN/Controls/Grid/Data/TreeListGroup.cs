@@ -1,9 +1,6 @@
 using SYSALIN.Controls.Grid.Common;
-using SYSALIN.Controls.Grid.Drawing;
-using SYSALIN.Controls.Grid.Drawing.Skin;
 using SYSALIN.Controls.Grid.Editor;
 using SYSALIN.Controls.Grid.Events;
-using SYSALIN.Controls.Grid.Selections;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 

@@ -2,14 +2,10 @@ using System;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using SYSALIN.Controls.Grid.Interface;
 using SYSALIN.Controls.Grid.Render;
 using SYSALIN.Controls.Grid.Events;
-using SYSALIN.Controls.Grid.Win32;
-using SYSALIN.Controls.Grid.Enums;
 using SYSALIN.Controls.Grid.Properties;
 using System.ComponentModel;
-using SYSALIN.Controls.Grid.Enumerators;
 
 namespace SYSALIN.Controls.Grid.Data
 {

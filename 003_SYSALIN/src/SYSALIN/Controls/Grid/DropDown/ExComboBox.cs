@@ -13,10 +13,8 @@ using System.Windows.Forms;
 
 using SYSALIN.Controls.Grid.Render;
 using SYSALIN.Controls.Grid.Buttons;
-using SYSALIN.Controls.Grid.Buttons.Types;
 
 using SYSALIN.Controls.Grid.Text;
-using SYSALIN.Controls.Grid.Renderer;
 using SYSALIN.Controls.Common;
 using SYSALIN.Controls.Grid.Util;
 

@@ -22,7 +22,7 @@ namespace SYSALIN.Controls.Grid.Export
         public void ExportFile(TreeListView tree, string filePath, string sheetName)
         {
             currentWorkBook = new HSSFWorkbook();
-            HSSFSheet sheet = currentWorkBook.CreateSheet(sheetName);
+            HSSFSheet sheet = (HSSFSheet)currentWorkBook.CreateSheet(sheetName);
 
             SetColumnWidths(tree.Columns.SortedColumns, sheet);
             if(ShowColumnHeaders)

@@ -1,5 +1,4 @@
 using SYSALIN.Controls.Grid.Data;
-using SYSALIN.Controls.Grid.Drawing.Skin;
 using System;
 
 namespace SYSALIN.Controls.Grid.Filter

@@ -1,8 +1,6 @@
 using System;
 using System.Windows.Forms;
 using SYSALIN.Controls.Grid.Data;
-using SYSALIN.Controls.Grid.Drawing.Skin;
-using SYSALIN.Controls.Grid.Extender;
 using SYSALIN.Controls.Grid.Common;
 using System.Diagnostics;
 using System.Runtime.Remoting.Messaging;

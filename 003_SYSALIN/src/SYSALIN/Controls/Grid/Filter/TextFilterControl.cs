@@ -75,7 +75,7 @@ namespace SYSALIN.Controls.Grid.Filter
             this.filterTextBox.Size = new System.Drawing.Size(253, 20);
             this.filterTextBox.State = SYSALIN.Controls.Grid.Filter.SearchState.Search;
             this.filterTextBox.TabIndex = 4;
-            this.filterTextBox.SearchStateChanged += new System.EventHandler<SYSALIN.Controls.Grid.Events.SearchFilterEventArgs>(this.filterTextBox_SearchStateChanged);
+            this.filterTextBox.SearchStateChanged += new System.EventHandler<SYSALIN.Controls.Grid.Filter.SearchFilterEventArgs>(this.filterTextBox_SearchStateChanged);
             // 
             // TextFilterControl
             // 

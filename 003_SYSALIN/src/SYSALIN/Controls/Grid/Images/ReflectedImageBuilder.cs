@@ -38,6 +38,13 @@ namespace SYSALIN.Controls.Grid.Images
         }
 
         /// <summary>
+        /// Constructor for a builder whose limits are set later through Init
+        /// </summary>
+        public ReflectedImageBuilder()
+        {
+        }
+
+        /// <summary>
         /// Default Constructor
         /// </summary>
         /// <param name="maxSize"></param>

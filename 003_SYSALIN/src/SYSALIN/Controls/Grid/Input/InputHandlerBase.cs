@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.Runtime.CompilerServices;
 
 using SYSALIN.Controls.Grid.Data;
-using SYSALIN.Controls.Grid.Rendering;
 
 namespace SYSALIN.Controls.Grid.Input
 {

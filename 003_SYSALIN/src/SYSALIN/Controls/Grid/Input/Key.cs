@@ -128,6 +128,19 @@ namespace SYSALIN.Controls.Grid.Input {
 		/// </summary>
 		public Key(string text, string upperText, Color backColor) : this(text, upperText, "", backColor) {}
 		/// <summary>
+		/// A key without captions and colour, of the given width (e.g. a key whose Text and KeySet
+		/// are set afterwards).
+		/// </summary>
+		public Key(int width) : this("", "", "", width, DEFAULT_HEIGHT, Color.Empty) { }
+		/// <summary>
+		/// A key that sends its caption; the colour comes from the keyboard.
+		/// </summary>
+		public Key(string text, string upperText) : this(text, upperText, "", Color.Empty) { }
+		/// <summary>
+		/// A key that sends keyCode (SendKeys syntax) instead of its caption.
+		/// </summary>
+		public Key(string text, string upperText, string keyCode) : this(text, upperText, keyCode, Color.Empty) { }
+		/// <summary>
 		/// Passes DEFAULT_WIDTH and DEFAULT_HEIGHT, so a key made this way is 12 by 12. The
 		/// three-argument constructor also passes "" as the key code.
 		/// </summary>

@@ -9,7 +9,7 @@ using ComponentModel = System.ComponentModel;
 namespace SYSALIN.Controls.Grid.Input
 {
 	public class Keyboard
-		: Forms.Control
+		: WinForm.Control
 	{
 		#region Members
 		private ComponentModel.IContainer components;
@@ -406,7 +406,7 @@ namespace SYSALIN.Controls.Grid.Input
 				if (currentKey.KeySet != -1) //special case ", " as KeySet variable is always init with -1
 					sendKeyToWindow = false;
 				if (sendKeyToWindow)
-					Forms.SendKeys.Send(GetSendText(currentKey));
+					WinForm.SendKeys.Send(GetSendText(currentKey));
 			}
 		}
 

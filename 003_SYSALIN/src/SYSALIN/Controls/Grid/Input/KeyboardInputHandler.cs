@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Runtime.CompilerServices;
 using SYSALIN.Controls.Grid.Data;
-using SYSALIN.Controls.Grid.Rendering;
 
 namespace SYSALIN.Controls.Grid.Input
 {

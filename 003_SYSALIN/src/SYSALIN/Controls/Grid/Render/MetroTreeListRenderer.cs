@@ -1,5 +1,4 @@
 using SYSALIN.Controls.Grid.Data;
-using SYSALIN.Controls.Grid.Localization;
 using SYSALIN.Controls.Grid.Properties;
 using SYSALIN.Controls.Grid.ScrollBar;
 using System.Drawing;

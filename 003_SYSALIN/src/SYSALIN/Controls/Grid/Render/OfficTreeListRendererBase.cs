@@ -25,11 +25,11 @@ namespace SYSALIN.Controls.Grid.Render
         protected Color groupboxBackColor = Color.Empty;
         private bool useSelectionBackColor;
         protected bool rightToLeft;
-        protected Data.TreeListView treeListView;
+        protected TreeListView treeListView;
         private SYSALIN.Controls.Grid.ScrollBar.ScrollBarExRenderer scrollBarRenderer = new SYSALIN.Controls.Grid.ScrollBar.ScrollBarExRenderer();
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public virtual void Initialize(Data.TreeListView treeListView)
+        public virtual void Initialize(TreeListView treeListView)
         {
             this.treeListView = treeListView;
             this.rightToLeft = treeListView.RightToLeft == RightToLeft.Yes;

@@ -8,20 +8,14 @@
  * fill with the caller's color.
  */
 using SYSALIN.Controls.Grid.Data;
-using SYSALIN.Controls.Grid.ExcelSkinHelper;
-using SYSALIN.Controls.Grid.Logic;
 using SYSALIN.Controls.Grid.Render;
-using SYSALIN.Controls.Grid.Resources;
 using SYSALIN.Controls.Grid.ScrollBar;
-using SYSALIN.Controls.Grid.Style;
 using SYSALIN.Controls.Grid.Summary;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
-using SYSALIN.Controls.Grid.Skin;
 using SYSALIN.Controls.Grid.Util;
-using NativeObjects.Win32.GDI32;
 
 namespace SYSALIN.Controls.Grid.Render
 {

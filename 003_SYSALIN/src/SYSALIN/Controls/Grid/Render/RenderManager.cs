@@ -14,7 +14,7 @@ namespace SYSALIN.Controls.Grid.Render
     /// </summary>
     public class RenderManager
     {
-        private MetroScheme metroColorScheme = null;        
+        private MetroScheme metroColorScheme;        
         private SYSALIN.Controls.Common.EnRenderType renderType;
         private System.Windows.Forms.Control host = null;
         

@@ -10,7 +10,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using SYSALIN.Controls.Grid.Data;
 using SYSALIN.Controls.Grid.Summary;
-using SYSALIN.Controls.Grid.Style.Element;
 using System.Drawing.Drawing2D;
 
 namespace SYSALIN.Controls.Grid.Render

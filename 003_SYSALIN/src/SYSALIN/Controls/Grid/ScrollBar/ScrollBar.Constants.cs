@@ -13,6 +13,8 @@ namespace SYSALIN.Controls.Grid.ScrollBar
         DownActive = 7,
         DownPressed = 8,
         DownDisabled = 9,
+
+        None = 10,
     }
 
     public enum ScrollBarState

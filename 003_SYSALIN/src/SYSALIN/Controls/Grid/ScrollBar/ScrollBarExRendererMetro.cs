@@ -109,13 +109,13 @@ namespace SYSALIN.Controls.Grid.ScrollBar
 
             if (orientation == ScrollOrientation.HorizontalScroll)
             {
-                rectThumb = rect.GetRectangle(0, 1);
+                rectThumb = GraphicUtil.GetRectangle(rect, 0, 1);
                 rectThumb.Y += 2;
                 rectThumb.Height -= 3;
             }
             else
             {
-                rectThumb = rect.GetRectangle(1, 0);
+                rectThumb = GraphicUtil.GetRectangle(rect, 1, 0);
                 rectThumb.X += 2;
                 rectThumb.Width -= 3;
             }

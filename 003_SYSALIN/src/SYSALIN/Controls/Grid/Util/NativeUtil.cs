@@ -8,6 +8,20 @@ namespace SYSALIN.Controls.Grid.Util
         public int y;
     }
 
+    /// <summary>Window rectangle in screen coordinates, as GetWindowRect returns it</summary>
+    public struct RECT
+    {
+        public int Left;
+        public int Top;
+        public int Right;
+        public int Bottom;
+
+        public System.Drawing.Rectangle ToRectangle()
+        {
+            return System.Drawing.Rectangle.FromLTRB(Left, Top, Right, Bottom);
+        }
+    }
+
     /// <summary>Used by WM_GETMINMAXINFO message</summary>
     public struct MINMAXINFO
     {
@@ -48,10 +62,18 @@ namespace SYSALIN.Controls.Grid.Util
         public RECT rect2;
         public WINDOWPOS IntPtr;
     }
+    public static class User32
+    {
     public enum WindowStyles : uint
     {
         WS_BORDER = 0x00800000,
-        WS_CAPTION = 0x00C00000     /* WS_BORDER | WS_DLGFRAME  */
+        WS_CAPTION = 0x00C00000,     /* WS_BORDER | WS_DLGFRAME  */
+        WS_CHILD = 0x40000000,
+        WS_VISIBLE = 0x10000000,
+        WS_DISABLED = 0x08000000,
+        WS_CLIPSIBLINGS = 0x04000000,
+        WS_CLIPCHILDREN = 0x02000000
+    }
     }
     /// <summary>
     /// Contains values used by the GetDCEx function to retrieve a device context.
