@@ -30,6 +30,16 @@ namespace System.Drawing.Html
             public RectangleF Bounds;
         }
 
+        /// <summary>Typographic measuring that counts a word's trailing space.</summary>
+        private static readonly StringFormat Format = CreateFormat();
+
+        private static StringFormat CreateFormat()
+        {
+            StringFormat format = (StringFormat)StringFormat.GenericTypographic.Clone();
+            format.FormatFlags |= StringFormatFlags.MeasureTrailingSpaces;
+            return format;
+        }
+
         private readonly List<Fragment> _fragments = new List<Fragment>();
         private RectangleF _bounds;
 
@@ -284,9 +294,7 @@ namespace System.Drawing.Html
                 {
                     if (word.Length == 0)
                         continue;
-                    SizeF size = g.MeasureString(word.Value, font, PointF.Empty, StringFormat.GenericTypographic);
-                    if (word.Value == " ")
-                        size.Width = g.MeasureString("a b", font, PointF.Empty, StringFormat.GenericTypographic).Width - g.MeasureString("ab", font, PointF.Empty, StringFormat.GenericTypographic).Width;
+                    SizeF size = g.MeasureString(word.Value, font, PointF.Empty, Format);
                     if (state.X + size.Width > state.Right && state.Line.Count > 0)
                     {
                         state.NewLine();
@@ -330,7 +338,7 @@ namespace System.Drawing.Html
                 using (Font font = CreateFont(f.Box))
                 using (SolidBrush brush = new SolidBrush(f.Box.Color))
                 {
-                    g.DrawString(f.Text, font, brush, f.Bounds.Location, StringFormat.GenericTypographic);
+                    g.DrawString(f.Text, font, brush, f.Bounds.Location, Format);
                 }
             }
         }
