@@ -38,6 +38,20 @@ namespace SysPreviewControls.UserControls
     }
 
     /// <summary>
+    /// Details of a note.
+    /// </summary>
+    public class DetailNoteView : DetailItemView
+    {
+        public void AssignValues(TORTEZA.SysMessagingItems.NoteItem p_objItem)
+        {
+            ShowItem(p_objItem);
+        }
+    }
+}
+
+namespace SysPreviewControls.UserControls.Task
+{
+    /// <summary>
     /// Details of a calendar item.
     /// </summary>
     public class DetailCalendarView : DetailItemView
@@ -55,20 +69,6 @@ namespace SysPreviewControls.UserControls
         }
     }
 
-    /// <summary>
-    /// Details of a note.
-    /// </summary>
-    public class DetailNoteView : DetailItemView
-    {
-        public void AssignValues(TORTEZA.SysMessagingItems.NoteItem p_objItem)
-        {
-            ShowItem(p_objItem);
-        }
-    }
-}
-
-namespace SysPreviewControls.UserControls.Task
-{
     /// <summary>
     /// Details of a task.
     /// </summary>

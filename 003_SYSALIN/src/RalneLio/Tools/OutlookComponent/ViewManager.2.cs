@@ -321,7 +321,7 @@ namespace RalneLio.Tools.OutlookComponent
                 else
                 {
                     string sUniqueFolderID = GetUniqueFolderID(p_objDistList.DistList_ID.m_objFolderID);
-                    if (p_objDistList.DistList_ID.m_objFolderID.m_FolderType == TORTEZA.SysMessagingItems.FolderType.Contact)
+                    if ((TORTEZA.SysMessagingItems.FolderType)p_objDistList.DistList_ID.m_objFolderID.m_FolderType == TORTEZA.SysMessagingItems.FolderType.Contact)
                     {
                         sUniqueFolderID += "_Contact";
                     }
@@ -421,7 +421,7 @@ namespace RalneLio.Tools.OutlookComponent
                 else
                 {
                     string sUniqueFolderID = GetUniqueFolderID(p_objJournal.Journal_ID.m_objFolderID);
-                    if (p_objJournal.Journal_ID.m_objFolderID.m_FolderType == TORTEZA.SysMessagingItems.FolderType.Contact)
+                    if ((TORTEZA.SysMessagingItems.FolderType)p_objJournal.Journal_ID.m_objFolderID.m_FolderType == TORTEZA.SysMessagingItems.FolderType.Contact)
                     {
                         sUniqueFolderID += "_Journal";
                     }
@@ -522,7 +522,7 @@ namespace RalneLio.Tools.OutlookComponent
                 else
                 {
                     string sUniqueFolderID = GetUniqueFolderID(p_objNote.Note_ID.m_objFolderID);
-                    if (p_objNote.Note_ID.m_objFolderID.m_FolderType == TORTEZA.SysMessagingItems.FolderType.Contact)
+                    if ((TORTEZA.SysMessagingItems.FolderType)p_objNote.Note_ID.m_objFolderID.m_FolderType == TORTEZA.SysMessagingItems.FolderType.Contact)
                     {
                         sUniqueFolderID += "_Note";
                     }

@@ -12,6 +12,7 @@ using TORTEZA.MailExaminerCommon;
 using TORTEZA.Reader.Reader2;
 using TORTEZA.SysMessagingItems;
 using TORTEZA.Writer;
+using CreateParams = TORTEZA.Writer.CreateParams;
 using Logger;
 using System.Data;
 
