@@ -91,6 +91,7 @@ namespace TORTEZA.MessagingHelper
             }
             AddAttachments(objBuilder, ((GenericMessageItem)p_objMail).Attachments);
             objMessage.Body = objBuilder.ToMessageBody();
+            objMessage.Prepare(EncodingConstraint.SevenBit);
             return objMessage;
         }
 

@@ -130,7 +130,15 @@ namespace Chilkat
         /// </summary>
         public int Size
         {
-            get { return Encoding.UTF8.GetByteCount(GetMime()); }
+            get
+            {
+                PrepareBody();
+                using (MemoryStream objStream = new MemoryStream())
+                {
+                    m_objMessage.WriteTo(objStream);
+                    return (int)objStream.Length;
+                }
+            }
         }
 
         /// <summary>
@@ -176,7 +184,8 @@ namespace Chilkat
         {
             try
             {
-                File.WriteAllText(p_strPath, GetMime());
+                PrepareBody();
+                m_objMessage.WriteTo(p_strPath);
                 return true;
             }
             catch (Exception)
@@ -190,6 +199,15 @@ namespace Chilkat
         /// </summary>
         public string GetMime()
         {
+            PrepareBody();
+            return m_objMessage.ToString();
+        }
+
+        /// <summary>
+        /// Builds the MIME body from the bodies and attachments set since it was last built.
+        /// </summary>
+        private void PrepareBody()
+        {
             if (m_bBodyChanged)
             {
                 BodyBuilder objBuilder = new BodyBuilder();
@@ -200,9 +218,9 @@ namespace Chilkat
                     objBuilder.Attachments.Add(objAttachment);
                 }
                 m_objMessage.Body = objBuilder.ToMessageBody();
+                m_objMessage.Prepare(EncodingConstraint.SevenBit);
                 m_bBodyChanged = false;
             }
-            return m_objMessage.ToString();
         }
         #endregion
 
