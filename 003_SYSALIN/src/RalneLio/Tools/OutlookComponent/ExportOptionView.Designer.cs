@@ -901,6 +901,7 @@ namespace RalneLio.Tools.OutlookComponent
             {
                 sysRadioBtn_PST.Checked = true;
                 m_FolderSelected = false;
+                expCanceled = true;
                 m_ExpOptPresenterObj.InitializeControlTextFromResource();
                 
             }

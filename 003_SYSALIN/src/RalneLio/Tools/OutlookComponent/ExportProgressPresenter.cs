@@ -66,7 +66,7 @@ namespace RalneLio.Tools.OutlookComponent
                     ("EXPORTPROGRESS_LABEL_HEADER", Common.Strings.AppLanguage);
 
                 m_ExpPrgViewObj.sysLabel_FolderText = Common.ClassObjects.ResourceStrManager.GetString
-                    ("EXPORTPROGRESS_LABEL_HEADER", Common.Strings.AppLanguage);
+                    ("EXPORTPROGRESS_LABEL_FOLDER", Common.Strings.AppLanguage);
 
                 m_ExpPrgViewObj.sysLabel_ItemCntText = Common.ClassObjects.ResourceStrManager.GetString
                     ("EXPORTPROGRESS_LABEL_ITMCNT", Common.Strings.AppLanguage);

@@ -74,6 +74,7 @@ namespace RalneLio.Tools.OutlookComponent
             this.addFileToolStripMenuItem.Image = Properties.Resources.Add_File;
             this.exportToolStripMenuItem.Name = "exportToolStripMenuItem";
             this.exportToolStripMenuItem.Image = Properties.Resources.Export_2;
+            this.exportToolStripMenuItem.Click += new System.EventHandler(this.exportToolStripMenuItem_Click);
             this.closeToolStripMenuItem.Name = "closeToolStripMenuItem";
             this.closeToolStripMenuItem.Image = Properties.Resources.Close;
             this.exitToolStripMenuItem.Name = "exitToolStripMenuItem";
@@ -105,6 +106,7 @@ namespace RalneLio.Tools.OutlookComponent
             this.contextMenuStrip_Item.Name = "contextMenuStrip_Item";
             this.exportItemToolStripMenuItem.Name = "exportItemToolStripMenuItem";
             this.exportItemToolStripMenuItem.Image = Properties.Resources.document_export;
+            this.exportItemToolStripMenuItem.Click += new System.EventHandler(this.exportItemToolStripMenuItem_Click);
             //
             // splitContainer_Main: navigation on the left, list and preview on the right
             //

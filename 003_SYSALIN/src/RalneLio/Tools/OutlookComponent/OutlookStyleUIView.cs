@@ -324,13 +324,16 @@ namespace RalneLio.Tools.OutlookComponent
         }
 
         /// <summary>
-        /// Shows the count of exported items in the export progress window while it is open.
+        /// Shows the count of exported items in the export progress window while it is open (the export
+        /// runs on a thread of its own, so the window is updated on the UI thread).
         /// </summary>
         internal void UpdateItmCntInExpPrg(string p_strItemCount)
         {
             try
             {
-                if (ExportProgressViewObj != null)
+                if (InvokeRequired)
+                    BeginInvoke(new Action<string>(UpdateItmCntInExpPrg), p_strItemCount);
+                else if (ExportProgressViewObj != null)
                     ExportProgressViewObj.ItemCount = p_strItemCount;
             }
             catch (Exception ex)
@@ -340,13 +343,15 @@ namespace RalneLio.Tools.OutlookComponent
         }
 
         /// <summary>
-        /// Shows the folder being exported in the export progress window while it is open.
+        /// Shows the folder being exported in the export progress window while it is open (on the UI thread).
         /// </summary>
         internal void UpdateFolderNmInExpPrg(string p_strFolderName)
         {
             try
             {
-                if (ExportProgressViewObj != null)
+                if (InvokeRequired)
+                    BeginInvoke(new Action<string>(UpdateFolderNmInExpPrg), p_strFolderName);
+                else if (ExportProgressViewObj != null)
                     ExportProgressViewObj.FolderName = p_strFolderName;
             }
             catch (Exception ex)

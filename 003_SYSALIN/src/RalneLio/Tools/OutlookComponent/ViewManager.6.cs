@@ -519,8 +519,8 @@ namespace RalneLio.Tools.OutlookComponent
                             if (!(p_ExpInfo.ShortFolderPath.EndsWith("CDTPL")))
                             {
                                 p_ExpInfo.ShortFolderPath = p_ExpInfo.ShortFolderPath.TrimEnd('\\') + "\\CDTPL";
-                                sPath = p_ExpInfo.ShortFolderPath;
                             }
+                            sPath = p_ExpInfo.ShortFolderPath;
 
                             if (!(Directory.Exists(sPath)))
                             {
@@ -528,8 +528,6 @@ namespace RalneLio.Tools.OutlookComponent
                             }
 
                             sPath = (sPath.TrimEnd('\\') + "\\" + FileNameToExport + ".eml");
-
-                            sPath = (sPath.TrimEnd('\\')) + "\\" + FileNameToExport + ".eml";
                             string Mysub = sPath;
                             Mysub = (Mysub).Remove(((Mysub).IndexOf(".eml")));
                             int fnlen = 0;
@@ -557,6 +555,7 @@ namespace RalneLio.Tools.OutlookComponent
                         }
 
                         int i = 1;
+                        NewPath = sPath.Remove(sPath.Length - 4);
                         while (File.Exists(sPath))
                         {
                             sPath = NewPath + "(" + Convert.ToString(i++) + ").eml";

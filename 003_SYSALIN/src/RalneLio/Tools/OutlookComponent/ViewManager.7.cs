@@ -40,7 +40,7 @@ namespace RalneLio.Tools.OutlookComponent
                     f_Task = f_ReaderObj.GetTask(f_ObjGetParams, p_TaskID);
                     if (f_Task != null)
                     {
-                        if (m_ExportType == Common.ExportAs.HTML)
+                        if (m_ExportType == Common.ExportAs.PST)
                         {
                             f_ObjCreateParams.DestinationFileNameWithoutExtension = m_DestFileName;
                         }
@@ -97,7 +97,7 @@ namespace RalneLio.Tools.OutlookComponent
                     f_Journal = f_ReaderObj.GetJournal(f_ObjGetParams, p_JournalID);
                     if (f_Journal != null)
                     {
-                        if (m_ExportType == Common.ExportAs.HTML)
+                        if (m_ExportType == Common.ExportAs.PST)
                         {
                             f_ObjCreateParams.DestinationFileNameWithoutExtension = m_DestFileName;
                         }
@@ -275,6 +275,10 @@ namespace RalneLio.Tools.OutlookComponent
                         ExpItmCnt = 0;
                         f_strFoldId = f_DtKeyValueObjKeyValue.Key;
                         f_DT = f_DtKeyValueObjKeyValue.Value;
+                        if (f_DT == null)
+                        {
+                            continue;
+                        }
                         f_DtRows = f_DT.Select("[Select All] = true");
                         if (f_DtRows.Length != 0)
                         {
