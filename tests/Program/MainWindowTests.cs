@@ -37,6 +37,8 @@ namespace Tests.Program
             start.RedirectStandardOutput = true;
             using (Process second = Process.Start(start))
             {
+                // Held until the end: should the runner collect the unread output pipe, the copy dies writing to it.
+                StreamReader output = second.StandardOutput;
                 try
                 {
                     System.Threading.Thread.Sleep(500);
@@ -45,6 +47,7 @@ namespace Tests.Program
                 finally
                 {
                     second.Kill();
+                    GC.KeepAlive(output);
                 }
             }
         }

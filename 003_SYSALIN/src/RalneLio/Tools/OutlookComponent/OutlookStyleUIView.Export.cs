@@ -49,30 +49,39 @@ namespace RalneLio.Tools.OutlookComponent
                     if (l_objView.ExportCanceled)
                         return;
 
-                    Common.ExportInfo l_objExpInfo = new Common.ExportInfo();
-                    l_objExpInfo.ExpAs = l_objView.ExpAs;
-                    l_objExpInfo.ExportType = p_ExpType;
-                    l_objExpInfo.NameConv = l_objView.NameConv;
-                    l_objExpInfo.ExportItem = p_objItemId;
-                    l_objExpInfo.WriterName = l_objView.ExpAs.ToString();
-                    if (l_objView.ExpAs == Common.ExportAs.PST)
-                    {
-                        l_objExpInfo.DestFilePath = l_objView.DestPath;
-                        l_objExpInfo.DestFolderPath = Path.GetDirectoryName(l_objView.DestPath);
-                        l_objExpInfo.DestFileNameWithOutExt = Path.GetFileNameWithoutExtension(l_objView.DestPath);
-                    }
-                    else
-                    {
-                        l_objExpInfo.DestFolderPath = l_objView.DestPath;
-                    }
-                    l_objExpInfo.ShortFolderPath = l_objExpInfo.DestFolderPath;
-                    RunExport(l_objExpInfo);
+                    RunExport(GetExportInfo(l_objView, p_objItemId));
                 }
             }
             catch (Exception ex)
             {
                 m_LogObj.LogError(CLASS_NAME, "ShowExportOptions", ex);
             }
+        }
+
+        /// <summary>
+        /// What the export dialog chose, as ViewManager.Export takes it: the format and its writer, the kind of
+        /// export, the naming convention, and the destination (a .pst file, or a folder for the other formats).
+        /// </summary>
+        internal static Common.ExportInfo GetExportInfo(ExportOptionView p_objView, object p_objItemId)
+        {
+            Common.ExportInfo l_objExpInfo = new Common.ExportInfo();
+            l_objExpInfo.ExpAs = p_objView.ExpAs;
+            l_objExpInfo.ExportType = p_objView.ExpType;
+            l_objExpInfo.NameConv = p_objView.NameConv;
+            l_objExpInfo.ExportItem = p_objItemId;
+            l_objExpInfo.WriterName = p_objView.ExpAs.ToString();
+            if (p_objView.ExpAs == Common.ExportAs.PST)
+            {
+                l_objExpInfo.DestFilePath = p_objView.DestPath;
+                l_objExpInfo.DestFolderPath = Path.GetDirectoryName(p_objView.DestPath);
+                l_objExpInfo.DestFileNameWithOutExt = Path.GetFileNameWithoutExtension(p_objView.DestPath);
+            }
+            else
+            {
+                l_objExpInfo.DestFolderPath = p_objView.DestPath;
+            }
+            l_objExpInfo.ShortFolderPath = l_objExpInfo.DestFolderPath;
+            return l_objExpInfo;
         }
 
         /// <summary>
@@ -89,10 +98,11 @@ namespace RalneLio.Tools.OutlookComponent
                 Thread l_objThread = new Thread(delegate ()
                 {
                     ViewManager.Export(p_objExpInfo);
-                    BeginInvoke(new MethodInvoker(l_objProgressView.Close));
+                    l_objProgressView.BeginInvoke(new MethodInvoker(l_objProgressView.Close));
                 });
                 l_objThread.IsBackground = true;
-                l_objThread.Start();
+                // Started once the window is shown, so that it can be closed from the thread when the export ends.
+                l_objProgressView.Shown += delegate { l_objThread.Start(); };
                 l_objProgressView.ShowDialog(this);
                 l_objThread.Join();
             }

@@ -189,7 +189,7 @@ namespace RalneLio.Tools.OutlookComponent
                     Folder l_objFolder = (Folder)p_NodeInfo.Fldr;
                     TreeNode[] l_objMailboxNodes = l_objFileNode.Nodes.Find(l_objFolder.m_objFolderID.m_objMailboxId.GetUniqueID(), false);
                     TreeNode l_objParent = l_objMailboxNodes.Length > 0 ? l_objMailboxNodes[0] : l_objFileNode;
-                    l_objParent.Nodes.Add(l_objFolder.m_objFolderID.GetUniqueFolderID(), l_objFolder.m_strFolderName).Tag = p_NodeInfo;
+                    l_objParent.Nodes.Add(ViewManager.GetUniqueFolderID(l_objFolder.m_objFolderID), l_objFolder.m_strFolderName).Tag = p_NodeInfo;
                     break;
             }
         }
@@ -277,7 +277,7 @@ namespace RalneLio.Tools.OutlookComponent
                     TreeNode l_objFileNode = l_objTree.Nodes[p_strFilePath];
                     if (l_objFileNode == null)
                         continue;
-                    foreach (TreeNode l_objNode in l_objFileNode.Nodes.Find(p_objFolderID.GetUniqueFolderID(), true))
+                    foreach (TreeNode l_objNode in l_objFileNode.Nodes.Find(ViewManager.GetUniqueFolderID(p_objFolderID), true))
                     {
                         Common.NodeInfo l_objNodeInfo = (Common.NodeInfo)l_objNode.Tag;
                         l_objNodeInfo.FolderComplete = true;
