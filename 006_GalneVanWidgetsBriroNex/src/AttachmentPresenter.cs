@@ -127,7 +127,10 @@ namespace GalneVan.Widgets.BriroNex
                         lbl.BackColor = AttachmentToolStrip.BackColor;
 
                     lbl.DisplayStyle = ToolStripItemDisplayStyle.ImageAndText;
-                    lbl.Image = GetIcon(Value, (System.IO.Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location)) + @"\Icons\").ToBitmap();
+                    // The shell gives no icon off Windows: the label then shows the name alone.
+                    Icon ico = GetIcon(Value, (System.IO.Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location)) + @"\Icons\");
+                    if (ico != null)
+                        lbl.Image = ico.ToBitmap();
                     lbl.TextImageRelation = TextImageRelation.ImageBeforeText;
                     lbl.Text = Value;
                     lbl.AutoSize = true;

@@ -1,129 +1,192 @@
+using System;
+using System.ComponentModel;
+using System.IO;
 using System.Windows.Forms;
-using GalneVan.Tools.SysMVPCommon;
+using GalneVan.Widgets.BriroNex;
+using GalneVan.Widgets.BriroNex.TabPages.View;
+using TORTEZA.SysMessagingItems;
 
 namespace SysPreviewControls.UserControls
 {
     /// <summary>
-    /// Base of the detail views of calendar, task, journal, contact and note items. Minimal: it shows the
-    /// item in a property grid; the detail views issue gives each view its fields and attachment list.
+    /// Base of the detail views of calendar, task, journal, contact and note items: the item's fields
+    /// (each view lays out its own rows in m_tableLayoutPanelFields; a field without a value is hidden),
+    /// its text and its attachments. An attachment is saved with the bytes GetAttachmentData gets.
     /// </summary>
-    public class DetailItemView : MVPUserControlView
+    public partial class DetailItemView : ViewUserControl
     {
-        protected PropertyGrid m_propertyGrid;
+        #region Members
+        private string CLASS_NAME = "DetailItemView";
 
+        /// <summary>
+        /// Lists the attachments in m_toolStripAttachments and opens one on a double-click.
+        /// </summary>
+        private AttachmentPresenter m_objAttachmentPresenter;
+
+        /// <summary>
+        /// Attachment the context menu was opened on.
+        /// </summary>
+        private ToolStripItem m_objSelectedAttachment;
+        #endregion
+
+        #region Constructors
         public DetailItemView()
         {
-            m_propertyGrid = new PropertyGrid();
-            m_propertyGrid.Dock = DockStyle.Fill;
-            m_propertyGrid.HelpVisible = false;
-            m_propertyGrid.ToolbarVisible = false;
-            this.Controls.Add(m_propertyGrid);
-        }
+            try
+            {
+                CLASS_NAME = Convert.ToString(this.GetType().Name);
 
+                InitializeComponent();
+
+                m_objAttachmentPresenter = new AttachmentPresenter();
+                m_objAttachmentPresenter.EventGetSelectedAttachmentData += new AttachmentPresenter.GetAttachmentData(RequestAttachmentData);
+            }
+            catch (Exception ex)
+            {
+                MainUserControl.LogError(CLASS_NAME, "Constructor", ex);
+            }
+        }
+        #endregion
+
+        #region Methods
         /// <summary>
-        /// Shows an item.
+        /// Shows a field; a field without a value is hidden.
         /// </summary>
-        protected void ShowItem(object p_objItem)
+        protected void SetField(Label p_lblName, TextBox p_txtValue, string p_strValue)
         {
-            m_propertyGrid.SelectedObject = p_objItem;
+            try
+            {
+                bool l_bHasValue = !string.IsNullOrEmpty(p_strValue);
+                p_txtValue.Text = p_strValue;
+                p_lblName.Visible = l_bHasValue;
+                p_txtValue.Visible = l_bHasValue;
+            }
+            catch (Exception ex)
+            {
+                MainUserControl.LogError(CLASS_NAME, "SetField", ex);
+            }
         }
 
         /// <summary>
-        /// Clears the view.
+        /// Shows a date field; a date that is not set is hidden.
+        /// </summary>
+        protected void SetField(Label p_lblName, TextBox p_txtValue, DateTime p_dtValue)
+        {
+            SetField(p_lblName, p_txtValue, p_dtValue == DateTime.MinValue ? string.Empty : p_dtValue.ToString("ddd dd MMM yyyy HH:mm"));
+        }
+
+        /// <summary>
+        /// Shows the subject, the text and the attachments of an item, after clearing the view.
+        /// </summary>
+        protected void AssignItemValues(GenericMessageItem p_objItem)
+        {
+            try
+            {
+                ClearValues();
+
+                SetField(m_lblSubject, m_txtSubject, p_objItem.Subject);
+                if (!string.IsNullOrEmpty(p_objItem.Body))
+                    m_richTextBoxBody.Text = p_objItem.Body;
+                else if (!string.IsNullOrEmpty(p_objItem.RTFBody))
+                    m_richTextBoxBody.Rtf = p_objItem.RTFBody;
+
+                m_objAttachmentPresenter.AddAttachments(p_objItem.Attachments, ref m_toolStripAttachments);
+                m_toolStripAttachments.Visible = m_toolStripAttachments.Items.Count > 0;
+            }
+            catch (Exception ex)
+            {
+                MainUserControl.LogError(CLASS_NAME, "AssignItemValues", ex);
+            }
+        }
+
+        /// <summary>
+        /// Empties the view: every field, the text and the attachment list.
         /// </summary>
         public void ClearValues()
         {
-            m_propertyGrid.SelectedObject = null;
+            try
+            {
+                foreach (Control l_objControl in m_tableLayoutPanelFields.Controls)
+                {
+                    if (l_objControl is TextBox)
+                        l_objControl.Text = string.Empty;
+                    l_objControl.Visible = false;
+                }
+                m_richTextBoxBody.Clear();
+                m_richTextBoxBody.BackColor = System.Drawing.Color.White;
+                m_toolStripAttachments.Items.Clear();
+                m_toolStripAttachments.Visible = false;
+            }
+            catch (Exception ex)
+            {
+                MainUserControl.LogError(CLASS_NAME, "ClearValues", ex);
+            }
         }
-    }
 
-    /// <summary>
-    /// Details of a note.
-    /// </summary>
-    public class DetailNoteView : DetailItemView
-    {
-        public void AssignValues(TORTEZA.SysMessagingItems.NoteItem p_objItem)
+        internal override void ResetControl()
         {
-            ShowItem(p_objItem);
+            ClearValues();
+            base.ResetControl();
         }
-    }
-}
-
-namespace SysPreviewControls.UserControls.Task
-{
-    /// <summary>
-    /// Details of a calendar item.
-    /// </summary>
-    public class DetailCalendarView : DetailItemView
-    {
-        public delegate byte[] GetSelectedAttachmentData(object p_objAttachmentId);
 
         /// <summary>
-        /// Asks for the bytes of an attachment of the item.
+        /// Gets the bytes of an attachment of the shown item; each view asks through its own event.
         /// </summary>
-        public event GetSelectedAttachmentData EventGetSelectedAttachmentData;
-
-        public void AssignValues(TORTEZA.SysMessagingItems.AppointmentItem p_objItem)
+        protected virtual byte[] RequestAttachmentData(object p_objAttachmentId)
         {
-            ShowItem(p_objItem);
+            return null;
         }
-    }
-
-    /// <summary>
-    /// Details of a task.
-    /// </summary>
-    public class DetailTaskView : DetailItemView
-    {
-        public delegate byte[] GetSelectedAttachmentData(object p_objAttachmentId);
 
         /// <summary>
-        /// Asks for the bytes of an attachment of the item.
+        /// Writes an attachment of the shown item to a file.
         /// </summary>
-        public event GetSelectedAttachmentData EventGetSelectedAttachmentData;
-
-        public void AssignValues(TORTEZA.SysMessagingItems.TaskItem p_objItem)
+        /// <returns>true if the attachment's bytes were had and written</returns>
+        internal bool SaveAttachment(object p_objAttachmentId, string p_strFilePath)
         {
-            ShowItem(p_objItem);
+            try
+            {
+                byte[] l_bytData = RequestAttachmentData(p_objAttachmentId);
+                if (l_bytData == null)
+                    return false;
+
+                File.WriteAllBytes(p_strFilePath, l_bytData);
+                return true;
+            }
+            catch (Exception ex)
+            {
+                MainUserControl.LogError(CLASS_NAME, "SaveAttachment", ex);
+            }
+            return false;
         }
-    }
-}
+        #endregion
 
-namespace SysPreviewControls.UserControls.Journal
-{
-    /// <summary>
-    /// Details of a journal entry.
-    /// </summary>
-    public class DetailJournalView : DetailItemView
-    {
-        public delegate byte[] GetAttachmentData(object p_objAttachmentId);
-
-        /// <summary>
-        /// Asks for the bytes of an attachment of the item.
-        /// </summary>
-        public event GetAttachmentData EventGetSelectedAttachmentData;
-
-        public void AssignValues(TORTEZA.SysMessagingItems.JournalItem p_objItem)
+        #region Event Handlers
+        private void m_contextMenuAttachment_Opening(object sender, CancelEventArgs e)
         {
-            ShowItem(p_objItem);
-        }
-    }
-}
-
-namespace SysPreviewControls.UserControls.Contacts
-{
-    /// <summary>
-    /// Details of a contact or a distribution list.
-    /// </summary>
-    public class DetailContactView : DetailItemView
-    {
-        public void AssignValues(TORTEZA.SysMessagingItems.ContactItem p_objItem, object p_objReserved)
-        {
-            ShowItem(p_objItem);
+            try
+            {
+                m_objSelectedAttachment = m_toolStripAttachments.GetItemAt(m_toolStripAttachments.PointToClient(Cursor.Position));
+                e.Cancel = m_objSelectedAttachment == null;
+            }
+            catch (Exception ex)
+            {
+                MainUserControl.LogError(CLASS_NAME, "m_contextMenuAttachment_Opening", ex);
+            }
         }
 
-        public void AssignValues(TORTEZA.SysMessagingItems.DistListItem p_objItem, object p_objReserved)
+        private void m_toolStripMenuItemSave_Click(object sender, EventArgs e)
         {
-            ShowItem(p_objItem);
+            try
+            {
+                m_saveFileDialogAttachment.FileName = m_objSelectedAttachment.Text;
+                if (m_saveFileDialogAttachment.ShowDialog(this) == DialogResult.OK)
+                    SaveAttachment(m_objSelectedAttachment.Tag, m_saveFileDialogAttachment.FileName);
+            }
+            catch (Exception ex)
+            {
+                MainUserControl.LogError(CLASS_NAME, "m_toolStripMenuItemSave_Click", ex);
+            }
         }
+        #endregion
     }
 }

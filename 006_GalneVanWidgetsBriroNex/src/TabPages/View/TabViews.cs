@@ -27,13 +27,6 @@ namespace GalneVan.Widgets.BriroNex.TabPages.View
     }
 
     /// <summary>
-    /// Normal tab of a contact.
-    /// </summary>
-    internal class NormalContactView : ViewUserControl
-    {
-    }
-
-    /// <summary>
     /// Attachments tab: the list of attachments and the preview of the selected one.
     /// </summary>
     internal class AttachmentView : ViewUserControl

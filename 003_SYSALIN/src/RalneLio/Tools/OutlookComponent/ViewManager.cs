@@ -222,8 +222,9 @@ namespace RalneLio.Tools.OutlookComponent
                     case "ContactViewUserControl":
                         {
                             DetailContactView ContactViewObj = new DetailContactView();
-                            // No events are wired, so the contact detail view cannot request
-                            // attachment data through this class.
+                            // The contact detail view gets raw attachment bytes through the same
+                            // handler as the task view.
+                            ContactViewObj.EventGetSelectedAttachmentData += new DetailContactView.GetSelectedAttachmentData(TaskViewObj_EventGetSelectedAttachmentData);
                             return ContactViewObj;
                         }
 
@@ -257,7 +258,8 @@ namespace RalneLio.Tools.OutlookComponent
                     case "NoteViewUserControl":
                         {
                             DetailNoteView NoteViewObj = new DetailNoteView();
-                            // Like the contact view, the note detail view gets no handlers.
+                            // Like the contact view, the note detail view gets raw attachment bytes.
+                            NoteViewObj.EventGetSelectedAttachmentData += new DetailNoteView.GetSelectedAttachmentData(TaskViewObj_EventGetSelectedAttachmentData);
                             return NoteViewObj;
                         }
 
