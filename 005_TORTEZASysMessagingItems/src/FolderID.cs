@@ -34,8 +34,9 @@ namespace TORTEZA.SysMessagingItems
 		ContactFolder=CONTACT, FolderTypeContact=CONTACT, ERecoveryMessageTypeU2FConstantsVS_TYPE_CONTACT=CONTACT,
 		DistroList=CONTACTGROUP, DistList=CONTACTGROUP,
 		FOLDER=OTHERS, FolderTypeUnknown=OTHERS, UknownFolder=OTHERS, ERecoveryMessageTypeU2FConstantsVS_TYPE_UNKNOWN=OTHERS,
-		// Kinds only the program tells apart (they sit in the same switch as the names above).
-		SentMail=10, FolderTypeOutbox=11, EmailDeletedLostMsgFolder=12, EDB_Mailbox_Public=13
+		// The second kind of mail folder, which each of the program's switches shows as mail beside the first
+		// (it sits in the same switch as the names above, so it needs a number of its own).
+		SentMail=10, FolderTypeOutbox=SentMail, EmailDeletedLostMsgFolder=SentMail, EDB_Mailbox_Public=SentMail
 	};
 	[Serializable()]
 	public class FolderID

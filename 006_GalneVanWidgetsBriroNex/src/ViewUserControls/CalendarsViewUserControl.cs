@@ -19,6 +19,15 @@ namespace GalneVan.Widgets.BriroNex
         {
         }
 
+        /// <summary>
+        /// A row was selected: raises eGetCalendarObject with the row's item id.
+        /// </summary>
+        protected override void RaiseGetItemObject(object p_objId)
+        {
+            if (eGetCalendarObject != null)
+                eGetCalendarObject(p_objId);
+        }
+
         public void ClearCalendarViewUserCtrl()
         {
             ClearView();

@@ -19,6 +19,15 @@ namespace GalneVan.Widgets.BriroNex
         {
         }
 
+        /// <summary>
+        /// A row was selected: raises eGetContactObject with the row's item id.
+        /// </summary>
+        protected override void RaiseGetItemObject(object p_objId)
+        {
+            if (eGetContactObject != null)
+                eGetContactObject(p_objId);
+        }
+
         public void ClearContactsViewUserCtrl()
         {
             ClearView();

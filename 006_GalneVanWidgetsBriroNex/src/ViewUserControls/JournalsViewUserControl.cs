@@ -20,6 +20,15 @@ namespace GalneVan.Widgets.BriroNex.ViewUserControls
         {
         }
 
+        /// <summary>
+        /// A row was selected: raises eGetJournalObject with the row's item id.
+        /// </summary>
+        protected override void RaiseGetItemObject(object p_objId)
+        {
+            if (eGetJournalObject != null)
+                eGetJournalObject(p_objId);
+        }
+
         public void ClearJournalsViewUserCtrl()
         {
             ClearView();

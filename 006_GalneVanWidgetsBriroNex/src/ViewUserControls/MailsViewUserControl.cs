@@ -19,6 +19,15 @@ namespace GalneVan.Widgets.BriroNex
         {
         }
 
+        /// <summary>
+        /// A row was selected: raises eGetMailObject with the row's item id.
+        /// </summary>
+        protected override void RaiseGetItemObject(object p_objId)
+        {
+            if (eGetMailObject != null)
+                eGetMailObject(p_objId);
+        }
+
         public void ClearMailsViewUserCtrl()
         {
             ClearView();

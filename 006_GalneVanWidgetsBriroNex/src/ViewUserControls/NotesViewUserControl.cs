@@ -19,6 +19,15 @@ namespace GalneVan.Widgets.BriroNex
         {
         }
 
+        /// <summary>
+        /// A row was selected: raises eGetNoteObject with the row's item id.
+        /// </summary>
+        protected override void RaiseGetItemObject(object p_objId)
+        {
+            if (eGetNoteObject != null)
+                eGetNoteObject(p_objId);
+        }
+
         public void ClearNotesViewUserCtrl()
         {
             ClearView();

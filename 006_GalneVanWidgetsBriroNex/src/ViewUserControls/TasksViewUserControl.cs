@@ -19,6 +19,15 @@ namespace GalneVan.Widgets.BriroNex
         {
         }
 
+        /// <summary>
+        /// A row was selected: raises eGetTaskObject with the row's item id.
+        /// </summary>
+        protected override void RaiseGetItemObject(object p_objId)
+        {
+            if (eGetTaskObject != null)
+                eGetTaskObject(p_objId);
+        }
+
         public void ClearTasksViewUserCtrl()
         {
             ClearView();

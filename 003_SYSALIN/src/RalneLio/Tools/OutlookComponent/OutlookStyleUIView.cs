@@ -98,7 +98,9 @@ namespace RalneLio.Tools.OutlookComponent
                     l_objTree.Dock = DockStyle.Fill;
                     l_objTree.HideSelection = false;
                     l_objTree.Visible = false;
+                    l_objTree.CheckBoxes = true;
                     l_objTree.AfterSelect += new TreeViewEventHandler(this.sysTreeView_AfterSelect);
+                    l_objTree.AfterCheck += new TreeViewEventHandler(this.sysTreeView_AfterCheck);
                     m_dictTrees[l_objTree.Name] = l_objTree;
                     panel_Trees.Controls.Add(l_objTree);
 
@@ -148,25 +150,33 @@ namespace RalneLio.Tools.OutlookComponent
         }
 
         /// <summary>
-        /// Gets the tree in which a folder of this type is shown besides the folder list.
+        /// Gets the navigation panel of a folder's item kind: its tree (besides the folder list) and its views.
         /// </summary>
-        private SysTreeView GetTreeOfFolder(Folder p_objFolder)
+        private string[] GetPanelOfFolder(Folder p_objFolder)
         {
             switch (p_objFolder.m_FolderType)
             {
                 case FolderType.FolderTypeCalendar:
-                    return m_dictTrees[Common.TreeName.sysTreeView_Calendar.ToString()];
+                    return m_strNavigationPanels[1];
                 case FolderType.FolderTypeContact:
-                    return m_dictTrees[Common.TreeName.sysTreeView_Contacts.ToString()];
+                    return m_strNavigationPanels[2];
                 case FolderType.FolderTypeTask:
-                    return m_dictTrees[Common.TreeName.sysTreeView_Tasks.ToString()];
+                    return m_strNavigationPanels[3];
                 case FolderType.FolderTypeNotes:
-                    return m_dictTrees[Common.TreeName.sysTreeView_Notes.ToString()];
+                    return m_strNavigationPanels[4];
                 case FolderType.FolderTypeJournal:
-                    return m_dictTrees[Common.TreeName.sysTreeView_Journal.ToString()];
+                    return m_strNavigationPanels[5];
                 default:
-                    return m_dictTrees[Common.TreeName.sysTreeView_Mails.ToString()];
+                    return m_strNavigationPanels[0];
             }
+        }
+
+        /// <summary>
+        /// Gets the tree in which a folder of this type is shown besides the folder list.
+        /// </summary>
+        private SysTreeView GetTreeOfFolder(Folder p_objFolder)
+        {
+            return m_dictTrees[GetPanelOfFolder(p_objFolder)[2]];
         }
 
         /// <summary>
@@ -222,13 +232,13 @@ namespace RalneLio.Tools.OutlookComponent
         }
 
         /// <summary>
-        /// Checks or unchecks the selected node of a tree.
+        /// Checks or unchecks the selected node of a tree (of the folder list while that is shown).
         /// </summary>
         internal void CheckSelectedTreeViewNode(Common.TreeName p_TreeName, bool p_Checked)
         {
             try
             {
-                TreeNode l_objNode = m_dictTrees[p_TreeName.ToString()].SelectedNode;
+                TreeNode l_objNode = (sysTreeView_FolderList.Visible ? sysTreeView_FolderList : m_dictTrees[p_TreeName.ToString()]).SelectedNode;
                 if (l_objNode != null)
                     l_objNode.Checked = p_Checked;
             }
@@ -423,11 +433,43 @@ namespace RalneLio.Tools.OutlookComponent
             {
                 Common.NodeInfo l_objNodeInfo = e.Node.Tag as Common.NodeInfo;
                 if (l_objNodeInfo != null && l_objNodeInfo.Nodetype == Common.NodeType.Folder)
+                {
+                    // the list and preview of the folder's kind (the folder list holds every kind)
+                    string[] l_strPanel = GetPanelOfFolder((Folder)l_objNodeInfo.Fldr);
+                    m_NavigatorPresenterObj.OutlookStyleUIObj_NavigationPanelClicked(new string[] { l_strPanel[3], l_strPanel[4] }, true);
                     ViewManager.GetFolderItems(l_objNodeInfo);
+                    ViewManager.StoreCkBoxValue(l_strPanel[3], e.Node.Checked);
+                }
             }
             catch (Exception ex)
             {
                 m_LogObj.LogError(CLASS_NAME, "sysTreeView_AfterSelect", ex);
+            }
+        }
+
+        /// <summary>
+        /// A ticked folder is selected for export; when it is the folder shown, its rows and the list's
+        /// header check box follow.
+        /// </summary>
+        private void sysTreeView_AfterCheck(object sender, TreeViewEventArgs e)
+        {
+            try
+            {
+                Common.NodeInfo l_objNodeInfo = e.Node.Tag as Common.NodeInfo;
+                if (l_objNodeInfo == null || l_objNodeInfo.Nodetype != Common.NodeType.Folder)
+                    return;
+                Folder l_objFolder = (Folder)l_objNodeInfo.Fldr;
+                ViewManager.AddFolderIdToSelectedList(l_objFolder.m_objFolderID, e.Node.Checked);
+                if (e.Node == e.Node.TreeView.SelectedNode)
+                {
+                    string l_strListView = GetPanelOfFolder(l_objFolder)[3];
+                    ViewManager.CheckCKBox(l_strListView, e.Node.Checked);
+                    ViewManager.StoreCkBoxValue(l_strListView, e.Node.Checked);
+                }
+            }
+            catch (Exception ex)
+            {
+                m_LogObj.LogError(CLASS_NAME, "sysTreeView_AfterCheck", ex);
             }
         }
 

@@ -321,7 +321,7 @@ namespace RalneLio.Tools.OutlookComponent
                 else
                 {
                     string sUniqueFolderID = GetUniqueFolderID(p_objDistList.DistList_ID.m_objFolderID);
-                    if ((TORTEZA.SysMessagingItems.FolderType)p_objDistList.DistList_ID.m_objFolderID.m_FolderType == TORTEZA.SysMessagingItems.FolderType.Contact)
+                    if ((TORTEZA.SysMessagingItems.FolderType)p_objDistList.DistList_ID.m_objFolderID.m_FolderType == TORTEZA.SysMessagingItems.FolderType.FolderTypeUnknown)
                     {
                         sUniqueFolderID += "_Contact";
                     }
@@ -338,7 +338,7 @@ namespace RalneLio.Tools.OutlookComponent
                         m_FoldId_Dt_Dict.Add(sUniqueFolderID, objDataTable);
                         m_ReaderId_Dict.Add(sReaderID, m_FoldId_Dt_Dict);
 
-                        if (m_Readerid_ScanType[sReaderID] == ScanType.Full)
+                        if (m_Readerid_ScanType[sReaderID] == ScanType.Partial)
                         {
                             AssignDataTable((TORTEZA.SysMessagingItems.FolderType)p_objDistList.DistList_ID.m_objFolderID.m_FolderType, objDataTable);
                         }
@@ -363,13 +363,13 @@ namespace RalneLio.Tools.OutlookComponent
                                 m_ReaderId_Dict[sReaderID].Add(sUniqueFolderID, objDataTable);
                             }
 
-                            if (m_Readerid_ScanType[sReaderID] == ScanType.Full)
+                            if (m_Readerid_ScanType[sReaderID] == ScanType.Partial)
                             {
                                 AssignDataTable((TORTEZA.SysMessagingItems.FolderType)p_objDistList.DistList_ID.m_objFolderID.m_FolderType, objDataTable);
                             }
                         }
                         AssigRowToDT((TORTEZA.SysMessagingItems.FolderType)p_objDistList.DistList_ID.m_objFolderID.m_FolderType, m_ReaderId_Dict[sReaderID][sUniqueFolderID], p_objDistList);
-                        if (m_Readerid_ScanType[sReaderID] == ScanType.Full)
+                        if (m_Readerid_ScanType[sReaderID] == ScanType.Partial)
                         {
                             if (m_ReaderId_Dict[sReaderID][sUniqueFolderID].Rows.Count % 20 == 0)
                             {
@@ -421,7 +421,7 @@ namespace RalneLio.Tools.OutlookComponent
                 else
                 {
                     string sUniqueFolderID = GetUniqueFolderID(p_objJournal.Journal_ID.m_objFolderID);
-                    if ((TORTEZA.SysMessagingItems.FolderType)p_objJournal.Journal_ID.m_objFolderID.m_FolderType == TORTEZA.SysMessagingItems.FolderType.Contact)
+                    if ((TORTEZA.SysMessagingItems.FolderType)p_objJournal.Journal_ID.m_objFolderID.m_FolderType == TORTEZA.SysMessagingItems.FolderType.FolderTypeUnknown)
                     {
                         sUniqueFolderID += "_Journal";
                     }
@@ -438,7 +438,7 @@ namespace RalneLio.Tools.OutlookComponent
                         m_FoldId_Dt_Dict.Add(sUniqueFolderID, objDataTable);
                         m_ReaderId_Dict.Add(sReaderID, m_FoldId_Dt_Dict);
 
-                        if (m_Readerid_ScanType[sReaderID] == ScanType.Full)
+                        if (m_Readerid_ScanType[sReaderID] == ScanType.Partial)
                         {
                             AssignDataTable((TORTEZA.SysMessagingItems.FolderType)p_objJournal.Journal_ID.m_objFolderID.m_FolderType, objDataTable);
                         }
@@ -463,14 +463,14 @@ namespace RalneLio.Tools.OutlookComponent
                                 m_ReaderId_Dict[sReaderID].Add(sUniqueFolderID, objDataTable);
                             }
 
-                            if (m_Readerid_ScanType[sReaderID] == ScanType.Full)
+                            if (m_Readerid_ScanType[sReaderID] == ScanType.Partial)
                             {
                                 AssignDataTable((TORTEZA.SysMessagingItems.FolderType)p_objJournal.Journal_ID.m_objFolderID.m_FolderType, objDataTable);
                             }
                         }
                         AssigRowToDT((TORTEZA.SysMessagingItems.FolderType)p_objJournal.Journal_ID.m_objFolderID.m_FolderType, m_ReaderId_Dict[sReaderID][sUniqueFolderID], p_objJournal);
 
-                        if (m_Readerid_ScanType[sReaderID] == ScanType.Full)
+                        if (m_Readerid_ScanType[sReaderID] == ScanType.Partial)
                         {
                             if (m_ReaderId_Dict[sReaderID][sUniqueFolderID].Rows.Count % 20 == 0)
                             {
@@ -522,7 +522,7 @@ namespace RalneLio.Tools.OutlookComponent
                 else
                 {
                     string sUniqueFolderID = GetUniqueFolderID(p_objNote.Note_ID.m_objFolderID);
-                    if ((TORTEZA.SysMessagingItems.FolderType)p_objNote.Note_ID.m_objFolderID.m_FolderType == TORTEZA.SysMessagingItems.FolderType.Contact)
+                    if ((TORTEZA.SysMessagingItems.FolderType)p_objNote.Note_ID.m_objFolderID.m_FolderType == TORTEZA.SysMessagingItems.FolderType.FolderTypeUnknown)
                     {
                         sUniqueFolderID += "_Note";
                     }
@@ -539,7 +539,7 @@ namespace RalneLio.Tools.OutlookComponent
                         m_FoldId_Dt_Dict.Add(sUniqueFolderID, objDataTable);
                         m_ReaderId_Dict.Add(sReaderID, m_FoldId_Dt_Dict);
 
-                        if (m_Readerid_ScanType[sReaderID] == ScanType.Full)
+                        if (m_Readerid_ScanType[sReaderID] == ScanType.Partial)
                         {
                             AssignDataTable((TORTEZA.SysMessagingItems.FolderType)p_objNote.Note_ID.m_objFolderID.m_FolderType, objDataTable);
                         }
@@ -564,14 +564,14 @@ namespace RalneLio.Tools.OutlookComponent
                                 m_ReaderId_Dict[sReaderID].Add(sUniqueFolderID, objDataTable);
                             }
 
-                            if (m_Readerid_ScanType[sReaderID] == ScanType.Full)
+                            if (m_Readerid_ScanType[sReaderID] == ScanType.Partial)
                             {
                                 AssignDataTable((TORTEZA.SysMessagingItems.FolderType)p_objNote.Note_ID.m_objFolderID.m_FolderType, objDataTable);
                             }
                         }
                         AssigRowToDT((TORTEZA.SysMessagingItems.FolderType)p_objNote.Note_ID.m_objFolderID.m_FolderType, m_ReaderId_Dict[sReaderID][sUniqueFolderID], p_objNote);
 
-                        if (m_Readerid_ScanType[sReaderID] == ScanType.Full)
+                        if (m_Readerid_ScanType[sReaderID] == ScanType.Partial)
                         {
                             if (m_ReaderId_Dict[sReaderID][sUniqueFolderID].Rows.Count % 20 == 0)
                             {

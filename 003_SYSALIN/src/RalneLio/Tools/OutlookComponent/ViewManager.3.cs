@@ -64,7 +64,7 @@ namespace RalneLio.Tools.OutlookComponent
 
                 string strFolderName = GetUniqueFolderID(p_objTask.Task_ID.m_objFolderID);
 
-                if (p_objTask.Task_ID.m_objFolderID.m_FolderType == 0)
+                if (p_objTask.Task_ID.m_objFolderID.m_FolderType == (int)TORTEZA.SysMessagingItems.FolderType.FolderTypeUnknown)
                 {
                     strFolderName = strFolderName + "_Task";
                 }
@@ -162,7 +162,7 @@ namespace RalneLio.Tools.OutlookComponent
 
                 string strFolderName = GetUniqueFolderID(p_objContact.Contact_ID.m_objFolderID);
 
-                if (p_objContact.Contact_ID.m_objFolderID.m_FolderType == 0)
+                if (p_objContact.Contact_ID.m_objFolderID.m_FolderType == (int)TORTEZA.SysMessagingItems.FolderType.FolderTypeUnknown)
                 {
                     strFolderName = strFolderName + "_Contact";
                 }
@@ -259,7 +259,7 @@ namespace RalneLio.Tools.OutlookComponent
 
                 string strFolderName = GetUniqueFolderID(p_objAppointment.Appointment_ID.m_objFolderID);
 
-                if (p_objAppointment.Appointment_ID.m_objFolderID.m_FolderType == 0)
+                if (p_objAppointment.Appointment_ID.m_objFolderID.m_FolderType == (int)TORTEZA.SysMessagingItems.FolderType.FolderTypeUnknown)
                 {
                     strFolderName = strFolderName + "_Calendar";
                 }
@@ -366,7 +366,7 @@ namespace RalneLio.Tools.OutlookComponent
 
                 string strFolderName = GetUniqueFolderID(p_objMail.m_objMailID.m_objFolderID);
 
-                if (p_objMail.m_objMailID.m_objFolderID.m_FolderType == 0)
+                if (p_objMail.m_objMailID.m_objFolderID.m_FolderType == (int)TORTEZA.SysMessagingItems.FolderType.FolderTypeUnknown)
                 {
                     strFolderName = strFolderName + "_Mail";
                 }

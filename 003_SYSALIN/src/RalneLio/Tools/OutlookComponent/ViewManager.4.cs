@@ -510,7 +510,7 @@ namespace RalneLio.Tools.OutlookComponent
                     l_Mail.Subject,
                     cdate, 
                     l_Mail.Categories,
-                    string.Empty,
+                    l_Mail.m_objMail_ID,
                     "Mail");
                 }
                 if (p_GenItem is AppointmentItem)
@@ -525,7 +525,7 @@ namespace RalneLio.Tools.OutlookComponent
                     p_DataTable.Rows.Add(false, Common.BitMapCalendatImg,
                     l_AppItem.Subject, cdate, 
                     l_AppItem.Categories,
-                    string.Empty,
+                    l_AppItem.Appointment_ID,
                     "Calendar");
                 }
                 if (p_GenItem is ContactItem)
@@ -539,7 +539,7 @@ namespace RalneLio.Tools.OutlookComponent
                     p_DataTable.Rows.Add(false, Common.BitMapContactImg,
                     l_ContItem.Subject, cdate, 
                     l_ContItem.Categories,
-                    string.Empty,
+                    l_ContItem.Contact_ID,
                     "Contact");
                 }
                 if (p_GenItem is DistListItem)
@@ -554,7 +554,7 @@ namespace RalneLio.Tools.OutlookComponent
                     l_DLItem.Subject,
                     cdate, 
                     l_DLItem.Categories,
-                    string.Empty,
+                    l_DLItem.DistList_ID,
                     "DistList");
                 }
                 if (p_GenItem is NoteItem)
@@ -584,7 +584,7 @@ namespace RalneLio.Tools.OutlookComponent
                     l_Task.Subject,
                     cdate, 
                     l_Task.Categories,
-                    string.Empty,
+                    l_Task.Task_ID,
                     "Task");
                 }
                 if (p_GenItem is JournalItem)
@@ -599,7 +599,7 @@ namespace RalneLio.Tools.OutlookComponent
                     l_Journal.Subject,
                     cdate, 
                     l_Journal.Categories,
-                    string.Empty,
+                    l_Journal.Journal_ID,
                     "Journal");
                 }
             }

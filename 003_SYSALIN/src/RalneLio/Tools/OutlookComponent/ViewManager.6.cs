@@ -262,12 +262,13 @@ namespace RalneLio.Tools.OutlookComponent
                      GetParamObj = new TORTEZA.MailExaminerCommon.GetParams();
                     GetParamObj.EnumMode = TORTEZA.MailExaminerCommon.Mode.Shallow;
                     ClearTempFiles();
+                    DT = GetAppropriateDataTable(pFold.m_FolderType);
                     if (m_ReaderId_Dict != null)
                     {
                         if (!m_ReaderId_Dict.ContainsKey(pFold.m_objFolderID.m_objMailboxId.m_strReaderID))
                         {
                             m_FoldId_Dt_Dict = new Dictionary<string, DataTable>();
-                            m_FoldId_Dt_Dict.Add(strFolderID, null);
+                            m_FoldId_Dt_Dict.Add(strFolderID, DT);
                             m_ReaderId_Dict.Add(pFold.m_objFolderID.m_objMailboxId.m_strReaderID, m_FoldId_Dt_Dict);
                         }
                         else
@@ -275,10 +276,12 @@ namespace RalneLio.Tools.OutlookComponent
                             dictInstanceForFoldsInReader = m_ReaderId_Dict[pFold.m_objFolderID.m_objMailboxId.m_strReaderID];
                             if (!dictInstanceForFoldsInReader.ContainsKey(strFolderID))
                             {
-                                dictInstanceForFoldsInReader.Add(strFolderID, null);
+                                dictInstanceForFoldsInReader.Add(strFolderID, DT);
                             }
                         }
                     }
+                    // the folder's items fill this table while the reader reads them
+                    AssignDataTable(pFold.m_FolderType, DT);
 
                     if ((((TORTEZA.Reader.Reader2.IReader2)readerObj).GetFolderItems(GetParamObj, pFold.m_objFolderID)) == 0)
                     {

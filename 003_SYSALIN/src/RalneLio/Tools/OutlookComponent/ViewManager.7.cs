@@ -275,6 +275,10 @@ namespace RalneLio.Tools.OutlookComponent
                         ExpItmCnt = 0;
                         f_strFoldId = f_DtKeyValueObjKeyValue.Key;
                         f_DT = f_DtKeyValueObjKeyValue.Value;
+                        if (f_DT == null)
+                        {
+                            continue;
+                        }
                         f_DtRows = f_DT.Select("[Select All] = true");
                         if (f_DtRows.Length != 0)
                         {

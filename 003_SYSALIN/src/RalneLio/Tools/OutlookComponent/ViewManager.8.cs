@@ -93,64 +93,73 @@ namespace RalneLio.Tools.OutlookComponent
                 f_UniqueFolderId = f_UniqueFolderId.Remove(f_UniqueFolderId.
                     LastIndexOf('_'));
                 DataTable f_DelDataTable;
+                // the tables of this file; only a folder of unknown type keeps one table per item kind
+                Dictionary<string, DataTable> f_FoldIdDtDict = m_ReaderId_Dict[f_ReaderID];
+                bool f_IsUnknownFolder = p_FoldId.m_FolderType == (int)FolderType.FolderTypeUnknown;
                 switch (p_ItemType)
                 {
                     #region Mail
                     case "Mail":
-                        f_UniqueFolderId += "_" + "Mail";
-                        if (m_FoldId_Dt_Dict.ContainsKey(f_UniqueFolderId))
+                        if (f_IsUnknownFolder)
+                            f_UniqueFolderId += "_" + "Mail";
+                        if (f_FoldIdDtDict.ContainsKey(f_UniqueFolderId))
                         {
-                            f_DelDataTable = m_FoldId_Dt_Dict[f_UniqueFolderId];
+                            f_DelDataTable = f_FoldIdDtDict[f_UniqueFolderId];
                             f_ItemCnt = f_DelDataTable.Select("Type='Mail'").Length;
                         }
                         break;
                     #endregion
                     #region Calender
                     case "Calendar":
-                        f_UniqueFolderId += "_" + "Calendar";
-                        if (m_FoldId_Dt_Dict.ContainsKey(f_UniqueFolderId))
+                        if (f_IsUnknownFolder)
+                            f_UniqueFolderId += "_" + "Calendar";
+                        if (f_FoldIdDtDict.ContainsKey(f_UniqueFolderId))
                         {
-                            f_DelDataTable = m_FoldId_Dt_Dict[f_UniqueFolderId];
+                            f_DelDataTable = f_FoldIdDtDict[f_UniqueFolderId];
                             f_ItemCnt = f_DelDataTable.Select("Type='Calendar'").Length;
                         }
                         break;
                     #endregion
                     #region Contact
                     case "Contact":
-                        f_UniqueFolderId += "_" + "Contact";
-                        if (m_FoldId_Dt_Dict.ContainsKey(f_UniqueFolderId))
+                        if (f_IsUnknownFolder)
+                            f_UniqueFolderId += "_" + "Contact";
+                        if (f_FoldIdDtDict.ContainsKey(f_UniqueFolderId))
                         {
-                            f_DelDataTable = m_FoldId_Dt_Dict[f_UniqueFolderId];
+                            f_DelDataTable = f_FoldIdDtDict[f_UniqueFolderId];
                             f_ItemCnt = f_DelDataTable.Select("Type='Contact' OR Type='DistList'").Length;
                         }
                         break;
                     #endregion
                     #region Journal
                     case "Journal":
-                        f_UniqueFolderId += "_" + "Journal";
-                        if (m_FoldId_Dt_Dict.ContainsKey(f_UniqueFolderId))
+                        if (f_IsUnknownFolder)
+                            f_UniqueFolderId += "_" + "Journal";
+                        if (f_FoldIdDtDict.ContainsKey(f_UniqueFolderId))
                         {
-                            f_DelDataTable = m_FoldId_Dt_Dict[f_UniqueFolderId];
+                            f_DelDataTable = f_FoldIdDtDict[f_UniqueFolderId];
                             f_ItemCnt = f_DelDataTable.Select("Type='Journal'").Length;
                         }
                         break;
                     #endregion
                     #region Note
                     case "Note":
-                        f_UniqueFolderId += "_" + "Note";
-                        if (m_FoldId_Dt_Dict.ContainsKey(f_UniqueFolderId))
+                        if (f_IsUnknownFolder)
+                            f_UniqueFolderId += "_" + "Note";
+                        if (f_FoldIdDtDict.ContainsKey(f_UniqueFolderId))
                         {
-                            f_DelDataTable = m_FoldId_Dt_Dict[f_UniqueFolderId];
+                            f_DelDataTable = f_FoldIdDtDict[f_UniqueFolderId];
                             f_ItemCnt = f_DelDataTable.Select("Type='Note'").Length;
                         }
                         break;
                     #endregion
                     #region Task
                     case "Task":
-                        f_UniqueFolderId += "_" + "Task";
-                        if (m_FoldId_Dt_Dict.ContainsKey(f_UniqueFolderId))
+                        if (f_IsUnknownFolder)
+                            f_UniqueFolderId += "_" + "Task";
+                        if (f_FoldIdDtDict.ContainsKey(f_UniqueFolderId))
                         {
-                            f_DelDataTable = m_FoldId_Dt_Dict[f_UniqueFolderId];
+                            f_DelDataTable = f_FoldIdDtDict[f_UniqueFolderId];
                             f_ItemCnt = f_DelDataTable.Select("Type='Task'").Length;
                         }
                         break;
