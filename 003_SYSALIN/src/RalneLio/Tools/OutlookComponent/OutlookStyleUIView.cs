@@ -170,7 +170,7 @@ namespace RalneLio.Tools.OutlookComponent
         }
 
         /// <summary>
-        /// Adds a node to a tree: a file at the root, a mailbox under its file, a folder under its mailbox.
+        /// Adds a node to a tree: a file at the root, a mailbox under its file, a folder under its parent folder or else its mailbox.
         /// </summary>
         private void AddNode(SysTreeView p_objTree, Common.NodeInfo p_NodeInfo)
         {
@@ -189,9 +189,28 @@ namespace RalneLio.Tools.OutlookComponent
                     Folder l_objFolder = (Folder)p_NodeInfo.Fldr;
                     TreeNode[] l_objMailboxNodes = l_objFileNode.Nodes.Find(l_objFolder.m_objFolderID.m_objMailboxId.GetUniqueID(), false);
                     TreeNode l_objParent = l_objMailboxNodes.Length > 0 ? l_objMailboxNodes[0] : l_objFileNode;
+                    l_objParent = FindFolderNode(l_objParent.Nodes, l_objFolder.m_strParentFolderID) ?? l_objParent;
                     l_objParent.Nodes.Add(l_objFolder.m_objFolderID.GetUniqueFolderID(), l_objFolder.m_strFolderName).Tag = p_NodeInfo;
                     break;
             }
+        }
+
+        /// <summary>
+        /// Finds the node of a folder by the reader's folder id (Folder.m_strFolderID) among the given
+        /// nodes and their children; null when the folder is not in the tree.
+        /// </summary>
+        private TreeNode FindFolderNode(TreeNodeCollection p_objNodes, string p_strFolderID)
+        {
+            foreach (TreeNode l_objNode in p_objNodes)
+            {
+                Folder l_objFolder = ((Common.NodeInfo)l_objNode.Tag).Fldr as Folder;
+                if (l_objFolder != null && l_objFolder.m_objFolderID.m_strFolderID == p_strFolderID)
+                    return l_objNode;
+                TreeNode l_objFound = FindFolderNode(l_objNode.Nodes, p_strFolderID);
+                if (l_objFound != null)
+                    return l_objFound;
+            }
+            return null;
         }
         #endregion
 

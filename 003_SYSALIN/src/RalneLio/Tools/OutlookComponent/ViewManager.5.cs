@@ -353,6 +353,10 @@ namespace RalneLio.Tools.OutlookComponent
 				{
 					OutlookStyleUIObj.Invoke(new m_AddNodeDel(OutlookStyleUIObj.AddFolderToTreeView), new object[] { NodeObj });
 				}
+				else
+				{
+					OutlookStyleUIObj.AddFolderToTreeView(NodeObj);
+				}
 				NodeObj = null;
 			}
 			catch (Exception _e)
@@ -380,6 +384,10 @@ namespace RalneLio.Tools.OutlookComponent
 				if (OutlookStyleUIObj.InvokeRequired)
 				{
 					OutlookStyleUIObj.BeginInvoke(new m_AddNodeDel(OutlookStyleUIObj.AddFolderToTreeView), new object[] { NodeObj });
+				}
+				else
+				{
+					OutlookStyleUIObj.AddFolderToTreeView(NodeObj);
 				}
 				NodeObj = null;
 			}

@@ -73,6 +73,10 @@ namespace RalneLio.Tools.OutlookComponent
                 {
                     OutlookStyleUIObj.Invoke(new m_AddNodeDel(OutlookStyleUIObj.AddFolderToTreeView), new object[] { objNodeInfo });
                 }
+                else
+                {
+                    OutlookStyleUIObj.AddFolderToTreeView(objNodeInfo);
+                }
                 objNodeInfo = null;
 
                 ScanParams objScanParams = new ScanParams(Common.Scantype, 1, TORTEZA.MailExaminerCommon.Mode.Shallow, objCheckItemType, null);

@@ -93,14 +93,15 @@ namespace RalneLio.Tools.OutlookComponent
                 f_UniqueFolderId = f_UniqueFolderId.Remove(f_UniqueFolderId.
                     LastIndexOf('_'));
                 DataTable f_DelDataTable;
+                Dictionary<string, DataTable> f_FoldId_Dt_Dict = m_ReaderId_Dict[f_ReaderID];
                 switch (p_ItemType)
                 {
                     #region Mail
                     case "Mail":
                         f_UniqueFolderId += "_" + "Mail";
-                        if (m_FoldId_Dt_Dict.ContainsKey(f_UniqueFolderId))
+                        if (f_FoldId_Dt_Dict.ContainsKey(f_UniqueFolderId))
                         {
-                            f_DelDataTable = m_FoldId_Dt_Dict[f_UniqueFolderId];
+                            f_DelDataTable = f_FoldId_Dt_Dict[f_UniqueFolderId];
                             f_ItemCnt = f_DelDataTable.Select("Type='Mail'").Length;
                         }
                         break;
@@ -108,9 +109,9 @@ namespace RalneLio.Tools.OutlookComponent
                     #region Calender
                     case "Calendar":
                         f_UniqueFolderId += "_" + "Calendar";
-                        if (m_FoldId_Dt_Dict.ContainsKey(f_UniqueFolderId))
+                        if (f_FoldId_Dt_Dict.ContainsKey(f_UniqueFolderId))
                         {
-                            f_DelDataTable = m_FoldId_Dt_Dict[f_UniqueFolderId];
+                            f_DelDataTable = f_FoldId_Dt_Dict[f_UniqueFolderId];
                             f_ItemCnt = f_DelDataTable.Select("Type='Calendar'").Length;
                         }
                         break;
@@ -118,9 +119,9 @@ namespace RalneLio.Tools.OutlookComponent
                     #region Contact
                     case "Contact":
                         f_UniqueFolderId += "_" + "Contact";
-                        if (m_FoldId_Dt_Dict.ContainsKey(f_UniqueFolderId))
+                        if (f_FoldId_Dt_Dict.ContainsKey(f_UniqueFolderId))
                         {
-                            f_DelDataTable = m_FoldId_Dt_Dict[f_UniqueFolderId];
+                            f_DelDataTable = f_FoldId_Dt_Dict[f_UniqueFolderId];
                             f_ItemCnt = f_DelDataTable.Select("Type='Contact' OR Type='DistList'").Length;
                         }
                         break;
@@ -128,9 +129,9 @@ namespace RalneLio.Tools.OutlookComponent
                     #region Journal
                     case "Journal":
                         f_UniqueFolderId += "_" + "Journal";
-                        if (m_FoldId_Dt_Dict.ContainsKey(f_UniqueFolderId))
+                        if (f_FoldId_Dt_Dict.ContainsKey(f_UniqueFolderId))
                         {
-                            f_DelDataTable = m_FoldId_Dt_Dict[f_UniqueFolderId];
+                            f_DelDataTable = f_FoldId_Dt_Dict[f_UniqueFolderId];
                             f_ItemCnt = f_DelDataTable.Select("Type='Journal'").Length;
                         }
                         break;
@@ -138,9 +139,9 @@ namespace RalneLio.Tools.OutlookComponent
                     #region Note
                     case "Note":
                         f_UniqueFolderId += "_" + "Note";
-                        if (m_FoldId_Dt_Dict.ContainsKey(f_UniqueFolderId))
+                        if (f_FoldId_Dt_Dict.ContainsKey(f_UniqueFolderId))
                         {
-                            f_DelDataTable = m_FoldId_Dt_Dict[f_UniqueFolderId];
+                            f_DelDataTable = f_FoldId_Dt_Dict[f_UniqueFolderId];
                             f_ItemCnt = f_DelDataTable.Select("Type='Note'").Length;
                         }
                         break;
@@ -148,9 +149,9 @@ namespace RalneLio.Tools.OutlookComponent
                     #region Task
                     case "Task":
                         f_UniqueFolderId += "_" + "Task";
-                        if (m_FoldId_Dt_Dict.ContainsKey(f_UniqueFolderId))
+                        if (f_FoldId_Dt_Dict.ContainsKey(f_UniqueFolderId))
                         {
-                            f_DelDataTable = m_FoldId_Dt_Dict[f_UniqueFolderId];
+                            f_DelDataTable = f_FoldId_Dt_Dict[f_UniqueFolderId];
                             f_ItemCnt = f_DelDataTable.Select("Type='Task'").Length;
                         }
                         break;

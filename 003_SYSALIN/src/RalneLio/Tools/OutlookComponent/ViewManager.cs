@@ -115,9 +115,9 @@ namespace RalneLio.Tools.OutlookComponent
         }
 
         /// <summary>
-        /// Creates the empty collections; if anything here throws, the error is logged and the
-        /// remaining fields stay null, so later lookups throw inside their own handlers and are
-        /// logged there.
+        /// Creates the empty collections and the readers' scratch folder (Common.Strings.AppDirPath);
+        /// if anything here throws, the error is logged and the remaining fields stay null, so later
+        /// lookups throw inside their own handlers and are logged there.
         /// </summary>
         private static void Init()
         {
@@ -131,6 +131,7 @@ namespace RalneLio.Tools.OutlookComponent
                 m_Readerid_ScanType = new Dictionary<string, ScanType>();
                 m_ReaderId_Dict = new Dictionary<string, Dictionary<string, DataTable>>();
                 m_SelectedMailFolders = new Dictionary<string, ArrayList>();
+                System.IO.Directory.CreateDirectory(Common.Strings.AppDirPath);
             }
             catch (Exception Ex)
             {
