@@ -93,8 +93,8 @@ namespace RalneLio.Tools.OutlookComponent
                 f_UniqueFolderId = f_UniqueFolderId.Remove(f_UniqueFolderId.
                     LastIndexOf('_'));
                 DataTable f_DelDataTable;
-                // the tables of this file; only a folder of unknown type keeps one table per item kind
-                Dictionary<string, DataTable> f_FoldIdDtDict = m_ReaderId_Dict[f_ReaderID];
+                Dictionary<string, DataTable> f_FoldId_Dt_Dict = m_ReaderId_Dict[f_ReaderID];
+                // only a folder of unknown type keeps one table per item kind
                 bool f_IsUnknownFolder = p_FoldId.m_FolderType == (int)FolderType.FolderTypeUnknown;
                 switch (p_ItemType)
                 {
@@ -102,9 +102,9 @@ namespace RalneLio.Tools.OutlookComponent
                     case "Mail":
                         if (f_IsUnknownFolder)
                             f_UniqueFolderId += "_" + "Mail";
-                        if (f_FoldIdDtDict.ContainsKey(f_UniqueFolderId))
+                        if (f_FoldId_Dt_Dict.ContainsKey(f_UniqueFolderId))
                         {
-                            f_DelDataTable = f_FoldIdDtDict[f_UniqueFolderId];
+                            f_DelDataTable = f_FoldId_Dt_Dict[f_UniqueFolderId];
                             f_ItemCnt = f_DelDataTable.Select("Type='Mail'").Length;
                         }
                         break;
@@ -113,9 +113,9 @@ namespace RalneLio.Tools.OutlookComponent
                     case "Calendar":
                         if (f_IsUnknownFolder)
                             f_UniqueFolderId += "_" + "Calendar";
-                        if (f_FoldIdDtDict.ContainsKey(f_UniqueFolderId))
+                        if (f_FoldId_Dt_Dict.ContainsKey(f_UniqueFolderId))
                         {
-                            f_DelDataTable = f_FoldIdDtDict[f_UniqueFolderId];
+                            f_DelDataTable = f_FoldId_Dt_Dict[f_UniqueFolderId];
                             f_ItemCnt = f_DelDataTable.Select("Type='Calendar'").Length;
                         }
                         break;
@@ -124,9 +124,9 @@ namespace RalneLio.Tools.OutlookComponent
                     case "Contact":
                         if (f_IsUnknownFolder)
                             f_UniqueFolderId += "_" + "Contact";
-                        if (f_FoldIdDtDict.ContainsKey(f_UniqueFolderId))
+                        if (f_FoldId_Dt_Dict.ContainsKey(f_UniqueFolderId))
                         {
-                            f_DelDataTable = f_FoldIdDtDict[f_UniqueFolderId];
+                            f_DelDataTable = f_FoldId_Dt_Dict[f_UniqueFolderId];
                             f_ItemCnt = f_DelDataTable.Select("Type='Contact' OR Type='DistList'").Length;
                         }
                         break;
@@ -135,9 +135,9 @@ namespace RalneLio.Tools.OutlookComponent
                     case "Journal":
                         if (f_IsUnknownFolder)
                             f_UniqueFolderId += "_" + "Journal";
-                        if (f_FoldIdDtDict.ContainsKey(f_UniqueFolderId))
+                        if (f_FoldId_Dt_Dict.ContainsKey(f_UniqueFolderId))
                         {
-                            f_DelDataTable = f_FoldIdDtDict[f_UniqueFolderId];
+                            f_DelDataTable = f_FoldId_Dt_Dict[f_UniqueFolderId];
                             f_ItemCnt = f_DelDataTable.Select("Type='Journal'").Length;
                         }
                         break;
@@ -146,9 +146,9 @@ namespace RalneLio.Tools.OutlookComponent
                     case "Note":
                         if (f_IsUnknownFolder)
                             f_UniqueFolderId += "_" + "Note";
-                        if (f_FoldIdDtDict.ContainsKey(f_UniqueFolderId))
+                        if (f_FoldId_Dt_Dict.ContainsKey(f_UniqueFolderId))
                         {
-                            f_DelDataTable = f_FoldIdDtDict[f_UniqueFolderId];
+                            f_DelDataTable = f_FoldId_Dt_Dict[f_UniqueFolderId];
                             f_ItemCnt = f_DelDataTable.Select("Type='Note'").Length;
                         }
                         break;
@@ -157,9 +157,9 @@ namespace RalneLio.Tools.OutlookComponent
                     case "Task":
                         if (f_IsUnknownFolder)
                             f_UniqueFolderId += "_" + "Task";
-                        if (f_FoldIdDtDict.ContainsKey(f_UniqueFolderId))
+                        if (f_FoldId_Dt_Dict.ContainsKey(f_UniqueFolderId))
                         {
-                            f_DelDataTable = f_FoldIdDtDict[f_UniqueFolderId];
+                            f_DelDataTable = f_FoldId_Dt_Dict[f_UniqueFolderId];
                             f_ItemCnt = f_DelDataTable.Select("Type='Task'").Length;
                         }
                         break;
