@@ -127,7 +127,8 @@ namespace GalneVan.Widgets.BriroNex
                         lbl.BackColor = AttachmentToolStrip.BackColor;
 
                     lbl.DisplayStyle = ToolStripItemDisplayStyle.ImageAndText;
-                    lbl.Image = GetIcon(Value, (System.IO.Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location)) + @"\Icons\").ToBitmap();
+                    Icon icon = GetIcon(Value, (System.IO.Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location)) + @"\Icons\");
+                    lbl.Image = icon == null ? null : icon.ToBitmap();
                     lbl.TextImageRelation = TextImageRelation.ImageBeforeText;
                     lbl.Text = Value;
                     lbl.AutoSize = true;

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Windows.Forms;
 using GalneVan.Tools.SysMVPCommon;
 using GalneVan.Widgets.BriroNex.TabControls.Presenter;
@@ -10,7 +11,8 @@ namespace GalneVan.Widgets.BriroNex.TabControls
     /// <summary>
     /// Base of the preview tab controls: a tab control whose tabs are views; the item set to view goes
     /// through each shown tab's presenter into its view. It holds the normal, hex, properties and comments
-    /// tabs; the derived controls add theirs. Minimal: the mail preview issue fills the tabs.
+    /// tabs; the derived controls add theirs. A tab's display name is the string resource named
+    /// after its view.
     /// </summary>
     public class SysPreviewTabControl : MVPUserControlView
     {
@@ -54,8 +56,8 @@ namespace GalneVan.Widgets.BriroNex.TabControls
         {
             m_tabControl = new TabControl();
             m_tabControl.Dock = DockStyle.Fill;
-            m_normalMailView = AddTab(new ViewUserControl(), "m_normalMailView");
-            m_hexView = AddTab(new ViewUserControl(), "m_hexView");
+            m_normalMailView = AddTab(new NormalMailView(), "m_normalMailView");
+            m_hexView = AddTab(new HexView(), "m_hexView");
             m_mailPropertiesView = AddTab(new PropertiesView(), "m_mailPropertiesView");
             m_commentsView = AddTab(new ViewUserControl(), "m_commentsView");
             this.Controls.Add(m_tabControl);
@@ -81,14 +83,18 @@ namespace GalneVan.Widgets.BriroNex.TabControls
         }
 
         /// <summary>
-        /// Collects the tab pages of the tab control by the names of their views.
+        /// Collects the tab pages of the tab control by the names of their views and gives them their
+        /// display names.
         /// </summary>
         protected void initTabPages()
         {
             foreach (TabPage l_objPage in m_tabControl.TabPages)
             {
                 if (l_objPage.Controls.Count > 0)
+                {
                     m_dictTabPages[l_objPage.Controls[0].Name] = l_objPage;
+                    l_objPage.Text = Properties.Resources.ResourceManager.GetString(l_objPage.Controls[0].Name) ?? l_objPage.Text;
+                }
             }
         }
 
@@ -123,7 +129,9 @@ namespace GalneVan.Widgets.BriroNex.TabControls
         }
 
         /// <summary>
-        /// Shows an item in every shown tab; null clears the tabs.
+        /// Shows an item in every shown tab (a tab without a presenter shows the item itself); null
+        /// clears the tabs. The .eml files of the mails go to AppDestinationPath, the preview files
+        /// to PreviewFolderPath.
         /// </summary>
         public void SetObjectToView(object p_objectToView)
         {
@@ -131,6 +139,11 @@ namespace GalneVan.Widgets.BriroNex.TabControls
             {
                 if (OnShowProcessing != null)
                     OnShowProcessing(string.Empty);
+                MessageClass.str_AppDestinationPath = AppDestinationPath;
+                MessageClass.str_AppFilePreviewPath = PreviewFolderPath;
+                SelriVel.UI.MailPreview.MailControl.m_strPreViewFolderPath = PreviewFolderPath;
+                Directory.CreateDirectory(AppDestinationPath);
+                Directory.CreateDirectory(PreviewFolderPath);
                 foreach (TabPage l_objPage in m_tabControl.TabPages)
                 {
                     ViewUserControl l_objView = (ViewUserControl)l_objPage.Controls[0];
@@ -139,6 +152,10 @@ namespace GalneVan.Widgets.BriroNex.TabControls
                     {
                         l_objView.ObjViewPresenter.RequestItemHandler = OnRequestItem;
                         l_objView.IsViewAlreadyLoaded = l_objView.LoadViewDetails(l_objView.ObjViewPresenter.InitViewDetails(p_objectToView));
+                    }
+                    else if (p_objectToView != null)
+                    {
+                        l_objView.IsViewAlreadyLoaded = l_objView.LoadViewDetails(p_objectToView);
                     }
                 }
             }

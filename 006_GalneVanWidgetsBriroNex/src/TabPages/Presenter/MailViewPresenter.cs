@@ -655,7 +655,7 @@ namespace GalneVan.Widgets.BriroNex.TabPages.Presenter
                         {
                             if (oAttachmentList[i] != null)
                             {
-                                objEml.AddFileAttachment(oAttachmentList[i].ToString());
+                                objEml.AddDataAttachment(((Attachment)oAttachmentList[i]).FileName, ((Attachment)oAttachmentList[i]).AsArray);
                             }
                         }
                         catch (Exception ex)

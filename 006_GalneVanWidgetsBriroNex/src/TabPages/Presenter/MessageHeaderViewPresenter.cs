@@ -117,7 +117,7 @@ namespace GalneVan.Widgets.BriroNex.TabPages.Presenter
                         {
                             if (l_objAttachments[attachmentCount] != null)
                             {
-                                l_objemail.AddFileAttachment(l_objAttachments[attachmentCount].ToString());
+                                l_objemail.AddDataAttachment(((Attachment)l_objAttachments[attachmentCount]).FileName, ((Attachment)l_objAttachments[attachmentCount]).AsArray);
                             }
                         }
                         catch (Exception ex)

@@ -61,13 +61,48 @@ namespace GalneVan.Widgets.BriroNex.TabPages.Presenter
     }
 
     /// <summary>
-    /// Presenter of the hex tab of a mail. Minimal: the mail preview issue fills it.
+    /// Presenter of the hex tab of a mail: the bytes of the mail's .eml file.
     /// </summary>
-    internal class MailHexViewPresenter : ViewPresenter
+    internal class MailHexViewPresenter : MailViewPresenter
     {
+        private string CLASS_NAME = "MailHexViewPresenter";
+
         internal override object InitViewDetails(object p_objectToView)
         {
+            try
+            {
+                TORTEZA.SysMessagingItems.Mail l_objMail = p_objectToView as TORTEZA.SysMessagingItems.Mail;
+                if (l_objMail != null && ConvertEmailItemToEml(l_objMail))
+                    return System.IO.File.ReadAllBytes(l_objMail.m_strEMLFilePath);
+            }
+            catch (System.Exception ex)
+            {
+                MainUserControl.LogError(CLASS_NAME, "InitViewDetails", ex);
+            }
             return null;
+        }
+    }
+
+    /// <summary>
+    /// Presenter of the attachments tab: the item's attachments; an attachment's properties and
+    /// bytes come through the preview tab control's item request.
+    /// </summary>
+    internal class AttachmentViewPresenter : NormalMailViewPresenter
+    {
+        private AttachmentPropertyViewPresenter m_objPropertyPresenter = new AttachmentPropertyViewPresenter();
+
+        internal override object InitViewDetails(object p_objectToView)
+        {
+            TORTEZA.SysMessagingItems.GenericMessageItem l_objItem = p_objectToView as TORTEZA.SysMessagingItems.GenericMessageItem;
+            return l_objItem == null ? null : l_objItem.Attachments;
+        }
+
+        /// <summary>
+        /// Gets the properties of the attachment with the given id.
+        /// </summary>
+        internal object GetAttachmentProperties(object p_objAttachmentId)
+        {
+            return m_objPropertyPresenter.InitViewDetails(m_OnRequestItem(p_objAttachmentId));
         }
     }
 

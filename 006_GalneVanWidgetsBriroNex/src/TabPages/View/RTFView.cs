@@ -63,7 +63,7 @@ namespace GalneVan.Widgets.BriroNex.TabPages.View
                 if (!string.IsNullOrEmpty(tmpRtf))
                 {
                     this.richTextBox_RTFView.Visible = true;
-                    this.richTextBox_RTFView.Text = tmpRtf;
+                    this.richTextBox_RTFView.Rtf = tmpRtf;
                 }
                
                 fResult = true;
