@@ -69,7 +69,6 @@ namespace GalneVan.Widgets.BriroNex
             m_dataGridView.CellPainting += new DataGridViewCellPaintingEventHandler(m_dataGridView_CellPainting);
             m_dataGridView.CellFormatting += new DataGridViewCellFormattingEventHandler(m_dataGridView_CellFormatting);
             m_dataGridView.ColumnHeaderMouseClick += new DataGridViewCellMouseEventHandler(m_dataGridView_ColumnHeaderMouseClick);
-            m_dataGridView.CurrentCellDirtyStateChanged += new EventHandler(m_dataGridView_CurrentCellDirtyStateChanged);
             m_dataGridView.SelectionChanged += new EventHandler(m_dataGridView_SelectionChanged);
             m_dataGridView.CellMouseClick += new DataGridViewCellMouseEventHandler(m_dataGridView_CellMouseClick);
             this.Controls["panel_Main"].Controls.Add(m_dataGridView);
@@ -134,7 +133,6 @@ namespace GalneVan.Widgets.BriroNex
             {
                 if (m_dataTable == null)
                     return;
-                m_dataGridView.EndEdit();
                 foreach (DataRow l_objRow in m_dataTable.Rows)
                     l_objRow[SELECT_ALL] = p_bChecked;
             }
@@ -191,7 +189,7 @@ namespace GalneVan.Widgets.BriroNex
                     DataColumn l_objDataColumn = m_dataTable.Columns[l_objColumn.DataPropertyName];
                     if (l_objDataColumn == null)
                         continue;
-                    l_objColumn.ReadOnly = l_objDataColumn.ColumnName != SELECT_ALL;
+                    l_objColumn.ReadOnly = true;
                     if (l_objDataColumn.ColumnName == SELECT_ALL || l_objDataColumn.ExtendedProperties["Image"] != null)
                     {
                         // the check column and the image columns are narrow and show no caption
@@ -277,25 +275,6 @@ namespace GalneVan.Widgets.BriroNex
             }
         }
 
-        /// <summary>
-        /// Writes a ticked row check box into its row at once, so the table knows the selection.
-        /// </summary>
-        private void m_dataGridView_CurrentCellDirtyStateChanged(object sender, EventArgs e)
-        {
-            try
-            {
-                if (m_dataGridView.IsCurrentCellDirty)
-                {
-                    m_dataGridView.CommitEdit(DataGridViewDataErrorContexts.Commit);
-                    ((DataRowView)m_dataGridView.CurrentRow.DataBoundItem).EndEdit();
-                }
-            }
-            catch (Exception ex)
-            {
-                MainUserControl.LogError(CLASS_NAME, "m_dataGridView_CurrentCellDirtyStateChanged", ex);
-            }
-        }
-
         private void m_dataGridView_SelectionChanged(object sender, EventArgs e)
         {
             try
@@ -311,15 +290,25 @@ namespace GalneVan.Widgets.BriroNex
         }
 
         /// <summary>
-        /// A right click selects the row and asks for its context menu.
+        /// A click on a row check box ticks or unticks the row in the table; a right click selects the
+        /// row and asks for its context menu.
         /// </summary>
         private void m_dataGridView_CellMouseClick(object sender, DataGridViewCellMouseEventArgs e)
         {
             try
             {
-                if (e.Button != MouseButtons.Right || e.RowIndex < 0)
+                if (e.RowIndex < 0 || e.ColumnIndex < 0)
                     return;
-                m_dataGridView.CurrentCell = m_dataGridView.Rows[e.RowIndex].Cells[e.ColumnIndex];
+                if (e.Button == MouseButtons.Left && m_dataGridView.Columns[e.ColumnIndex].DataPropertyName == SELECT_ALL)
+                {
+                    DataRow l_objRow = ((DataRowView)m_dataGridView.Rows[e.RowIndex].DataBoundItem).Row;
+                    l_objRow[SELECT_ALL] = !(l_objRow[SELECT_ALL] is bool && (bool)l_objRow[SELECT_ALL]);
+                    return;
+                }
+                if (e.Button != MouseButtons.Right)
+                    return;
+                if (m_dataGridView.CurrentCell == null || m_dataGridView.CurrentCell.RowIndex != e.RowIndex)
+                    m_dataGridView.CurrentCell = m_dataGridView.Rows[e.RowIndex].Cells[e.ColumnIndex];
                 if (evt_RightClick != null)
                     evt_RightClick(GetRowTag(e.RowIndex), e.RowIndex, e.ColumnIndex);
             }
