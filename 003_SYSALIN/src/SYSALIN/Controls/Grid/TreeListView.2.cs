@@ -425,7 +425,8 @@ namespace SYSALIN.Controls.Grid
 				row.NextRow = null;
 				row.SelectionIndex = 0;
 
-				if (row.HasChildren && row.IsExpanded)
+				// Filters reach collapsed children too, so they are reset as well.
+				if (row.HasChildren)
 				{
 					this.ResetFilters(row.Children);
 				}
@@ -444,7 +445,7 @@ namespace SYSALIN.Controls.Grid
 			foreach (TreeListColumn column in this.Columns)
 			{
 				if (column.Visible && column.HasColumnFilter && column.Filter.IsApplied)
-					column.Filter.Apply(this.Rows, column);
+					column.Filter.Apply(rows, column);
 			}
 		}
 
@@ -485,7 +486,8 @@ namespace SYSALIN.Controls.Grid
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void SetMatchingWidthForColumn(TreeListColumn column)
 		{
-			if (this.visibleRows.Count == 0
+			// No row is laid out before the first paint, so there is nothing to fit yet.
+			if (this.visibleRows == null || this.visibleRows.Count == 0
 				|| !column.AllowResize
 				|| !column.Visible
 				|| column.Grouped
@@ -616,12 +618,12 @@ namespace SYSALIN.Controls.Grid
 		public void GroupByColumns(IList<TreeListColumn> columns)
 		{
 			// Grouping is refused in tree mode and with row headers shown, and throws before any
-			// state changes.
-			if (this.TreeMode)
+			// state changes. Ungrouping (null) is always possible.
+			if (columns != null && this.TreeMode)
 			{
 				throw new System.ArgumentException("grouping in treemode not possible");
 			}
-			if (this.ShowRowHeaders)
+			if (columns != null && this.ShowRowHeaders)
 			{
 				throw new System.ArgumentException("row-headers when grouping not possible");
 			}

@@ -153,10 +153,10 @@ namespace SYSALIN.Controls.Grid
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual void OnAfterCellValueChange(CellCancelEventArgs e)
         {
-            if (this.DataSource != null)
+            // Rows without a bound index (the filter row) have no list item to write to, and a
+            // vetoed value is not written.
+            if (this.DataSource != null && !e.Cancel && e.Cell.ParentRow.BoundIndex.HasValue)
             {
-                // BoundIndex must have a value; it is read outside the try, so a row without a
-                // bound index throws before any edit begins.
                 object item = this.dataBindingMgr.CurrencyManager.List[e.Cell.ParentRow.BoundIndex.Value];
                 // Find is case-sensitive here (ignoreCase false); if no property matches
                 // DataPropertyName, descriptor is null, nothing is written, but EndCurrentEdit

@@ -80,9 +80,10 @@ namespace SYSALIN.Controls.Grid
 
 				#region ' Set element depending on what is double clicked '
 
-				// Only a group double click carries a related element; rows and headers raise
-				// DoubleClick with it left empty.
-				if (mouseDownHitTestData.ElementType == TreeListElementType.Group)
+				// A group or row double click carries the element (the drop-down list picks the
+				// row from it); headers raise DoubleClick with it left empty.
+				if (mouseDownHitTestData.ElementType == TreeListElementType.Group
+					|| mouseDownHitTestData.ElementType == TreeListElementType.Row)
 				{
 					elementEvent.RelatedElement = mouseDownHitTestData.Element;
 				}
@@ -954,8 +955,9 @@ namespace SYSALIN.Controls.Grid
 				if (currentDragColumn != null)
 				{
 					// dropped on group by area, to group by
+					// Only where grouping is possible (no tree mode, no row headers).
 					if (ShowGroupBox && renderContext.GroupBox.Contains(e.Location)
-						&& !currentDragColumn.Grouped)
+						&& !currentDragColumn.Grouped && !TreeMode && !ShowRowHeaders)
 					{
 						AddGroupingColumn(currentDragColumn);
 					}

@@ -181,8 +181,10 @@ namespace SYSALIN.Controls.Grid
             base.OnPaint(e);
             }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                // A failed paint leaves the grid blank, so the cause is reported.
+                System.Diagnostics.Trace.TraceError("TreeListView.OnPaint: " + ex);
             }
         }
 

@@ -93,15 +93,10 @@ namespace SYSALIN.Controls.Grid
             XmlNode colRoot = document.SelectSingleNode("//CgGridSettings/Columns");
             int colCount = Convert.ToInt32(colRoot.Attributes["Count"].Value);
             int sortColIndex = Convert.ToInt32(colRoot.Attributes["SortColumnIndex"].Value);
-            if (sortColIndex != -1)
-            {
-                // An index outside Columns throws here, before the Count check below.
-                this.sortColumn = Columns[sortColIndex];
-            }
-            this.columnAdjustMode = (ColumnAdjustMode)Enum.Parse(typeof(ColumnAdjustMode), colRoot.Attributes["ColumnAdjustMode"].Value);
             // Persisting fewer columns than exist is allowed; columns with no element keep their
-            // current settings.
+            // current settings. The check comes before any setting is changed.
             if (colCount > Columns.Count) throw new ArgumentException("There are more columns persisted than available");
+            this.columnAdjustMode = (ColumnAdjustMode)Enum.Parse(typeof(ColumnAdjustMode), colRoot.Attributes["ColumnAdjustMode"].Value);
             List<TreeListColumn> groupedCols = new List<TreeListColumn>();
             foreach (XmlNode colNode in colRoot.ChildNodes)
             {
@@ -129,18 +124,23 @@ namespace SYSALIN.Controls.Grid
             // Called once after all columns are changed, not once per column.
             Columns.UpdateColumnCache();
             XmlNode globNode = document.SelectSingleNode("//CgGridSettings/GlobalSettings");
-            // These assignments write the fields directly instead of going through the properties.
-            this.showColumnHeaders = Convert.ToBoolean(globNode.Attributes["ShowColumnHeaders"].Value);
-            this.showRowHeaders = Convert.ToBoolean(globNode.Attributes["ShowRowHeaders"].Value);
-            this.showGroupByBox = Convert.ToBoolean(globNode.Attributes["ShowGroupBox"].Value);            
-            this.rowHeadersWidth = Convert.ToInt32(globNode.Attributes["RowHeadersWidth"].Value);
-            this.columnHeadersHeight = Convert.ToInt32(globNode.Attributes["ColumnHeadersHeight"].Value);
+            // Set through the properties, so the render context follows the header flags.
+            this.ShowColumnHeaders = Convert.ToBoolean(globNode.Attributes["ShowColumnHeaders"].Value);
+            this.ShowRowHeaders = Convert.ToBoolean(globNode.Attributes["ShowRowHeaders"].Value);
+            this.ShowGroupBox = Convert.ToBoolean(globNode.Attributes["ShowGroupBox"].Value);            
+            this.RowHeadersWidth = Convert.ToInt32(globNode.Attributes["RowHeadersWidth"].Value);
+            this.ColumnHeadersHeight = Convert.ToInt32(globNode.Attributes["ColumnHeadersHeight"].Value);
             // When no column is grouped, GroupByColumns receives null instead of an empty list.
             if (groupedCols.Count == 0)
             {
                 groupedCols = null;
             }
             GroupByColumns(groupedCols);
+            // The rows are sorted once the columns carry their saved sort directions.
+            if (sortColIndex != -1)
+            {
+                this.SortColumn = Columns[sortColIndex];
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

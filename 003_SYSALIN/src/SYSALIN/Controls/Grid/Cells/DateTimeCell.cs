@@ -54,7 +54,7 @@ namespace SYSALIN.Controls.Grid.Cells
                 {
                     // An invalid format string falls back to the value's plain ToString text; only
                     // FormatException is caught.
-                    text = string.Format(this.formatString, (DateTime)Value);
+                    text = string.Format(this.formatString, Value);
                 }
                 catch (FormatException)
                 {

@@ -155,7 +155,7 @@ namespace SYSALIN.Controls.Grid.Cells
       }
       set
       {
-        if (base.Value != value)
+        if (!object.Equals(base.Value, value))
         {
           if (!(value is CheckState))
             return;

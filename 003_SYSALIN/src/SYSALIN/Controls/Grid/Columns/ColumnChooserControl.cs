@@ -157,10 +157,10 @@ namespace SYSALIN.Controls.Grid.Columns
         /// <inheritdoc />
         public void Create(TreeListView treeListView)
         {
-            // Copies direction and renderer from the source view so that the chooser matches its
-            // look.
+            // Copies direction and renderer type from the source view so that the chooser matches
+            // its look; a renderer belongs to one view, so the chooser gets its own.
             treeListColumns.RightToLeft = treeListView.RightToLeft;
-            treeListColumns.Renderer = treeListView.Renderer;
+            treeListColumns.Renderer = (ITreeListRenderer)Activator.CreateInstance(treeListView.Renderer.GetType());
             foreach (TreeListColumn column in treeListView.Columns.SortedColumns)
             {
                 TreeListRow row = new TreeListRow(treeListColumns);

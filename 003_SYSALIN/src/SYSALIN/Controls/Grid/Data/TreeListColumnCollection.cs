@@ -132,6 +132,10 @@ namespace SYSALIN.Controls.Grid.Data
                 columns = new TreeListColumn[0];
                 sortedColumns = new TreeListColumn[0];
             }
+
+            // The filter row holds one cell per column, so it is emptied with them.
+            if (treeListView != null && treeListView.FilterRow != null)
+                treeListView.FilterRow.Cells.Clear();
         }
 
         protected override void OnInsertComplete(int index, object value)
@@ -177,6 +181,8 @@ namespace SYSALIN.Controls.Grid.Data
         {
             if (List.Contains(column))
             {
+                if (treeListView != null && treeListView.FilterRow != null)
+                    treeListView.FilterRow.Cells.RemoveAt(List.IndexOf(column));
                 List.Remove(column);
                 UpdateColumnCache();
             }

@@ -72,13 +72,15 @@ namespace SYSALIN.Controls.Grid.Data
             }
 
             // Without a binding context (the grid is not on a form yet) binding waits for
-            // OnBindingContextChanged.
+            // OnBindingContextChanged. Reading the context may create it, and then
+            // OnBindingContextChanged has bound the source already.
             if (treeListView.BindingContext == null)
                 return;
 
-            currencyManager = treeListView.BindingContext[dataSource, this.dataMember] as CurrencyManager;
-            if (currencyManager == null)
+            CurrencyManager manager = treeListView.BindingContext[dataSource, this.dataMember] as CurrencyManager;
+            if (manager == null || manager == currencyManager)
                 return;
+            currencyManager = manager;
             currencyManager.ListChanged += new ListChangedEventHandler(CurrencyManager_ListChanged);
 
             treeListView.CreateDataBoundColumns();

@@ -180,6 +180,10 @@ namespace SYSALIN.Controls.Grid.Data
 		public void ApplySort()
 		{
 			base.InnerList.Sort(this);
+			// Child rows are sorted under their parents by the same column.
+			foreach (TreeListRow row in InnerList)
+				if (row.HasChildren)
+					row.Children.ApplySort();
 		}
 
 

@@ -146,7 +146,7 @@ namespace SYSALIN.Controls.Grid.Export
             {
                 var cell = RowValue.CreateCell(column.VisibleIndex);
 
-                string txt = row.GetCell(column.VisibleIndex).Value == null ? "" : row.GetCell(column.VisibleIndex).Value.ToString();
+                string txt = row.GetCell(column.Index).Value == null ? "" : row.GetCell(column.Index).Value.ToString();
                 cell.SetCellValue(txt);
             }
         }

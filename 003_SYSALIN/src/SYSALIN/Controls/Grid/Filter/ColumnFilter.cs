@@ -42,6 +42,13 @@ namespace SYSALIN.Controls.Grid.Filter
                         row.Visible = false;
                     }
                 }
+                // Child rows are filtered too; a parent stays visible while a child matches.
+                if (row.HasChildren) {
+                    Apply(row.Children, column);
+                    if (row.Children.HasVisibleRows) {
+                        row.Visible = true;
+                    }
+                }
             }
         }
     }

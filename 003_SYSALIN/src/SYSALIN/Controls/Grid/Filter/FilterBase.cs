@@ -149,6 +149,13 @@ namespace SYSALIN.Controls.Grid.Filter {
                         }
                     }
                 }
+                // Child rows are filtered too; a parent stays visible while a child matches.
+                if (row.HasChildren) {
+                    Apply(row.Children);
+                    if (row.Children.HasVisibleRows) {
+                        row.Visible = true;
+                    }
+                }
             }
         }
     }

@@ -54,6 +54,7 @@ namespace SYSALIN.Controls.Grid.Summary
 
 		public override void Reset()
 		{
+			base.Reset();
 			this.value = double.MinValue;
 		}
 	}
