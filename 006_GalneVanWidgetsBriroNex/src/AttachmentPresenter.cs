@@ -8,9 +8,7 @@ namespace GalneVan.Widgets.BriroNex
     using System.Runtime.InteropServices;
     using System.Windows.Forms;
     using TORTEZA.SysMessagingItems;
-    using SelriVel.AppDebugger;
     using SelriVel.UI.MailPreview;
-using SysMVPCommon;
 
     internal class AttachmentPresenter
     {
@@ -129,7 +127,8 @@ using SysMVPCommon;
                         lbl.BackColor = AttachmentToolStrip.BackColor;
 
                     lbl.DisplayStyle = ToolStripItemDisplayStyle.ImageAndText;
-                    lbl.Image = GetIcon(Value, (System.IO.Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location)) + @"\Icons\").ToBitmap();
+                    Icon icon = GetIcon(Value, (System.IO.Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location)) + @"\Icons\");
+                    lbl.Image = icon == null ? null : icon.ToBitmap();
                     lbl.TextImageRelation = TextImageRelation.ImageBeforeText;
                     lbl.Text = Value;
                     lbl.AutoSize = true;

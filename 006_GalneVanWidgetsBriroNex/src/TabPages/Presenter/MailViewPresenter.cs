@@ -1,12 +1,10 @@
 using TORTEZA.SysMessagingItems;
-using TORTEZA.UIGadgets;
 using System;
 using System.Collections.Generic;
 using System.Text;
 
 using TORTEZA.MessagingHelper;
 
-using Scraping.Logger;
 using System.IO;
 using GalneVan.Widgets.BriroNex.ItemViewUserControls;
 
@@ -657,7 +655,7 @@ namespace GalneVan.Widgets.BriroNex.TabPages.Presenter
                         {
                             if (oAttachmentList[i] != null)
                             {
-                                objEml.AddFileAttachment(oAttachmentList[i].ToString());
+                                objEml.AddDataAttachment(((Attachment)oAttachmentList[i]).FileName, ((Attachment)oAttachmentList[i]).AsArray);
                             }
                         }
                         catch (Exception ex)

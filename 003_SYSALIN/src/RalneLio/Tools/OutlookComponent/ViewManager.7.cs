@@ -5,16 +5,14 @@ using System.IO;
 using System.Resources;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
-using GalneVan.Tools.Configuration;
-using GalneVan.Tools.UIGadgets;
 using GalneVan.Tools.SysMVPCommon;
 using GalneVan.Widgets.BriroNex;
 using GalneVan.Widgets.BriroNex.ViewUserControls;
-using GalneVan.Widgets.SysPreviewControls;
 using TORTEZA.MailExaminerCommon;
 using TORTEZA.Reader.Reader2;
 using TORTEZA.SysMessagingItems;
 using TORTEZA.Writer;
+using CreateParams = TORTEZA.Writer.CreateParams;
 using Logger;
 using System.Data;
 
