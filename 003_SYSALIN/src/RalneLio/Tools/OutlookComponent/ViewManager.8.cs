@@ -94,11 +94,14 @@ namespace RalneLio.Tools.OutlookComponent
                     LastIndexOf('_'));
                 DataTable f_DelDataTable;
                 Dictionary<string, DataTable> f_FoldId_Dt_Dict = m_ReaderId_Dict[f_ReaderID];
+                // only a folder of unknown type keeps one table per item kind
+                bool f_IsUnknownFolder = p_FoldId.m_FolderType == (int)FolderType.FolderTypeUnknown;
                 switch (p_ItemType)
                 {
                     #region Mail
                     case "Mail":
-                        f_UniqueFolderId += "_" + "Mail";
+                        if (f_IsUnknownFolder)
+                            f_UniqueFolderId += "_" + "Mail";
                         if (f_FoldId_Dt_Dict.ContainsKey(f_UniqueFolderId))
                         {
                             f_DelDataTable = f_FoldId_Dt_Dict[f_UniqueFolderId];
@@ -108,7 +111,8 @@ namespace RalneLio.Tools.OutlookComponent
                     #endregion
                     #region Calender
                     case "Calendar":
-                        f_UniqueFolderId += "_" + "Calendar";
+                        if (f_IsUnknownFolder)
+                            f_UniqueFolderId += "_" + "Calendar";
                         if (f_FoldId_Dt_Dict.ContainsKey(f_UniqueFolderId))
                         {
                             f_DelDataTable = f_FoldId_Dt_Dict[f_UniqueFolderId];
@@ -118,7 +122,8 @@ namespace RalneLio.Tools.OutlookComponent
                     #endregion
                     #region Contact
                     case "Contact":
-                        f_UniqueFolderId += "_" + "Contact";
+                        if (f_IsUnknownFolder)
+                            f_UniqueFolderId += "_" + "Contact";
                         if (f_FoldId_Dt_Dict.ContainsKey(f_UniqueFolderId))
                         {
                             f_DelDataTable = f_FoldId_Dt_Dict[f_UniqueFolderId];
@@ -128,7 +133,8 @@ namespace RalneLio.Tools.OutlookComponent
                     #endregion
                     #region Journal
                     case "Journal":
-                        f_UniqueFolderId += "_" + "Journal";
+                        if (f_IsUnknownFolder)
+                            f_UniqueFolderId += "_" + "Journal";
                         if (f_FoldId_Dt_Dict.ContainsKey(f_UniqueFolderId))
                         {
                             f_DelDataTable = f_FoldId_Dt_Dict[f_UniqueFolderId];
@@ -138,7 +144,8 @@ namespace RalneLio.Tools.OutlookComponent
                     #endregion
                     #region Note
                     case "Note":
-                        f_UniqueFolderId += "_" + "Note";
+                        if (f_IsUnknownFolder)
+                            f_UniqueFolderId += "_" + "Note";
                         if (f_FoldId_Dt_Dict.ContainsKey(f_UniqueFolderId))
                         {
                             f_DelDataTable = f_FoldId_Dt_Dict[f_UniqueFolderId];
@@ -148,7 +155,8 @@ namespace RalneLio.Tools.OutlookComponent
                     #endregion
                     #region Task
                     case "Task":
-                        f_UniqueFolderId += "_" + "Task";
+                        if (f_IsUnknownFolder)
+                            f_UniqueFolderId += "_" + "Task";
                         if (f_FoldId_Dt_Dict.ContainsKey(f_UniqueFolderId))
                         {
                             f_DelDataTable = f_FoldId_Dt_Dict[f_UniqueFolderId];
