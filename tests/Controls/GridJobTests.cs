@@ -227,6 +227,7 @@ namespace Tests.Controls
             Drag(grid, Middle(grid.Columns[2].Bounds), groupBox);
             Assert.True(grid.IsGrouped);
             Assert.Equal(new object[] { "x", "y" }, grid.Groups.Cast<TreeListGroup>().Select(g => g.Value).ToArray());
+            Assert.Same(grid.Columns[2], grid.Groups.Cast<TreeListGroup>().First().Column);
         }
 
         [Fact]
@@ -236,24 +237,27 @@ namespace Tests.Controls
             grid.Rows[0].Children.Add(Row(grid, "zed", 9, "y"));
             grid.Rows[0].Children.Add(Row(grid, "abe", 8, "x"));
 
-            grid.GlobalFilter.Value = "ab";
-            grid.GlobalFilter.IsApplied = true;
-            grid.ApplyGlobalFilter();
+            // The search box: typing and Enter apply the global filter, the cleared box resets it.
+            GlobalTextFilterControl search = new GlobalTextFilterControl { TreeList = grid };
+            FilterTextBox box = search.GetTextBox();
+            box.ApplyOnTextChange = false;
+            box.Text = "ab";
+            box.State = SearchState.Searching;
             Assert.Equal("beta[-zed,abe],-alpha,-gamma", Column(grid.Rows, 0));
+            box.State = SearchState.Search;
+            Assert.Equal("beta[zed,abe],alpha,gamma", Column(grid.Rows, 0));
 
-            grid.GlobalFilter.IsApplied = false;
-            grid.ResetFilters(grid.Rows);
-            grid.Columns[2].Filter = new ColumnFilter(grid) { Value = "y", IsApplied = true };
-            grid.ApplyColumnFilters(grid.Rows);
+            // The column's filter control, as the funnel in its header opens it.
+            grid.Columns[2].Filter = new ColumnFilter(grid);
+            grid.ShowColumnFilter(grid.Columns[2]);
+            FilterTextBox columnBox = ((TextFilterControl)grid.GetCurrentColumnFilter()).GetFilterTextBox();
+            columnBox.Text = "y";
+            columnBox.State = SearchState.Searching;
+            Assert.False(grid.InFilterMode);
             Assert.Equal("beta[zed,-abe],alpha,-gamma", Column(grid.Rows, 0));
             grid.Rows[0].IsExpanded = true;
             Paint(grid);
             Assert.Equal(new[] { "beta", "zed", "alpha" }, grid.VisibleRows.Select(r => r.Cells[0].Value));
-
-            // The funnel in the header opens the column's filter control.
-            grid.ShowColumnFilter(grid.Columns[2]);
-            Assert.IsType<TextFilterControl>(grid.GetCurrentColumnFilter());
-            grid.HideColumnFilter();
         }
 
         [Fact]

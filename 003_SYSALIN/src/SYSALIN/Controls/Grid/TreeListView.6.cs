@@ -502,6 +502,7 @@ namespace SYSALIN.Controls.Grid
 
                     TreeListGroup g = new TreeListGroup(this);
                     g.Value = value;
+                    g.Column = column;
                     g = parentCollection.Add(g);
                     g.Level = i;
 

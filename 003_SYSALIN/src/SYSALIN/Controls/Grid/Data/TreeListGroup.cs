@@ -38,6 +38,10 @@ namespace SYSALIN.Controls.Grid.Data {
             get {
                 return column;
             }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            internal set {
+                column = value;
+            }
         }
         public int Level {
             [MethodImpl(MethodImplOptions.NoInlining)]
