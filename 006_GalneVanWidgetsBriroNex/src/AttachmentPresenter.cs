@@ -127,10 +127,8 @@ namespace GalneVan.Widgets.BriroNex
                         lbl.BackColor = AttachmentToolStrip.BackColor;
 
                     lbl.DisplayStyle = ToolStripItemDisplayStyle.ImageAndText;
-                    // The shell gives no icon off Windows: the label then shows the name alone.
-                    Icon ico = GetIcon(Value, (System.IO.Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location)) + @"\Icons\");
-                    if (ico != null)
-                        lbl.Image = ico.ToBitmap();
+                    Icon icon = GetIcon(Value, (System.IO.Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location)) + @"\Icons\");
+                    lbl.Image = icon == null ? null : icon.ToBitmap();
                     lbl.TextImageRelation = TextImageRelation.ImageBeforeText;
                     lbl.Text = Value;
                     lbl.AutoSize = true;

@@ -21,6 +21,11 @@ namespace SysPreviewControls.UserControls.Contacts
         /// Asks for the bytes of an attachment of the shown item.
         /// </summary>
         public event GetSelectedAttachmentData EventGetSelectedAttachmentData;
+
+        /// <summary>
+        /// The contact or distribution list shown.
+        /// </summary>
+        private GenericMessageItem m_objShownItem;
         #endregion
 
         #region Constructors
@@ -43,6 +48,7 @@ namespace SysPreviewControls.UserControls.Contacts
         /// </summary>
         public void AssignValues(ContactItem p_objContact, object p_objReserved)
         {
+            m_objShownItem = p_objContact;
             this.SetObjectToView(p_objContact);
         }
 
@@ -51,6 +57,7 @@ namespace SysPreviewControls.UserControls.Contacts
         /// </summary>
         public void AssignValues(DistListItem p_objDistList, object p_objReserved)
         {
+            m_objShownItem = p_objDistList;
             this.SetObjectToView(p_objDistList);
         }
 
@@ -59,23 +66,29 @@ namespace SysPreviewControls.UserControls.Contacts
         /// </summary>
         public void ClearValues()
         {
+            m_objShownItem = null;
             this.SetObjectToView(null);
         }
 
         /// <summary>
-        /// An attachment of the shown item, holding the bytes EventGetSelectedAttachmentData gets.
+        /// The attachment of the shown item with the given id, holding the bytes
+        /// EventGetSelectedAttachmentData gets.
         /// </summary>
         private object DetailContactView_OnRequestItem(object p_objAttachmentId)
         {
             Attachment l_objAttachment = null;
             try
             {
-                if (EventGetSelectedAttachmentData != null)
+                if (EventGetSelectedAttachmentData == null || m_objShownItem == null)
+                    return null;
+
+                foreach (Attachment l_objItemAttachment in m_objShownItem.Attachments)
                 {
-                    l_objAttachment = new Attachment();
-                    l_objAttachment.Attachment_ID = p_objAttachmentId as AttachmentID;
-                    l_objAttachment.AsArray = EventGetSelectedAttachmentData(p_objAttachmentId);
+                    if (l_objItemAttachment != null && (object)l_objItemAttachment.Attachment_ID == p_objAttachmentId)
+                        l_objAttachment = l_objItemAttachment;
                 }
+                if (l_objAttachment != null)
+                    l_objAttachment.AsArray = EventGetSelectedAttachmentData(p_objAttachmentId);
             }
             catch (Exception ex)
             {
