@@ -85,11 +85,10 @@ namespace SYSALIN.Controls.Misc
             }
             get 
             {
-                // Without an assigned renderer, each read builds a new Office2003SplitterRenderer
-                // that is never stored. A paint therefore gets a fresh instance on every access,
-                // and MetroColorScheme has nothing to recolour.
+                // Without an assigned renderer, the first read builds and keeps an
+                // Office2003SplitterRenderer.
                 if (renderer == null) 
-                    return new Office2003SplitterRenderer();
+                    renderer = new Office2003SplitterRenderer();
                 return renderer; 
             }
         }
@@ -122,8 +121,9 @@ namespace SYSALIN.Controls.Misc
         [Category( "ExSplitter" )]
         public void ToggleState()
         {
-            // Unlike a grip click, this does not record the control's size first. It works from
-            // the size stored at handle creation or at the last grip click made while expanded.
+            // Like a grip click, this records the control's size first while it is expanded.
+            if (_splitterState == SplitterState.Expanded)
+                StoreOrigValues();
             DoToggleState();
         }
 
@@ -266,7 +266,7 @@ namespace SYSALIN.Controls.Misc
 
         protected override void OnPaint(PaintEventArgs e)
         {
-            using (Graphics gr = e.Graphics)
+            Graphics gr = e.Graphics;
             {
                 Rectangle rect = this.ClientRectangle;
                 if (this.Dock == DockStyle.Left || this.Dock == DockStyle.Right)
@@ -348,8 +348,8 @@ namespace SYSALIN.Controls.Misc
         private Rectangle _rectGrip;
 
         /// <summary>
-        /// Stays null until Renderer or RenderType assigns one; until then the getter supplies the
-        /// Office 2003 default.
+        /// Stays null until Renderer or RenderType assigns one, or the getter keeps the Office 2003
+        /// default it builds on first read.
         /// </summary>
         private SplitterRendererBase renderer;
 

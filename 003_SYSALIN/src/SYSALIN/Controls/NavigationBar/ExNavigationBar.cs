@@ -390,10 +390,12 @@ namespace SYSALIN.Controls.NavigationBar
 
 		private void DrawSelectedPanel(Graphics g) 
 		{
-			//hide any controls 
+			//hide any controls but the shown panel (hiding and showing it again on each paint
+			//would invalidate the bar and paint it without end)
 			foreach(Control c in this.Controls) 
 			{
-				c.Visible = false;
+				if(c != this.SelectedPanel || !this.Expanded)
+					c.Visible = false;
 			}
 			
 			ExNavigationPanel selectedPanel = this.SelectedPanel;
@@ -580,7 +582,8 @@ namespace SYSALIN.Controls.NavigationBar
 			get 
 			{	
 				if(this._renderer == null) {
-					return new Office2003NavigationBarRenderer();
+					this._renderer = new Office2003NavigationBarRenderer();
+					this._renderer.AddRenderedControl(this);
 				}
 
 				return this._renderer;

@@ -27,6 +27,7 @@ namespace SYSALIN.Controls.NavigationBar
             colorHoverPressedFrom = Color.FromArgb(255, 143, 76);
             colorHoverPressedTo = Color.FromArgb(255, 208, 140);
             fontItem = this.itemPanel.Font;
+            colorText = Color.Black;
         }
 
         /// <summary>
@@ -121,7 +122,7 @@ namespace SYSALIN.Controls.NavigationBar
         /// </summary>
         public virtual void PaintItem(Graphics g, Rectangle bounds, Item item)
         {
-            Font font = itemPanel.Font;
+            Font font = fontItem;
             int imagePosX = bounds.Width / 2 - item.Image.Width / 2;
             int imagePosY = bounds.Top + 8;
 
@@ -182,7 +183,7 @@ namespace SYSALIN.Controls.NavigationBar
             int textPosX = bounds.Width / 2 - (int)textSize.Width / 2;
             int textPosY = bounds.Y + bounds.Height - (int)textSize.Height - 6;
 
-            using (SolidBrush br = new SolidBrush(Color.Black))
+            using (SolidBrush br = new SolidBrush(colorText))
             {
                 g.DrawString(item.Text, font, br, textPosX, textPosY);
             }

@@ -371,7 +371,7 @@ namespace SYSALIN.Controls.Grid.Buttons
             [MethodImpl(MethodImplOptions.NoInlining)]
             get { return imageAlign; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { imageAlign = value; }
+            set { imageAlign = value; Invalidate(); }
         }
 
         [Description("The displayed image")]
@@ -759,7 +759,7 @@ namespace SYSALIN.Controls.Grid.Buttons
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void PerformClick()
         {
-            OnClick(new EventArgs());
+            OnClick(EventArgs.Empty);
         }
 
         #endregion

@@ -242,9 +242,12 @@ namespace SYSALIN.Controls.Grid.Buttons
             base.OnClick(e);
 
             // Navigation comes after the Click handlers have run, and only when NavigateToUrl is
-            // set; Url is passed to Process.Start as given.
+            // set; Url is passed to Process.Start as given and the link shows as visited.
             if (NavigateToUrl)
+            {
                 System.Diagnostics.Process.Start(Url);
+                LinkVisited = true;
+            }
         }
         #endregion
 
@@ -425,6 +428,13 @@ namespace SYSALIN.Controls.Grid.Buttons
                 // this one makes no explicit Invalidate call.
                 linkDescription.LinkFont = value;
             }
+        }
+
+        protected override void OnEnabledChanged(EventArgs e)
+        {
+            base.OnEnabledChanged(e);
+            // The painter draws a disabled link in LinkColorDisabled.
+            linkDescription.Enabled = Enabled;
         }
 
         /// <summary>

@@ -51,6 +51,8 @@ namespace SYSALIN.Controls.Grid.Buttons
                 linkColor = linkDescription.LinkColorVisited;
             if (hover)
                 linkColor = linkDescription.LinkColorHover;
+            if (!linkDescription.Enabled)
+                linkColor = linkDescription.LinkColorDisabled;
 
             using (SolidBrush sbrush = new SolidBrush(linkColor))
             {

@@ -110,7 +110,7 @@ namespace SYSALIN.Controls.Grid.Buttons {
 		/// Gets or sets whether to show the hover-effect on mouse over
 		/// </summary>
 		[Description("Gets or sets whether to show the hover-effect on mouse over"),
-		 DefaultValue(null)]
+		 DefaultValue(true)]
 		public bool ShowHover {
 			get { return showHover; }
 			set { showHover = value; }
@@ -122,7 +122,7 @@ namespace SYSALIN.Controls.Grid.Buttons {
 		/// Gets or sets the maximum height of the reflection-image
 		/// </summary>
 		[Description("Gets or sets the maximum height of the reflection-image"),
-		 DefaultValue(null)]
+		 DefaultValue(60)]
 		public int MaxReflectionHeight {
 			get {
 				return maxReflectionHeight;
@@ -316,9 +316,9 @@ namespace SYSALIN.Controls.Grid.Buttons {
 
 			MouseEventArgs ma = e as MouseEventArgs;
 
-			// Only MouseEventArgs clicks go on; the hover offset is reset and the image drawn at
-			// rest size on the next repaint.
-			if (ma != null) {
+			// Mouse clicks and PerformClick (EventArgs.Empty) go on; the hover offset is reset and
+			// the image drawn at rest size on the next repaint.
+			if (ma != null || e == System.EventArgs.Empty) {
 				offSetHover = 0;
 
 				if (DialogResult != DialogResult.None) {
@@ -398,7 +398,7 @@ namespace SYSALIN.Controls.Grid.Buttons {
 		/// Makes the button perform a click
 		/// </summary>
 		public void PerformClick() {
-			OnClick(new EventArgs());
+			OnClick(EventArgs.Empty);
 		}
 
 		#endregion

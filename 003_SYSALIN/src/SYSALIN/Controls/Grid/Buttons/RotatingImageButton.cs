@@ -57,26 +57,20 @@ namespace SYSALIN.Controls.Grid.Buttons {
 
             // Check for switch to State1
             if (State == SwitchState.State1) {
-                newAngle = StartAngle + Angle + 10;
+                newAngle = Angle + 10;
                 if (newAngle >= StartAngle + AngleRange) {
                     newAngle = StartAngle + AngleRange;
                     timerRotate.Stop();
                     this.state = newState;
                 }
-                else {
-                    newAngle += 10;
-                }
 
             }
             else { // Switch to State2
-                newAngle = StartAngle + Angle - 10;
+                newAngle = Angle - 10;
                 if (newAngle <= StartAngle) {
                     newAngle = StartAngle;
                     timerRotate.Stop();
                     this.state = newState;
-                }
-                else {
-                    newAngle -= 10;
                 }
             }
 
@@ -249,6 +243,7 @@ namespace SYSALIN.Controls.Grid.Buttons {
 
             g.DrawImage(FixedImage, 0, 0, FixedImage.Width, FixedImage.Height);
             g.DrawImage(roundedImage, 0, 0, RotatedImage.Width, RotatedImage.Height);
+            roundedImage.Dispose();
         }
     }
 }

@@ -484,6 +484,7 @@ namespace SYSALIN.Controls.Grid.Checkbox
 
 		protected override void OnResize(EventArgs e)
 		{			
+			base.OnResize(e);
 			// Calculate last bounds
 			CalculateBounds();
 		}

@@ -507,13 +507,13 @@ namespace SYSALIN.Controls.Grid.Container
             {
                 scrollDir = item.Bounds.Left >= 0 ? 1 : -1;
 
-                newScrollValue = hScroll.Value + item.Bounds.Left;
+                newScrollValue = Math.Min(hScroll.Value + item.Bounds.Left, hScroll.Maximum);
             }
             else
             {
                 scrollDir = item.Bounds.Top >= 0 ? 1 : -1;
 
-                newScrollValue = vScroll.Value + item.Bounds.Top;
+                newScrollValue = Math.Min(vScroll.Value + item.Bounds.Top, vScroll.Maximum);
             }
             timerScroll.Start();
         }

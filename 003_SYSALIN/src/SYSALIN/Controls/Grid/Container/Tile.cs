@@ -47,7 +47,7 @@ namespace SYSALIN.Controls.Grid.Container
         /// <summary>
         /// Defines the tile color
         /// </summary>
-        private EnTileColor tileColor = EnTileColor.Blue;
+        private EnTileColor tileColor = EnTileColor.Custom;
         /// <summary>
         /// Angle for the gradient color
         /// </summary>
@@ -210,6 +210,14 @@ namespace SYSALIN.Controls.Grid.Container
             base.OnHandleCreated(e);
             CalculateButtonBounds();
         }
+        /// <summary>
+        /// Keeps the buttons at the right edge when the tile is resized
+        /// </summary>
+        protected override void OnResize(EventArgs e)
+        {
+            base.OnResize(e);
+            CalculateButtonBounds();
+        }
         #endregion
 
         #region Public properties
@@ -283,7 +291,7 @@ namespace SYSALIN.Controls.Grid.Container
         {
             if (Dragging)
                 return;
-            Point p = (e as MouseEventArgs).Location;
+            Point p = e is MouseEventArgs ? ((MouseEventArgs)e).Location : new Point(-1, -1);
             if (closeBtnBounds.Contains(p))
             {
                 OnCloseClick();
@@ -486,6 +494,7 @@ namespace SYSALIN.Controls.Grid.Container
                 if (showSettingsButton != value)
                 {
                     showSettingsButton = value;
+                    CalculateButtonBounds();
                     Invalidate();
                 }
             }
@@ -504,6 +513,7 @@ namespace SYSALIN.Controls.Grid.Container
                 if (showCloseButton != value)
                 {
                     showCloseButton = value;
+                    CalculateButtonBounds();
                     Invalidate();
                 }
             }
@@ -522,6 +532,7 @@ namespace SYSALIN.Controls.Grid.Container
                 if (showHelpButton != value)
                 {
                     showHelpButton = value;
+                    CalculateButtonBounds();
                     Invalidate();
                 }
             }

@@ -47,6 +47,7 @@ namespace SYSALIN.Controls.Grid.Container
             AddButton(button);
 
             IsOpen = buttons.Count > 0;
+            Invalidate();
         }
 
         public void RemoveTile(Tile tile)
@@ -56,6 +57,7 @@ namespace SYSALIN.Controls.Grid.Container
             RemoveButton(button);
 
             IsOpen = buttons.Count > 0;
+            Invalidate();
         }
 
         private SlideButton FindButton(Tile tile)

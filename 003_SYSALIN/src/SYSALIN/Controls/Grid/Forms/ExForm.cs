@@ -75,6 +75,8 @@ namespace SYSALIN.Controls.Grid.Forms
         public ExForm()
         {
             InitializeComponent();
+            // The setter gives the default render type its colours and caption-button images.
+            RenderType = renderType;
 
             // Set up the control styles
             SetStyle(ControlStyles.OptimizedDoubleBuffer, true);

@@ -43,6 +43,7 @@ namespace SYSALIN.Controls.Grid.Repeater
         {
             item.SetRepeater(repeater);
             items.Add(item);
+            repeater.Invalidate();
         }
 
         /// <summary>

@@ -235,7 +235,7 @@ namespace SYSALIN.Controls.Grid.Slider
             /// Gets or sets the frequency of the ticks.
             /// </summary>
             [Category("Behavior")]
-            [DefaultValue(1)]
+            [DefaultValue(5)]
             [Description("Gets or sets the frequency of the ticks.")]
             public int TickFrequency
             {

@@ -49,13 +49,13 @@ namespace SYSALIN.Controls.Grid.Slider
             if (value > 0)
             {
                 g.SetClip(path);
-                double x = (double) value/(max - min);
+                double x = (double) (value - min)/(max - min);
                 int barw = 0;
 
                 if (orientation == Orientation.Horizontal)
                 {
                     barw = (int)((bounds.Width - paddingBar.Left - paddingBar.Right) * x);
-                    Rectangle rectangle = new Rectangle(rect.Left, rect.Top, rect.Width - barw, rect.Height);
+                    Rectangle rectangle = new Rectangle(rect.Left, rect.Top, barw, rect.Height);
 
                     using (SolidBrush brush = new SolidBrush(ColorBar))
                     {
@@ -63,7 +63,7 @@ namespace SYSALIN.Controls.Grid.Slider
                     }
                     
                     Color color = Color.FromArgb(0, ColorBarMiddle.R, colorBarMiddle.G, ColorBarMiddle.B);
-                    var rectangle1 = new Rectangle(rect.Left, rect.Top + (rect.Height / 2), rect.Width - barw, rect.Height / 2);
+                    var rectangle1 = new Rectangle(rect.Left, rect.Top + (rect.Height / 2), barw, rect.Height / 2);
                     using (var brush = new LinearGradientBrush(rect, ColorBarMiddle, color, LinearGradientMode.Vertical))
                     {
                         g.FillRectangle(brush, rectangle1);

@@ -76,7 +76,7 @@ namespace SYSALIN.Controls.Grid.Slider
                 double position = 0;
                 if (total > 0)
                 {
-                    position = value / total;
+                    position = (value - min) / total;
                 }
                 width = 0;
                 using (SolidBrush verticalGradientBrush = new SolidBrush(Color.FromArgb(131, 174, 118)))

@@ -353,9 +353,9 @@ namespace SYSALIN.Controls.Grid.Slider
             }
             set
             {
-                if (value > StarCount)
+                if (value > StarCount - 1)
                 {
-                    value = StarCount;
+                    value = StarCount - 1;
                 }
                 if (value < -1)
                 {

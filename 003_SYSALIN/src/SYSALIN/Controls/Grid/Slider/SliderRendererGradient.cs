@@ -21,6 +21,7 @@ namespace SYSALIN.Controls.Grid.Slider
         public SliderRendererGradient()
             : base()
         {
+            ColorType = colorType;
         }
 
         public override void Init(ExSlider slider)

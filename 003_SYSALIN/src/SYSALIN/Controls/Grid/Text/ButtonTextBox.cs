@@ -108,6 +108,7 @@ namespace SYSALIN.Controls.Grid.Text
             this.SetStyle(ControlStyles.UserPaint, true);
             this.BackColor = Color.Transparent;
             this.BorderStyle = BorderStyle.None;
+            this.textbox.TextChanged += (s, e) => OnTextChanged(e);
         }
         #endregion //.  Construction and Initialization  .
         #region .  public method(s) .
@@ -198,6 +199,8 @@ namespace SYSALIN.Controls.Grid.Text
 
         protected virtual void ApplyMetroColorScheme()
         {
+            foreach (ExButton button in this.panButtons.Controls)
+                button.MetroColorScheme = this.metroColorScheme;
             switch (this.metroColorScheme)
             {
                 case MetroScheme.Orange:
@@ -219,6 +222,8 @@ namespace SYSALIN.Controls.Grid.Text
         {
             ExButton button = new ExButton();
             button.Renderer = this.renderer.GetButtonRenderer();
+            button.MetroColorScheme = this.metroColorScheme;
+            if (this.renderType != EnRenderType.Office2007) button.RenderType = this.renderType;
             button.Image = buttonDescriptor.Image;
             button.ImageOffset = new Point(0, 0);
             button.CornerRadius = buttonDescriptor.CornerRadius;
