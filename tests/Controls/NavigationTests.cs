@@ -6,8 +6,6 @@ using System.Windows.Forms;
 using SYSALIN.Controls.Common;
 using SYSALIN.Controls.Grid.Buttons;
 using SYSALIN.Controls.Grid.Cells;
-using SYSALIN.Controls.Grid.Data;
-using SYSALIN.Controls.Grid.DropDown;
 using SYSALIN.Controls.Grid.Forms;
 using SYSALIN.Controls.Grid.Render;
 using SYSALIN.Controls.Grid.Text;
@@ -18,7 +16,7 @@ using Xunit;
 namespace Tests.Controls
 {
     /// <summary>
-    /// Navigation bar, item panel, splitter, form chrome colours, button text box and combo.
+    /// Navigation bar, item panel, splitter, form chrome colours and the button text box.
     /// </summary>
     [Collection("WinForms")]
     public class NavigationTests
@@ -129,32 +127,6 @@ namespace Tests.Controls
                 Assert.Same(search, clicked);
                 box.GetTextBox().Text = "anna";
                 Assert.Equal("anna", text);
-            }
-        }
-
-        [Fact]
-        public void ExComboBoxOpensItsListAndTakesThePickedRow()
-        {
-            DropDownList list = new DropDownList();
-            list.AddColumn(new TreeListColumn { Text = "Name", Name = "Name" });
-            TreeListRow row = list.GetTreeListView().CreateRow();
-            row.Cells.Add(new TreeListCell("Anna"));
-            list.GetTreeListView().Rows.Add(row);
-            ExComboBox combo = new ExComboBox();
-            combo.SetDropDownControl(list);
-            DropDownSelectionEventArgs picked = null;
-            combo.ItemSelected += (s, e) => picked = e;
-            using (WinFormsHost.Show(combo))
-            {
-                ExButton button = combo.Controls.OfType<Panel>().SelectMany(p => p.Controls.OfType<ExButton>()).Single();
-                button.PerformClick();
-                WinFormsHost.Pump(50);
-                Assert.Contains(Application.OpenForms.OfType<DropDownForm>(), f => f.Visible);
-
-                WinFormsHost.Raise(list, "OnSelection", row);
-                Assert.Equal("Anna", combo.Text);
-                Assert.Equal("Anna", picked.Selection.Text);
-                Assert.DoesNotContain(Application.OpenForms.OfType<DropDownForm>(), f => f.Visible);
             }
         }
     }

@@ -365,6 +365,8 @@ namespace SYSALIN.Controls.Grid.Buttons
 
 
             linkDescription.Bounds = rectangle;
+            // The painter draws a disabled link in LinkColorDisabled.
+            linkDescription.Enabled = Enabled;
 
             // The painter receives the hover flag but not the press state, and the text is aligned
             // Near.
@@ -428,13 +430,6 @@ namespace SYSALIN.Controls.Grid.Buttons
                 // this one makes no explicit Invalidate call.
                 linkDescription.LinkFont = value;
             }
-        }
-
-        protected override void OnEnabledChanged(EventArgs e)
-        {
-            base.OnEnabledChanged(e);
-            // The painter draws a disabled link in LinkColorDisabled.
-            linkDescription.Enabled = Enabled;
         }
 
         /// <summary>

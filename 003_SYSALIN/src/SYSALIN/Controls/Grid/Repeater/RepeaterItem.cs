@@ -92,7 +92,9 @@ namespace SYSALIN.Controls.Grid.Repeater
         /// </summary>
         public virtual void OnPaint(System.Drawing.Graphics g)
         {
-            if (g.IsVisible(bounds))
+            // ClipBounds rather than IsVisible: under Mono IsVisible tests against a visible clip
+            // moved by the control's location, so items of a control not at (0, 0) never paint.
+            if (g.ClipBounds.IntersectsWith(bounds))
             {
                 DrawBackground(g);
                 DrawContent(g);
