@@ -1,29 +1,80 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Runtime.CompilerServices;
+using Oyster.Math;
+using PrinoVex.Recovery.Edb;
 
 namespace EdbEngine
 {
 	public partial class ObjectHolder
 	{
 		/// <summary>
-		/// Reads the records of a table from the leaf pages the advanced scan collected.
-		/// (Filled by the ESE parser issue.)
+		/// Reads the records of a table from the leaf pages the advanced scan collected under the
+		/// table's object id (the FDP number of its pages).
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static bool ReadTableLeafPages(string p_strTableName, ApplicationVariables p_appVariables)
 		{
-			throw new NotImplementedException("ObjectHolder.ReadTableLeafPages: the ESE parser issue fills it");
+			try
+			{
+				if (!p_appVariables.m_hshTabNameMap.ContainsKey(p_strTableName))
+				{
+					return false;
+				}
+				object objObjectId = p_appVariables.m_hshTabNameMap[p_strTableName];
+				EdbTable objTable = p_appVariables.m_hshEDBTable[objObjectId] as EdbTable;
+				LeafNodeDictionaryCollection<IntX, int> objLeafPages = p_appVariables.m_hshLeafPages[objObjectId] as LeafNodeDictionaryCollection<IntX, int>;
+				if (objTable == null || objLeafPages == null)
+				{
+					return false;
+				}
+				ArrayList arlPageNumbers;
+				if (p_appVariables.m_blPersist)
+				{
+					arlPageNumbers = objLeafPages.GetAllLeafPages();
+				}
+				else
+				{
+					arlPageNumbers = new ArrayList();
+					for (int intDict = 0; intDict <= objLeafPages.m_iCurrentDictInUse; intDict++)
+					{
+						if (objLeafPages.m_DictArrList[intDict] != null)
+						{
+							arlPageNumbers.AddRange(new List<int>(objLeafPages.m_DictArrList[intDict].Values));
+						}
+					}
+					arlPageNumbers.Sort();
+				}
+				objTable.Init(arlPageNumbers);
+				return objTable.ReadLeafPagesForTable(ref arlPageNumbers);
+			}
+			catch (Exception objEx)
+			{
+				m_objLogFile.Error(objEx.Message);
+				m_objLogFile.Error(objEx.StackTrace);
+				return false;
+			}
 		}
 
 		/// <summary>
 		/// Sorts the key lists of every leaf page collection of the given map.
-		/// (Filled by the ESE parser issue.)
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void SortAllKeysArrayLists(Hashtable p_hshPages, ApplicationVariables p_appVariables)
 		{
-			throw new NotImplementedException("ObjectHolder.SortAllKeysArrayLists: the ESE parser issue fills it");
+			foreach (object objPages in p_hshPages.Values)
+			{
+				if (p_appVariables.isStopEventRaised)
+				{
+					break;
+				}
+				LeafNodeDictionaryCollection<IntX, int> objLeafPages = objPages as LeafNodeDictionaryCollection<IntX, int>;
+				if (objLeafPages != null)
+				{
+					objLeafPages.SortAllArrayLists();
+				}
+			}
 		}
 	}
 }

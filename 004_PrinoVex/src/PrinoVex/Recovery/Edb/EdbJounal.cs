@@ -1117,7 +1117,7 @@ namespace PrinoVex.Recovery.Edb
                                     else
                                     {
                                         StrData = al[0].ToString();
-                                        BtData = EdbHelper.HexStringToByteArray(StrData);
+                                        BtData = Encoding.ASCII.GetBytes(StrData);
                                     }
                                     AsciiData = new ASCIIEncoding();
                                     strBody = AsciiData.GetString(BtData);

@@ -741,7 +741,7 @@ namespace PrinoVex.Recovery.Edb
                                                 }
                                                 else
                                                 {
-                                                    arrTemp = EdbHelper.HexStringToByteArray(l_arrColArr[0].ToString());
+                                                    arrTemp = System.Text.Encoding.ASCII.GetBytes(l_arrColArr[0].ToString());
                                                 }
                                                 System.Text.ASCIIEncoding objEnte = new System.Text.ASCIIEncoding();
                                                 this.strBody = objEnte.GetString(arrTemp);
@@ -1034,7 +1034,7 @@ namespace PrinoVex.Recovery.Edb
                                                 }
                                                 else
                                                 {
-                                                    arrTemp = EdbHelper.HexStringToByteArray(l_arrColArr[0].ToString());
+                                                    arrTemp = System.Text.Encoding.ASCII.GetBytes(l_arrColArr[0].ToString());
                                                 }
                                                 System.Text.ASCIIEncoding objEnte = new System.Text.ASCIIEncoding();
                                                 this.strBody = objEnte.GetString(arrTemp);

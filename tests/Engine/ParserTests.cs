@@ -1,0 +1,162 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using EdbEngine;
+using TORTEZA.MailExaminerCommon;
+using TORTEZA.Reader;
+using TORTEZA.Reader.Reader2;
+using TORTEZA.SysMessagingItems;
+using Xunit;
+
+namespace Tests.Engine
+{
+    /// <summary>
+    /// The ESE parser through EDBFactory.CreateInstance(CreateParam, key) as the program calls it, on
+    /// files of EdbSampleWriter: quick scan, folder items, item reads, attachments, damaged files.
+    /// </summary>
+    public class ParserTests : IDisposable
+    {
+        private const string PROGRAM_KEY = "{01B5D572-D8B6-4ae0-95A2-01AA812F54B4}";
+        private readonly string m_strFolder = Path.Combine(Path.GetTempPath(), "ParserTests-" + Guid.NewGuid());
+        private readonly List<object> m_lstEvents = new List<object>();
+        private readonly List<int> m_lstPercent = new List<int>();
+        private readonly List<Folder> m_lstFolders = new List<Folder>();
+
+        public ParserTests()
+        {
+            Directory.CreateDirectory(m_strFolder);
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(m_strFolder, true);
+        }
+
+        private IReader2 Open(int p_iPageSize, int p_iMaxRowsPerLeaf = 3, Action<string> p_objDamage = null)
+        {
+            string strPath = Path.Combine(m_strFolder, "Mailbox" + p_iPageSize + ".edb");
+            EdbSampleWriter.Write(strPath, p_iPageSize, p_iMaxRowsPerLeaf);
+            p_objDamage?.Invoke(strPath);
+            IReader2 objReader = new EDBFactory().CreateInstance(new CreateParam { m_strSourcePath = strPath, m_strDestinationPath = m_strFolder }, PROGRAM_KEY);
+            objReader.eGetMailbox += o => m_lstEvents.Add(o);
+            objReader.eGetFolder += o => m_lstFolders.Add((Folder)o);
+            objReader.eGetMail += o => m_lstEvents.Add(o);
+            objReader.eventTaskFound += o => m_lstEvents.Add(o);
+            objReader.eventNoteFound += o => m_lstEvents.Add(o);
+            objReader.eventJournalFound += o => m_lstEvents.Add(o);
+            objReader.eFolderItemsCompletion += o => m_lstEvents.Add(o);
+            objReader.eGetPercentage += i => m_lstPercent.Add(i);
+            return objReader;
+        }
+
+        private static bool Scan(IReader2 p_objReader)
+        {
+            return ((IReader)p_objReader).Scan(new ScanParams(ScanType.Partial, 1, Mode.Shallow, new CheckItemType { bChkAll = true }, null));
+        }
+
+        private Folder Folder(string p_strName)
+        {
+            return m_lstFolders.Single(f => f.m_strFolderName == p_strName);
+        }
+
+        private List<T> FolderItems<T>(IReader2 p_objReader, string p_strFolder)
+        {
+            m_lstEvents.Clear();
+            p_objReader.GetFolderItems(new GetParams { EnumMode = Mode.Both }, Folder(p_strFolder).m_objFolderID);
+            return m_lstEvents.OfType<T>().ToList();
+        }
+
+        [Theory]
+        [InlineData(32768)]
+        [InlineData(8192)]
+        [InlineData(4096)]
+        public void QuickScanRaisesTheMailboxAndEveryFolderWithItsPath(int p_iPageSize)
+        {
+            IReader2 objReader = Open(p_iPageSize);
+
+            Assert.True(Scan(objReader));
+
+            Mailbox objMailbox = m_lstEvents.OfType<Mailbox>().Single();
+            Assert.Equal(EdbSampleWriter.MAILBOX_ID, objMailbox.m_objMailboxID.m_strMailboxID);
+            Assert.Equal(new[] { @"\\Alice Smith\Inbox", @"\\Alice Smith\Inbox\Projects", @"\\Alice Smith\Journal", @"\\Alice Smith\Notes", @"\\Alice Smith\Tasks" },
+                m_lstFolders.Select(f => f.m_folderPath).OrderBy(s => s, StringComparer.Ordinal));
+            Assert.Equal(FolderType.TASKITEM, Folder("Tasks").m_FolderType);
+            Assert.Equal(100, m_lstPercent.Last());
+        }
+
+        [Fact]
+        public void StopProcessStopsTheScanAndResetClearsIt()
+        {
+            IReader2 objReader = Open(32768);
+            objReader.eGetMailbox += o => { if (m_lstEvents.Count == 1) objReader.StopProcess(); };
+
+            Scan(objReader);
+            Assert.Empty(m_lstFolders);
+
+            ((IReader)objReader).Reset();
+            Scan(objReader);
+            Assert.Equal(5, m_lstFolders.Count);
+        }
+
+        [Theory]
+        [InlineData(32768)]
+        [InlineData(8192)]
+        public void FolderItemsRaiseEachItemAndTheCompletionWithTheCount(int p_iPageSize)
+        {
+            IReader2 objReader = Open(p_iPageSize);
+            Scan(objReader);
+
+            List<Mail> lstMails = FolderItems<Mail>(objReader, "Inbox");
+            Assert.Equal(new[] { "Quarterly report", "RTF memo", "Team lunch" }, lstMails.Select(m => m.Subject).OrderBy(s => s));
+            ClsFolderCompletion objCompletion = m_lstEvents.OfType<ClsFolderCompletion>().Single();
+            Assert.Equal(3u, objCompletion.m_uiFolderItemsCnt);
+            Assert.Equal(Folder("Inbox").m_objFolderID.m_strFolderID, ((FolderID)objCompletion.m_objFolderID).m_strFolderID);
+
+            Assert.Equal(2, FolderItems<TaskItem>(objReader, "Tasks").Count);
+            Assert.Equal(new[] { "Parking: level 3", "Wi-Fi code" }, FolderItems<NoteItem>(objReader, "Notes").Select(n => n.Subject).OrderBy(s => s));
+            Assert.Equal("Call with Bob", FolderItems<JournalItem>(objReader, "Journal").Single().Subject);
+            Assert.Equal("Project kickoff", FolderItems<Mail>(objReader, "Projects").Single().Subject);
+        }
+
+        [Theory]
+        [InlineData(32768)]
+        [InlineData(4096)]
+        public void ItemsAreReadWithBodyRecipientsSenderAndAttachment(int p_iPageSize)
+        {
+            IReader2 objReader = Open(p_iPageSize);
+            Scan(objReader);
+            FolderItems<Mail>(objReader, "Inbox");
+            FolderID objInbox = Folder("Inbox").m_objFolderID;
+            GetParams objParams = new GetParams { EnumMode = Mode.ALL };
+
+            Mail objMail = objReader.GetMail(objParams, new MailID(objReader.m_ReaderGuid.ToString(), EdbSampleWriter.MAILBOX_ID, objInbox.m_strFolderID, "0100000000001001"));
+            Assert.Equal("Please find the report attached.", objMail.Body);
+            Assert.Equal("Ann Lee <ann@example.org>", objMail.To);
+            Assert.Equal("bob@example.org", objMail.CC);
+            Assert.Equal("carol@example.com", objMail.SenderEmailAddress);
+            Attachment objAttachment = (Attachment)objMail.Attachments.Cast<object>().Single();
+            Assert.Equal("report.txt", objAttachment.FileName);
+
+            Attachment objRead = objReader.GetAttachment(objAttachment.Attachment_ID);
+            Assert.Equal("report.txt", objRead.FileName);
+            Assert.StartsWith("Revenue: 42", System.Text.Encoding.ASCII.GetString(objRead.AsArray));
+            Assert.Equal(1513, objRead.AsArray.Length);
+
+            Mail objHtml = objReader.GetMail(objParams, new MailID(objReader.m_ReaderGuid.ToString(), EdbSampleWriter.MAILBOX_ID, objInbox.m_strFolderID, "0100000000001002"));
+            Assert.Contains("<p>Lunch at noon?</p>", System.Text.Encoding.UTF8.GetString(objHtml.ByteArrHtmlBody));
+            Mail objRtf = objReader.GetMail(objParams, new MailID(objReader.m_ReaderGuid.ToString(), EdbSampleWriter.MAILBOX_ID, objInbox.m_strFolderID, "0100000000001003"));
+            Assert.StartsWith(@"{\rtf1\ansi\ansicpg1252\pard hello world}", objRtf.RTFBody);
+
+            FolderItems<TaskItem>(objReader, "Tasks");
+            FolderID objTasks = Folder("Tasks").m_objFolderID;
+            Assert.Equal("Two pages at most.", objReader.GetTask(objParams, new TaskID(objReader.m_ReaderGuid.ToString(), EdbSampleWriter.MAILBOX_ID, objTasks.m_strFolderID, "0100000000002001")).Body);
+            FolderItems<NoteItem>(objReader, "Notes");
+            FolderID objNotes = Folder("Notes").m_objFolderID;
+            Assert.Equal("Wi-Fi code 1234.", objReader.GetNote(objParams, new NoteID(objReader.m_ReaderGuid.ToString(), EdbSampleWriter.MAILBOX_ID, objNotes.m_strFolderID, "0100000000003002")).HTMLBody);
+            FolderItems<JournalItem>(objReader, "Journal");
+            FolderID objJournal = Folder("Journal").m_objFolderID;
+            Assert.Equal("Talked about the budget.", objReader.GetJournal(objParams, new JournalID(objReader.m_ReaderGuid.ToString(), EdbSampleWriter.MAILBOX_ID, objJournal.m_strFolderID, "0100000000004001")).HTMLBody);
+        }
+    }
+}
