@@ -372,15 +372,19 @@ namespace Tests.Engine
             var lstRows = p_lstRows.OrderBy(r => BitConverter.ToString(r.Key), StringComparer.Ordinal).ToList();
             byte[] btRootHeader = BitConverter.GetBytes(1).Concat(BitConverter.GetBytes(1)).Concat(new byte[8]).ToArray();
             int iLeafFlags = 0x2802 | p_iFlags;
-            if (lstRows.Count <= s_iMaxRows)
+            if (lstRows.Count <= s_iMaxRows && lstRows.Sum(r => r.Key.Length + r.Value.Length + 8) < s_iPageSize / 2)
             {
                 s_lstPages[p_iRoot] = Page(p_iRoot, p_iObjectId, iLeafFlags | 1, btRootHeader, lstRows.Select(r => Entry(r.Key, r.Value, 0)).ToList(), lstRows.Select(r => 0).ToList(), 0, 0);
                 return;
             }
             var lstChunks = new List<List<KeyValuePair<byte[], byte[]>>>();
-            for (int i = 0; i < lstRows.Count; i += s_iMaxRows)
+            foreach (var objRow in lstRows)
             {
-                lstChunks.Add(lstRows.Skip(i).Take(s_iMaxRows).ToList());
+                if (lstChunks.Count == 0 || lstChunks.Last().Count == s_iMaxRows || lstChunks.Last().Sum(r => r.Key.Length + r.Value.Length + 8) + objRow.Key.Length + objRow.Value.Length > s_iPageSize / 2)
+                {
+                    lstChunks.Add(new List<KeyValuePair<byte[], byte[]>>());
+                }
+                lstChunks.Last().Add(objRow);
             }
             int[] arrLeaves = lstChunks.Select(c => Alloc()).ToArray();
             var lstBranch = new List<byte[]>();

@@ -50,9 +50,9 @@ namespace Tests.Engine
             return objReader;
         }
 
-        private static bool Scan(IReader2 p_objReader)
+        private static bool Scan(IReader2 p_objReader, ScanType p_objType = ScanType.Partial)
         {
-            return ((IReader)p_objReader).Scan(new ScanParams(ScanType.Partial, 1, Mode.Shallow, new CheckItemType { bChkAll = true }, null));
+            return ((IReader)p_objReader).Scan(new ScanParams(p_objType, 1, Mode.Shallow, new CheckItemType { bChkAll = true }, null));
         }
 
         private Folder Folder(string p_strName)
@@ -67,15 +67,22 @@ namespace Tests.Engine
             return m_lstEvents.OfType<T>().ToList();
         }
 
+        /// <summary>
+        /// Both families, trees of one root leaf or of leaves with common keys under a branch root,
+        /// quick and advanced scan.
+        /// </summary>
         [Theory]
-        [InlineData(32768)]
-        [InlineData(8192)]
-        [InlineData(4096)]
-        public void QuickScanRaisesTheMailboxAndEveryFolderWithItsPath(int p_iPageSize)
+        [InlineData(32768, 3, ScanType.Partial)]
+        [InlineData(8192, 3, ScanType.Partial)]
+        [InlineData(4096, 3, ScanType.Partial)]
+        [InlineData(32768, 100, ScanType.Partial)]
+        [InlineData(32768, 3, ScanType.Full)]
+        [InlineData(8192, 3, ScanType.Full)]
+        public void ScanRaisesTheMailboxAndEveryFolderWithItsPath(int p_iPageSize, int p_iMaxRowsPerLeaf, ScanType p_objType)
         {
-            IReader2 objReader = Open(p_iPageSize);
+            IReader2 objReader = Open(p_iPageSize, p_iMaxRowsPerLeaf);
 
-            Assert.True(Scan(objReader));
+            Assert.True(Scan(objReader, p_objType));
 
             Mailbox objMailbox = m_lstEvents.OfType<Mailbox>().Single();
             Assert.Equal(EdbSampleWriter.MAILBOX_ID, objMailbox.m_objMailboxID.m_strMailboxID);
@@ -158,5 +165,47 @@ namespace Tests.Engine
             FolderID objJournal = Folder("Journal").m_objFolderID;
             Assert.Equal("Talked about the budget.", objReader.GetJournal(objParams, new JournalID(objReader.m_ReaderGuid.ToString(), EdbSampleWriter.MAILBOX_ID, objJournal.m_strFolderID, "0100000000004001")).HTMLBody);
         }
-    }
+    
+        /// <summary>
+        /// A file cut short (the catalog's leaves beyond its end) or a page tag pointing past the
+        /// page's values: the scan reports failure, raises nothing and throws nothing.
+        /// </summary>
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void DamagedFileFailsTheScanWithoutACrash(bool p_bTruncate)
+        {
+            IReader2 objReader = Open(8192, 3, strPath =>
+            {
+                byte[] btFile = File.ReadAllBytes(strPath);
+                if (!p_bTruncate)
+                {
+                    BitConverter.GetBytes((ushort)0x1FFF).CopyTo(btFile, 6 * 8192 - 8);
+                }
+                File.WriteAllBytes(strPath, p_bTruncate ? btFile.Take(6 * 8192).ToArray() : btFile);
+            });
+
+            Assert.False(Scan(objReader));
+            Assert.Empty(m_lstEvents);
+        }
+
+        /// <summary>
+        /// Page tags: value size then offset; 4/8 KiB pages keep 13-bit fields and the flags in the
+        /// offset's upper 3 bits, 16/32 KiB pages 15-bit fields (flags in the entry's first 16 bits).
+        /// </summary>
+        [Fact]
+        public void PageTagFormsFollowThePageSize()
+        {
+            byte[] btTag = { 0x34, 0x52, 0x78, 0x96 };
+            short iOffset, iFlags, iSize;
+
+            PrinoVex.Recovery.Edb.EdbTable.ScanPageTag(ref btTag, out iOffset, out iFlags, out iSize, 8192);
+            Assert.Equal(new[] { 0x1678, 4, 0x1234 }, new[] { (int)iOffset, iFlags, iSize });
+
+            PrinoVex.Recovery.Edb.EdbTable.ScanPageTag(ref btTag, out iOffset, out iFlags, out iSize, 32768);
+            Assert.Equal(new[] { 0x1678, 0, 0x5234 }, new[] { (int)iOffset, iFlags, iSize });
+            ushort iEntryStart = 0x8005;
+            Assert.Equal(4, PrinoVex.Recovery.Edb.EdbTable.GetPageTagFlag(ref iEntryStart));
+        }
+}
 }

@@ -11,7 +11,8 @@ namespace EdbEngine
 	{
 		/// <summary>
 		/// Reads the records of a table from the leaf pages the advanced scan collected under the
-		/// table's object id (the FDP number of its pages).
+		/// table's object id (the FDP number of its pages); a table the file does not have leaves
+		/// nothing to read (an Exchange 2010 mailbox store has no "Folders").
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static bool ReadTableLeafPages(string p_strTableName, ApplicationVariables p_appVariables)
@@ -20,7 +21,8 @@ namespace EdbEngine
 			{
 				if (!p_appVariables.m_hshTabNameMap.ContainsKey(p_strTableName))
 				{
-					return false;
+					m_objLogFile.Info("No table " + p_strTableName);
+					return true;
 				}
 				object objObjectId = p_appVariables.m_hshTabNameMap[p_strTableName];
 				EdbTable objTable = p_appVariables.m_hshEDBTable[objObjectId] as EdbTable;
