@@ -57,9 +57,9 @@ namespace Tests.Engine
             new Item { Id = "0100000000001004", Folder = "0100000000000032", Class = "IPM.Note", Subject = "Project kickoff", From = "frank@example.com",
                 To = new[] { "Alice Smith", "alice@example.com" }, Body = "Kickoff on Monday." },
             new Item { Id = "0100000000002001", Folder = "0100000000000033", Class = "IPM.Task", Subject = "Write the summary", Body = "Two pages at most." },
-            new Item { Id = "0100000000002002", Folder = "0100000000000033", Class = "IPM.Task", Subject = "Book the room", Body = "Room 4 on Friday." },
+            new Item { Id = "0100000000002002", Folder = "0100000000000033", Class = "IPM.Task", Subject = "Book the room", Body = "Room 4 on Friday.", AttachmentName = "room.txt", AttachmentText = "Room 4, first floor." },
             new Item { Id = "0100000000003001", Folder = "0100000000000034", Class = "IPM.StickyNote", Subject = "Parking: level 3", Body = "Parking: level 3, row B." },
-            new Item { Id = "0100000000003002", Folder = "0100000000000034", Class = "IPM.StickyNote", Subject = "Wi-Fi code", Body = "Wi-Fi code 1234." },
+            new Item { Id = "0100000000003002", Folder = "0100000000000034", Class = "IPM.StickyNote", Subject = "Wi-Fi code", Body = "Wi-Fi code 1234.", AttachmentName = "wifi.txt", AttachmentText = "SSID: office" },
             new Item { Id = "0100000000004001", Folder = "0100000000000035", Class = "IPM.Activity", Subject = "Call with Bob", Body = "Talked about the budget." },
         };
 

@@ -1,24 +1,38 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Text;
 using System.Windows.Forms;
+using EdbEngine;
 using GalneVan.Widgets.BriroNex.TabControls;
+using RalneLio.Tools.OutlookComponent;
 using SysPreviewControls.UserControls;
 using SysPreviewControls.UserControls.Contacts;
 using SysPreviewControls.UserControls.Journal;
 using SysPreviewControls.UserControls.Task;
+using TORTEZA.MailExaminerCommon;
+using TORTEZA.Reader;
+using TORTEZA.Reader.Reader2;
 using TORTEZA.SysMessagingItems;
+using Tests.Engine;
 using Xunit;
 
 namespace Tests.Program
 {
     /// <summary>
-    /// The detail views of calendar, task, journal, contact, distribution list and note items.
+    /// The detail views of calendar, task, journal, contact, distribution list and note items, with
+    /// items the engine reads from the sample file (calendars, contacts and distribution lists are built
+    /// here: the engine does not read them yet).
     /// </summary>
     [Collection("WinForms")]
     public class DetailViewTests : IDisposable
     {
+        private const string PROGRAM_KEY = "{01B5D572-D8B6-4ae0-95A2-01AA812F54B4}";
         private readonly string m_strFolder = Path.Combine(Path.GetTempPath(), "DetailViewTests-" + Guid.NewGuid());
+        private readonly List<Folder> m_lstFolders = new List<Folder>();
+        private IReader2 m_objReader;
 
         public DetailViewTests()
         {
@@ -29,20 +43,52 @@ namespace Tests.Program
 
         public void Dispose()
         {
+            ReaderMap().Remove(m_objReader.m_ReaderGuid.ToString());
             Directory.Delete(m_strFolder, true);
+        }
+
+        private static Dictionary<string, IReader2> ReaderMap()
+        {
+            return (Dictionary<string, IReader2>)typeof(ViewManager).GetField("m_ReaderId_ReaderObj", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+        }
+
+        /// <summary>
+        /// Scans a sample file and registers its reader as ViewManager.Scan does.
+        /// </summary>
+        private void OpenSample(int p_iPageSize)
+        {
+            string strPath = Path.Combine(m_strFolder, "Mailbox.edb");
+            EdbSampleWriter.Write(strPath, p_iPageSize);
+            m_objReader = new EDBFactory().CreateInstance(new CreateParam { m_strSourcePath = strPath, m_strDestinationPath = m_strFolder }, PROGRAM_KEY);
+            m_objReader.eGetFolder += o => m_lstFolders.Add((Folder)o);
+            ((IReader)m_objReader).Scan(new ScanParams(ScanType.Partial, 1, Mode.Shallow, new CheckItemType { bChkAll = true }, null));
+            ReaderMap()[m_objReader.m_ReaderGuid.ToString()] = m_objReader;
+        }
+
+        /// <summary>
+        /// The item of the sample's folder, read as ViewManager.ShowItem reads it.
+        /// </summary>
+        private T Read<T>(string p_strFolder, string p_strItemId) where T : GenericMessageItem
+        {
+            FolderID objFolder = m_lstFolders.Single(f => f.m_strFolderName == p_strFolder).m_objFolderID;
+            m_objReader.GetFolderItems(new GetParams { EnumMode = Mode.Both }, objFolder);
+            GetParams objParams = new GetParams { EnumMode = Mode.ALL };
+            string strReader = m_objReader.m_ReaderGuid.ToString();
+            if (typeof(T) == typeof(TaskItem))
+                return (T)(object)m_objReader.GetTask(objParams, new TaskID(strReader, EdbSampleWriter.MAILBOX_ID, objFolder.m_strFolderID, p_strItemId));
+            if (typeof(T) == typeof(NoteItem))
+                return (T)(object)m_objReader.GetNote(objParams, new NoteID(strReader, EdbSampleWriter.MAILBOX_ID, objFolder.m_strFolderID, p_strItemId));
+            return (T)(object)m_objReader.GetJournal(objParams, new JournalID(strReader, EdbSampleWriter.MAILBOX_ID, objFolder.m_strFolderID, p_strItemId));
+        }
+
+        private static T View<T>(string p_strViewName)
+        {
+            return (T)typeof(ViewManager).GetMethod("GetViewObject", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { p_strViewName });
         }
 
         private static Control Find(Control p_objView, string p_strName)
         {
             return p_objView.Controls.Find(p_strName, true).Single();
-        }
-
-        private static Attachment NewAttachment(string p_strName)
-        {
-            Attachment objAttachment = new Attachment();
-            objAttachment.FileName = p_strName;
-            objAttachment.Attachment_ID = new AttachmentID("reader", "mailbox", "folder", "item", p_strName);
-            return objAttachment;
         }
 
         /// <summary>
@@ -51,13 +97,14 @@ namespace Tests.Program
         [Fact]
         public void EachViewShowsItsItemAndClearValuesEmptiesIt()
         {
+            OpenSample(8192);
+            TaskItem objTask = Read<TaskItem>("Tasks", "0100000000002001");
+            NoteItem objNote = Read<NoteItem>("Notes", "0100000000003001");
+            JournalItem objJournal = Read<JournalItem>("Journal", "0100000000004001");
             AppointmentItem objAppointment = new AppointmentItem { Subject = "Team meeting", Location = "Room 4", Start = new DateTime(2024, 3, 5, 10, 0, 0), End = new DateTime(2024, 3, 5, 11, 0, 0), IsRecurring = true, RecurrenceObject = new Recurrence { RecurrencePattern = RecType.Weekly }, Body = "Agenda" };
-            objAppointment.Attachments.Add(NewAttachment("agenda.txt"));
-            TaskItem objTask = new TaskItem { Subject = "Report", DueDate = new DateTime(2024, 4, 1), Status = Status.InProgress, PercentComplete = 40 };
-            JournalItem objJournal = new JournalItem { Subject = "Call", Type = "Phone call", Start = new DateTime(2024, 2, 2, 9, 0, 0), Duration = 15 };
-            NoteItem objNote = new NoteItem { Subject = "Milk", Body = "Milk and bread", Color = 3 };
+            objAppointment.Attachments.Add(new Attachment { FileName = "agenda.txt" });
             ContactItem objContact = new ContactItem { FullName = "Ann Smith", CompanyName = "Acme", BusinessTelephoneNumber = "555 0100" };
-            objContact.Attachments.Add(NewAttachment("card.vcf"));
+            objContact.Attachments.Add(new Attachment { FileName = "card.vcf" });
             DistListItem objDistList = new DistListItem { DLName = "Team" };
 
             DetailCalendarView objCalendarView = new DetailCalendarView();
@@ -68,14 +115,14 @@ namespace Tests.Program
             Control objContactTab = Find(objContactView, "normalContactView1");
             var cases = new[]
             {
+                Tuple.Create((Control)objTaskView, (Action)(() => objTaskView.AssignValues(objTask)), (Action)objTaskView.ClearValues, 0,
+                    new[] { "m_txtSubject=Write the summary", "m_richTextBoxBody=Two pages at most.", "m_txtStatus=NotStarted", "m_txtPercentComplete=0%" }),
+                Tuple.Create((Control)objNoteView, (Action)(() => objNoteView.AssignValues(objNote)), (Action)objNoteView.ClearValues, 0,
+                    new[] { "m_txtSubject=Parking: level 3", "m_richTextBoxBody=Parking: level 3, row B.", "m_txtColor=Blue" }),
+                Tuple.Create((Control)objJournalView, (Action)(() => objJournalView.AssignValues(objJournal)), (Action)objJournalView.ClearValues, 0,
+                    new[] { "m_txtSubject=Call with Bob", "m_richTextBoxBody=Talked about the budget." }),
                 Tuple.Create((Control)objCalendarView, (Action)(() => objCalendarView.AssignValues(objAppointment)), (Action)objCalendarView.ClearValues, 1,
                     new[] { "m_txtSubject=Team meeting", "m_txtLocation=Room 4", "m_txtStart=Tue 05 Mar 2024 10:00", "m_txtEnd=Tue 05 Mar 2024 11:00", "m_txtRecurrence=Weekly", "m_richTextBoxBody=Agenda" }),
-                Tuple.Create((Control)objTaskView, (Action)(() => objTaskView.AssignValues(objTask)), (Action)objTaskView.ClearValues, 0,
-                    new[] { "m_txtSubject=Report", "m_txtDueDate=Mon 01 Apr 2024 00:00", "m_txtStatus=InProgress", "m_txtPercentComplete=40%" }),
-                Tuple.Create((Control)objJournalView, (Action)(() => objJournalView.AssignValues(objJournal)), (Action)objJournalView.ClearValues, 0,
-                    new[] { "m_txtSubject=Call", "m_txtType=Phone call", "m_txtStart=Fri 02 Feb 2024 09:00", "m_txtDuration=15 minutes" }),
-                Tuple.Create((Control)objNoteView, (Action)(() => objNoteView.AssignValues(objNote)), (Action)objNoteView.ClearValues, 0,
-                    new[] { "m_txtSubject=Milk", "m_txtColor=Yellow", "m_richTextBoxBody=Milk and bread" }),
                 Tuple.Create(objContactTab, (Action)(() => objContactView.AssignValues(objContact, null)), (Action)objContactView.ClearValues, 1,
                     new[] { "m_txtFullName=Ann Smith", "m_txtCompanyName=Acme", "m_txtBusinessPhone=555 0100" }),
                 Tuple.Create(objContactTab, (Action)(() => objContactView.AssignValues(objDistList, null)), (Action)objContactView.ClearValues, 0,
@@ -99,36 +146,36 @@ namespace Tests.Program
         }
 
         /// <summary>
-        /// An attachment in a view's list is saved with the bytes the view's event gives for its id:
-        /// the calendar view asks directly, the contact view's tab through the tab control.
+        /// An attachment in the list of a view that ViewManager made saves with the bytes the reader
+        /// gives for it: the task and note views ask through ViewManager's handler, the contact view's
+        /// tab through the tab control (the contact, built here, holds the note's attachment).
         /// </summary>
         [Fact]
-        public void AnAttachmentSavesWithTheBytesOfTheViewsEvent()
+        public void AnAttachmentSavesWithTheBytesTheReaderGives()
         {
-            byte[] btData = { 1, 2, 3, 0, 255 };
-            object objAsked = null;
-            AppointmentItem objAppointment = new AppointmentItem { Subject = "Team meeting" };
-            objAppointment.Attachments.Add(NewAttachment("agenda.txt"));
+            OpenSample(32768);
+            TaskItem objTask = Read<TaskItem>("Tasks", "0100000000002002");
+            NoteItem objNote = Read<NoteItem>("Notes", "0100000000003002");
             ContactItem objContact = new ContactItem { FullName = "Ann Smith" };
-            objContact.Attachments.Add(NewAttachment("card.vcf"));
+            objContact.Attachments.Add(objNote.Attachments[0]);
 
-            DetailCalendarView objCalendarView = new DetailCalendarView();
-            objCalendarView.EventGetSelectedAttachmentData += id => { objAsked = id; return btData; };
-            objCalendarView.AssignValues(objAppointment);
-            DetailContactView objContactView = new DetailContactView();
-            objContactView.EventGetSelectedAttachmentData += id => { objAsked = id; return btData; };
+            DetailTaskView objTaskView = View<DetailTaskView>("TaskViewUserControl");
+            objTaskView.AssignValues(objTask);
+            DetailNoteView objNoteView = View<DetailNoteView>("NoteViewUserControl");
+            objNoteView.AssignValues(objNote);
+            DetailContactView objContactView = View<DetailContactView>("ContactViewUserControl");
             objContactView.AssignValues(objContact, null);
 
-            foreach (var c in new[] { Tuple.Create((DetailItemView)objCalendarView, (GenericMessageItem)objAppointment), Tuple.Create((DetailItemView)Find(objContactView, "normalContactView1"), (GenericMessageItem)objContact) })
+            foreach (var c in new[] { Tuple.Create((DetailItemView)objTaskView, "0100000000002002"), Tuple.Create((DetailItemView)objNoteView, "0100000000003002"),
+                Tuple.Create((DetailItemView)Find(objContactView, "normalContactView1"), "0100000000003002") })
             {
-                ToolStripItem objLabel = ((ToolStrip)Find(c.Item1, "m_toolStripAttachments")).Items[0];
-                Attachment objAttachment = (Attachment)c.Item2.Attachments[0];
+                EdbSampleWriter.Item objItem = EdbSampleWriter.Items.Single(i => i.Id == c.Item2);
+                ToolStripItem objLabel = ((ToolStrip)Find(c.Item1, "m_toolStripAttachments")).Items.Cast<ToolStripItem>().Single();
                 string strPath = Path.Combine(m_strFolder, objLabel.Text);
 
-                Assert.Equal(objAttachment.FileName, objLabel.Text);
+                Assert.Equal(objItem.AttachmentName, objLabel.Text);
                 Assert.True(c.Item1.SaveAttachment(objLabel.Tag, strPath));
-                Assert.Same(objAttachment.Attachment_ID, objAsked);
-                Assert.Equal(btData, File.ReadAllBytes(strPath));
+                Assert.Equal(objItem.AttachmentText, Encoding.ASCII.GetString(File.ReadAllBytes(strPath)));
             }
         }
     }

@@ -85,8 +85,11 @@ namespace SysPreviewControls.UserControls
                 ClearValues();
 
                 SetField(m_lblSubject, m_txtSubject, p_objItem.Subject);
+                // the readers give the text of a note or a journal entry as its HTML body
                 if (!string.IsNullOrEmpty(p_objItem.Body))
                     m_richTextBoxBody.Text = p_objItem.Body;
+                else if (!string.IsNullOrEmpty(p_objItem.HTMLBody))
+                    m_richTextBoxBody.Text = p_objItem.HTMLBody;
                 else if (!string.IsNullOrEmpty(p_objItem.RTFBody))
                     m_richTextBoxBody.Rtf = p_objItem.RTFBody;
 
