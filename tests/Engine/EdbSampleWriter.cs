@@ -15,7 +15,7 @@ namespace Tests.Engine
     /// family (revision 17, 80-byte page headers, Folders-101 / MsgHeader-101 / Body-101 /
     /// Attachment-101), 4 or 8 KiB pages the 2007 family (revision 12, 40-byte page headers, Folders,
     /// a view table per folder such as 1-31, Msg, 1-23). One mailbox "Alice Smith" with Inbox (and
-    /// its subfolder Projects), Tasks, Notes and Journal and their items (Items).
+    /// its subfolder Projects), Tasks, Notes and Journal and their items (Items), and an empty Deleted Items.
     /// </summary>
     public static class EdbSampleWriter
     {
@@ -39,6 +39,7 @@ namespace Tests.Engine
             new[] { "0100000000000033", MAILBOX_ID, "Tasks", "IPF.Task" },
             new[] { "0100000000000034", MAILBOX_ID, "Notes", "IPF.StickyNote" },
             new[] { "0100000000000035", MAILBOX_ID, "Journal", "IPF.Journal" },
+            new[] { "0100000000000036", MAILBOX_ID, "Deleted Items", "IPF.Note" },
         };
 
         // MS-OXRTFCP example: "{\rtf1\ansi\ansicpg1252\pard hello world}\r\n" compressed

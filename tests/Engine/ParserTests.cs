@@ -86,7 +86,7 @@ namespace Tests.Engine
 
             Mailbox objMailbox = m_lstEvents.OfType<Mailbox>().Single();
             Assert.Equal(EdbSampleWriter.MAILBOX_ID, objMailbox.m_objMailboxID.m_strMailboxID);
-            Assert.Equal(new[] { @"\\Alice Smith\Inbox", @"\\Alice Smith\Inbox\Projects", @"\\Alice Smith\Journal", @"\\Alice Smith\Notes", @"\\Alice Smith\Tasks" },
+            Assert.Equal(new[] { @"\\Alice Smith\Deleted Items", @"\\Alice Smith\Inbox", @"\\Alice Smith\Inbox\Projects", @"\\Alice Smith\Journal", @"\\Alice Smith\Notes", @"\\Alice Smith\Tasks" },
                 m_lstFolders.Select(f => f.m_folderPath).OrderBy(s => s, StringComparer.Ordinal));
             Assert.Equal(FolderType.TASKITEM, Folder("Tasks").m_FolderType);
             Assert.Equal(100, m_lstPercent.Last());
@@ -103,7 +103,7 @@ namespace Tests.Engine
 
             ((IReader)objReader).Reset();
             Scan(objReader);
-            Assert.Equal(5, m_lstFolders.Count);
+            Assert.Equal(6, m_lstFolders.Count);
         }
 
         [Theory]
