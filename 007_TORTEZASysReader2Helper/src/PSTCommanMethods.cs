@@ -104,6 +104,8 @@ namespace TORTEZA.SysReader2Helper
                         p_scanObj.m_bJournal = true;
                     if (p_oChkItemType.bCkhNote)
                         p_scanObj.m_bNote = true;
+                    if (p_oChkItemType.bCkhTask)
+                        p_scanObj.m_bTask = true;
                     if (p_oChkItemType.bCkhDistList)
                         p_scanObj.m_bDistList = true;
                 }

@@ -51,6 +51,7 @@ namespace TORTEZA.MailExaminerCommon
 		public bool bCkhContact;
 		public bool bCkhJournal;
 		public bool bCkhNote;
+		public bool bCkhTask;
 		public bool bCkhDistList;
 	}
 

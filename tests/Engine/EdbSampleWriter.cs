@@ -14,8 +14,11 @@ namespace Tests.Engine
     /// the leaves), long values in a long value tree per table. 32 KiB pages give the Exchange 2010
     /// family (revision 17, 80-byte page headers, Folders-101 / MsgHeader-101 / Body-101 /
     /// Attachment-101), 4 or 8 KiB pages the 2007 family (revision 12, 40-byte page headers, Folders,
-    /// a view table per folder such as 1-31, Msg, 1-23). One mailbox "Alice Smith" with Inbox (and
-    /// its subfolder Projects), Tasks, Notes and Journal and their items (Items).
+    /// a view table per folder such as 1-31, Msg, 1-23); the 2003 layout (4 KiB pages, revision 9)
+    /// keeps the MIME of plain mails (F6659) and attachment data (F3701) in the .stm file beside it
+    /// (4 KiB pages, page n at (n + 1) * 4096; a run list: size, then first page and page count).
+    /// One mailbox "Alice Smith" with Inbox (and its subfolder Projects), Tasks, Notes, Journal,
+    /// Calendar and Contacts and their items (Items).
     /// </summary>
     public static class EdbSampleWriter
     {
@@ -29,6 +32,7 @@ namespace Tests.Engine
             public string Id, Folder, Class, Subject, From, Body, Html, AttachmentName, AttachmentText;
             public byte[] Rtf;
             public string[] To = new string[0], Cc = new string[0];
+            public Dictionary<string, object> Props = new Dictionary<string, object>();
         }
 
         public static readonly string[][] Folders =
@@ -39,11 +43,15 @@ namespace Tests.Engine
             new[] { "0100000000000033", MAILBOX_ID, "Tasks", "IPF.Task" },
             new[] { "0100000000000034", MAILBOX_ID, "Notes", "IPF.StickyNote" },
             new[] { "0100000000000035", MAILBOX_ID, "Journal", "IPF.Journal" },
+            new[] { "0100000000000036", MAILBOX_ID, "Calendar", "IPF.Appointment" },
+            new[] { "0100000000000037", MAILBOX_ID, "Contacts", "IPF.Contact" },
         };
 
         // MS-OXRTFCP example: "{\rtf1\ansi\ansicpg1252\pard hello world}\r\n" compressed
         private static readonly byte[] RTF = ("2d 00 00 00 2b 00 00 00 4c 5a 46 75 f1 c5 c7 a7 03 00 0a 00 72 63 70 67 31 32 35 42 32 0a f3 20 "
             + "68 65 6c 09 00 20 62 77 05 b0 6c 64 7d 0a 80 0f a0").Split(' ').Select(s => Convert.ToByte(s, 16)).ToArray();
+
+        public static readonly DateTime SENT = new DateTime(2010, 5, 4, 10, 30, 0, DateTimeKind.Utc), START = new DateTime(2010, 5, 10, 9, 0, 0, DateTimeKind.Utc);
 
         public static readonly Item[] Items =
         {
@@ -61,18 +69,26 @@ namespace Tests.Engine
             new Item { Id = "0100000000003001", Folder = "0100000000000034", Class = "IPM.StickyNote", Subject = "Parking: level 3", Body = "Parking: level 3, row B." },
             new Item { Id = "0100000000003002", Folder = "0100000000000034", Class = "IPM.StickyNote", Subject = "Wi-Fi code", Body = "Wi-Fi code 1234." },
             new Item { Id = "0100000000004001", Folder = "0100000000000035", Class = "IPM.Activity", Subject = "Call with Bob", Body = "Talked about the budget." },
+            new Item { Id = "0100000000005001", Folder = "0100000000000036", Class = "IPM.Appointment", Subject = "Weekly review", Body = "Status of each project.",
+                Props = { { "T820d", START.ToFileTimeUtc() }, { "T820e", START.AddHours(1).ToFileTimeUtc() }, { "L8213", 60 }, { "S8208", "Room 4" }, { "L8231", 2 },
+                    // weekly on Mondays, no end: versions, frequency, pattern type, calendar, first date, period, sliding, days, end type, count
+                    { "N8216", new[] { 0x3004, 0x3004, 0x200B, 1, 0 }.SelectMany(i => BitConverter.GetBytes((short)i)).Concat(new[] { 0, 1, 0, 2, 0x2023, 10 }.SelectMany(BitConverter.GetBytes)).ToArray() } } },
+            new Item { Id = "0100000000005002", Folder = "0100000000000036", Class = "IPM.Appointment", Subject = "Budget meeting",
+                Props = { { "T39", SENT.AddYears(1).ToFileTimeUtc() }, { "T820d", START.AddYears(1).ToFileTimeUtc() }, { "T820e", START.AddYears(1).AddHours(2).ToFileTimeUtc() }, { "S8208", "Room 7" } } },
+            new Item { Id = "0100000000006001", Folder = "0100000000000037", Class = "IPM.Contact", Subject = "Ann Lee",
+                Props = { { "S3a06", "Ann" }, { "S3a11", "Lee" }, { "S3001", "Ann Lee" }, { "S8005", "Lee, Ann" }, { "S3a16", "Example Ltd" }, { "S3a08", "+1 555 0100" }, { "S3a1c", "+1 555 0199" } } },
+            new Item { Id = "0100000000006002", Folder = "0100000000000037", Class = "IPM.DistList", Subject = "Project team",
+                Props = { { "S8053", "Project team" }, { "N8054", OneOff("Ann Lee", "ann@example.org").Concat(OneOff("Bob", "bob@example.org")).ToArray() } } },
         };
-
-        public static readonly DateTime SENT = new DateTime(2010, 5, 4, 10, 30, 0, DateTimeKind.Utc);
 
         [Fact]
         public static void WriteSampleFileToEnvPath()
         {
-            // EDB_SAMPLE=/tmp/sample.edb [EDB_SAMPLE_PAGE_SIZE=32768|8192|4096]: writes a sample file there
+            // EDB_SAMPLE=/tmp/sample.edb [EDB_SAMPLE_PAGE_SIZE=32768|8192|4096] [EDB_SAMPLE_2003=1]: writes a sample file there
             string strPath = Environment.GetEnvironmentVariable("EDB_SAMPLE");
             if (!string.IsNullOrEmpty(strPath))
             {
-                Write(strPath, int.Parse(Environment.GetEnvironmentVariable("EDB_SAMPLE_PAGE_SIZE") ?? "32768"));
+                Write(strPath, int.Parse(Environment.GetEnvironmentVariable("EDB_SAMPLE_PAGE_SIZE") ?? "32768"), 3, Environment.GetEnvironmentVariable("EDB_SAMPLE_2003") == "1");
             }
         }
 
@@ -95,8 +111,10 @@ namespace Tests.Engine
         private static int s_iPageSize, s_iHeaderSize, s_iMaxRows;
         private static List<byte[]> s_lstPages;
 
-        public static void Write(string p_strPath, int p_iPageSize, int p_iMaxRowsPerLeaf = 3)
+        public static void Write(string p_strPath, int p_iPageSize, int p_iMaxRowsPerLeaf = 3, bool p_b2003 = false)
         {
+            var objStm = new MemoryStream();
+            objStm.SetLength(2 * 4096);
             s_iPageSize = p_iPageSize;
             s_iHeaderSize = p_iPageSize >= 16384 ? 80 : 40;
             s_iMaxRows = p_iMaxRowsPerLeaf;
@@ -138,9 +156,11 @@ namespace Tests.Engine
                 dicViews[arrFolder[0]] = dicViews[strView];
             }
             Table objMessages = objNewTable(bLarge ? "Body" + strSuffix : "Msg", "Q6748:1:9 T39:2:5 L3fde:3:4 Le08:4:4 N67b0:128:9 S1a:129:10:1252 S70:130:10:1200 "
-                + "Se1d:131:10:1200 S42:132:10:1200 S1000:256:12:1200 N1013:257:11 N1009:258:11 N67b4:259:11 N67b6:260:11 N67b3:261:11");
+                + "Se1d:131:10:1200 S42:132:10:1200 S1000:256:12:1200 N1013:257:11 N1009:258:11 N67b4:259:11 N67b6:260:11 N67b3:261:11 F6659:262:11 T820d:263:5 "
+                + "T820e:264:5 L8213:265:4 S8208:266:10:1200 N8216:267:11 L8231:268:4 S3a06:269:10:1200 S3a11:270:10:1200 S3001:271:10:1200 S8005:272:10:1200 "
+                + "S3a16:273:10:1200 S3a08:274:10:1200 S3a1c:275:10:1200 S8053:276:10:1200 N8054:277:11");
             Table objAttachments = objNewTable(bLarge ? "Attachment" + strSuffix : "1-23", (bLarge ? "Q674a:1:9" : "Q3f88:1:9") + " Le08:2:4 "
-                + (bLarge ? "S3001" : "S3707") + ":128:10:1200 S3703:129:10:1252 N3701:256:11");
+                + (bLarge ? "S3001" : "S3707") + ":128:10:1200 S3703:129:10:1252 N3701:256:11 F3701:257:11");
 
             int iAttachment = 0;
             foreach (Item objItem in Items)
@@ -151,6 +171,16 @@ namespace Tests.Engine
                 var dicMessage = new Dictionary<string, object>(dicView) { { "L3fde", 65001 }, { "S70", objItem.Subject }, { "S1000", objItem.Body },
                     { "N1013", objItem.Html == null ? null : Encoding.UTF8.GetBytes(objItem.Html) }, { "N1009", objItem.Rtf } };
                 dicMessage.Remove("Be1b");
+                foreach (var objProp in objItem.Props)
+                {
+                    dicMessage[objProp.Key] = objProp.Value;
+                }
+                if (p_b2003 && objItem.From != null && objItem.Body != null && objItem.AttachmentName == null)
+                {
+                    dicMessage["S1000"] = null;
+                    dicMessage["F6659"] = Stm(objStm, Encoding.ASCII.GetBytes("From: " + objItem.From + "\r\nTo: " + objItem.To[0] + " <" + objItem.To[1] + ">\r\nSubject: "
+                        + objItem.Subject + "\r\nMIME-Version: 1.0\r\nContent-Type: text/plain; charset=us-ascii\r\n\r\n" + objItem.Body + "\r\n"));
+                }
                 if (objItem.From != null)
                 {
                     dicMessage["N67b4"] = Recipients(objItem.To, objItem.Cc);
@@ -162,7 +192,7 @@ namespace Tests.Engine
                     dicMessage["N67b3"] = btId.Concat(new byte[4]).ToArray();
                     byte[] btData = Encoding.ASCII.GetBytes(objItem.AttachmentText);
                     AddRow(objAttachments, btId, new Dictionary<string, object> { { bLarge ? "Q674a" : "Q3f88", btId }, { "Le08", btData.Length },
-                        { bLarge ? "S3001" : "S3707", objItem.AttachmentName }, { "S3703", Path.GetExtension(objItem.AttachmentName) }, { "N3701", btData } });
+                        { bLarge ? "S3001" : "S3707", objItem.AttachmentName }, { "S3703", Path.GetExtension(objItem.AttachmentName) }, { p_b2003 ? "F3701" : "N3701", p_b2003 ? Stm(objStm, btData) : btData } });
                 }
                 AddRow(objMessages, Hex(objItem.Id), dicMessage);
             }
@@ -200,9 +230,13 @@ namespace Tests.Engine
                 s_lstPages[iPage] = Page(iPage, 1, 0x2008, new byte[0], new List<byte[]>(), new List<int>(), 0, 0);
             }
 
+            if (p_b2003)
+            {
+                File.WriteAllBytes(Path.ChangeExtension(p_strPath, ".stm"), objStm.ToArray());
+            }
             using (FileStream objFile = File.Create(p_strPath))
             {
-                byte[] btHeader = FileHeader(bLarge ? 17 : 12);
+                byte[] btHeader = FileHeader(bLarge ? 17 : p_b2003 ? 9 : 12);
                 objFile.Write(btHeader, 0, btHeader.Length);
                 objFile.Write(btHeader, 0, btHeader.Length);
                 for (int iPage = 1; iPage < s_lstPages.Count; iPage++)
@@ -210,6 +244,27 @@ namespace Tests.Engine
                     objFile.Write(s_lstPages[iPage], 0, s_iPageSize);
                 }
             }
+        }
+
+        /// <summary>
+        /// Appends the data to the .stm pages and returns its run list (one run).
+        /// </summary>
+        private static byte[] Stm(MemoryStream p_objStm, byte[] p_btData)
+        {
+            int iFirst = (int)(p_objStm.Length / 4096) - 1;
+            p_objStm.Position = p_objStm.Length;
+            p_objStm.Write(p_btData, 0, p_btData.Length);
+            p_objStm.SetLength((p_objStm.Length + 4095) / 4096 * 4096);
+            return new[] { p_btData.Length, iFirst, (int)(p_objStm.Length / 4096) - 1 - iFirst }.SelectMany(BitConverter.GetBytes).ToArray();
+        }
+
+        /// <summary>
+        /// A one-off entry id: flags, provider id, version, flags (UTF-16), name, address type, address.
+        /// </summary>
+        private static byte[] OneOff(string p_strName, string p_strAddress)
+        {
+            return new byte[4].Concat(Hex("812B1FA4BEA310199D6E00DD010F5402")).Concat(new byte[] { 0, 0, 0x90, 0x81 })
+                .Concat(Encoding.Unicode.GetBytes(p_strName + "\0SMTP\0" + p_strAddress + "\0")).ToArray();
         }
 
         private static int Alloc()

@@ -33,10 +33,10 @@ namespace Tests.Engine
             Directory.Delete(m_strFolder, true);
         }
 
-        private IReader2 Open(int p_iPageSize, int p_iMaxRowsPerLeaf = 3, Action<string> p_objDamage = null)
+        private IReader2 Open(int p_iPageSize, int p_iMaxRowsPerLeaf = 3, Action<string> p_objDamage = null, bool p_b2003 = false)
         {
             string strPath = Path.Combine(m_strFolder, "Mailbox" + p_iPageSize + ".edb");
-            EdbSampleWriter.Write(strPath, p_iPageSize, p_iMaxRowsPerLeaf);
+            EdbSampleWriter.Write(strPath, p_iPageSize, p_iMaxRowsPerLeaf, p_b2003);
             p_objDamage?.Invoke(strPath);
             IReader2 objReader = new EDBFactory().CreateInstance(new CreateParam { m_strSourcePath = strPath, m_strDestinationPath = m_strFolder }, PROGRAM_KEY);
             objReader.eGetMailbox += o => m_lstEvents.Add(o);
@@ -45,6 +45,9 @@ namespace Tests.Engine
             objReader.eventTaskFound += o => m_lstEvents.Add(o);
             objReader.eventNoteFound += o => m_lstEvents.Add(o);
             objReader.eventJournalFound += o => m_lstEvents.Add(o);
+            objReader.eventCalendarFound += o => m_lstEvents.Add(o);
+            objReader.eventContactFound += o => m_lstEvents.Add(o);
+            objReader.eventDistListFound += o => m_lstEvents.Add(o);
             objReader.eFolderItemsCompletion += o => m_lstEvents.Add(o);
             objReader.eGetPercentage += i => m_lstPercent.Add(i);
             return objReader;
@@ -68,8 +71,8 @@ namespace Tests.Engine
         }
 
         /// <summary>
-        /// Both families, trees of one root leaf or of leaves with common keys under a branch root,
-        /// quick and advanced scan.
+        /// The 2010, 2007 and 2003 families, trees of one root leaf or of leaves with common keys under
+        /// a branch root, quick and advanced scan (which raises every item while it scans).
         /// </summary>
         [Theory]
         [InlineData(32768, 3, ScanType.Partial)]
@@ -78,18 +81,25 @@ namespace Tests.Engine
         [InlineData(32768, 100, ScanType.Partial)]
         [InlineData(32768, 3, ScanType.Full)]
         [InlineData(8192, 3, ScanType.Full)]
-        public void ScanRaisesTheMailboxAndEveryFolderWithItsPath(int p_iPageSize, int p_iMaxRowsPerLeaf, ScanType p_objType)
+        [InlineData(4096, 3, ScanType.Full, true)]
+        public void ScanRaisesTheMailboxAndEveryFolderWithItsPath(int p_iPageSize, int p_iMaxRowsPerLeaf, ScanType p_objType, bool p_b2003 = false)
         {
-            IReader2 objReader = Open(p_iPageSize, p_iMaxRowsPerLeaf);
+            IReader2 objReader = Open(p_iPageSize, p_iMaxRowsPerLeaf, null, p_b2003);
 
             Assert.True(Scan(objReader, p_objType));
 
             Mailbox objMailbox = m_lstEvents.OfType<Mailbox>().Single();
             Assert.Equal(EdbSampleWriter.MAILBOX_ID, objMailbox.m_objMailboxID.m_strMailboxID);
-            Assert.Equal(new[] { @"\\Alice Smith\Inbox", @"\\Alice Smith\Inbox\Projects", @"\\Alice Smith\Journal", @"\\Alice Smith\Notes", @"\\Alice Smith\Tasks" },
-                m_lstFolders.Select(f => f.m_folderPath).OrderBy(s => s, StringComparer.Ordinal));
+            Assert.Equal(new[] { @"\\Alice Smith\Calendar", @"\\Alice Smith\Contacts", @"\\Alice Smith\Inbox", @"\\Alice Smith\Inbox\Projects", @"\\Alice Smith\Journal",
+                @"\\Alice Smith\Notes", @"\\Alice Smith\Tasks" }, m_lstFolders.Select(f => f.m_folderPath).OrderBy(s => s, StringComparer.Ordinal));
             Assert.Equal(FolderType.TASKITEM, Folder("Tasks").m_FolderType);
             Assert.Equal(100, m_lstPercent.Last());
+            if (p_objType == ScanType.Full)
+            {
+                // the advanced scan reads every folder's items while it scans
+                Assert.Equal(EdbSampleWriter.Items.Length, m_lstEvents.OfType<GenericMessageItem>().Count());
+                Assert.Equal(7, m_lstEvents.OfType<GenericMessageItem>().Select(i => i.GetType()).Distinct().Count());
+            }
         }
 
         [Fact]
@@ -103,7 +113,7 @@ namespace Tests.Engine
 
             ((IReader)objReader).Reset();
             Scan(objReader);
-            Assert.Equal(5, m_lstFolders.Count);
+            Assert.Equal(7, m_lstFolders.Count);
         }
 
         [Theory]
@@ -166,6 +176,104 @@ namespace Tests.Engine
             Assert.Equal("Talked about the budget.", objReader.GetJournal(objParams, new JournalID(objReader.m_ReaderGuid.ToString(), EdbSampleWriter.MAILBOX_ID, objJournal.m_strFolderID, "0100000000004001")).HTMLBody);
         }
     
+        /// <summary>
+        /// A calendar folder raises its appointments; GetCalendar reads times, location and the
+        /// weekly recurrence, and writes the .ics when the mode asks for it.
+        /// </summary>
+        [Theory]
+        [InlineData(32768)]
+        [InlineData(8192)]
+        public void CalendarItemsAreReadWithTimesLocationRecurrenceAndIcs(int p_iPageSize)
+        {
+            IReader2 objReader = Open(p_iPageSize);
+            Scan(objReader);
+
+            Assert.Equal(new[] { "Budget meeting", "Weekly review" }, FolderItems<AppointmentItem>(objReader, "Calendar").Select(a => a.Subject).OrderBy(s => s));
+            FolderID objCalendar = Folder("Calendar").m_objFolderID;
+            AppointmentItem objItem = objReader.GetCalendar(new GetParams { EnumMode = Mode.ALL }, new AppointmentID(objReader.m_ReaderGuid.ToString(), EdbSampleWriter.MAILBOX_ID, objCalendar.m_strFolderID, "0100000000005001"));
+            Assert.Equal(new object[] { "Room 4", EdbSampleWriter.START.ToLocalTime(), EdbSampleWriter.START.AddHours(1).ToLocalTime(), 60, "Status of each project." },
+                new object[] { objItem.Location, objItem.Start, objItem.End, objItem.Duration, objItem.Body });
+            Assert.True(objItem.IsRecurring);
+            Assert.Equal(RecType.Weekly, objItem.RecurrenceObject.RecurrencePattern);
+            Assert.Equal("1", objItem.RecurrenceObject.WeeklyRecurrence.WeekDays);
+
+            AppointmentItem objIcs = objReader.GetCalendar(new GetParams { EnumMode = Mode.RECOVER }, objItem.Appointment_ID);
+            string strIcs = File.ReadAllText(objIcs.ICSPath);
+            Assert.Contains("DTSTART:20100510T090000Z", strIcs);
+            Assert.Contains("LOCATION:Room 4", strIcs);
+        }
+
+        /// <summary>
+        /// Only the ticked kinds (tasks among them) are raised, here by the advanced scan.
+        /// </summary>
+        [Fact]
+        public void AdvancedScanRaisesOnlyTheTickedKinds()
+        {
+            IReader2 objReader = Open(32768);
+
+            ((IReader)objReader).Scan(new ScanParams(ScanType.Full, 1, Mode.Shallow, new CheckItemType { bCkhTask = true, bCkhContact = true }, null));
+
+            Assert.Equal(new[] { "ContactItem", "DistListItem", "TaskItem" }, m_lstEvents.OfType<GenericMessageItem>().Select(i => i.GetType().Name).Distinct().OrderBy(s => s));
+        }
+
+        /// <summary>
+        /// A date filter on appointments keeps the one sent in its range and drops the other.
+        /// </summary>
+        [Fact]
+        public void DateFilterKeepsTheAppointmentInRangeAndDropsTheOther()
+        {
+            IReader2 objReader = Open(32768);
+            Scan(objReader);
+            FolderItems<AppointmentItem>(objReader, "Calendar");
+            FolderID objCalendar = Folder("Calendar").m_objFolderID;
+            GetParams objParams = new GetParams { EnumMode = Mode.ALL, ObjectFilter = new ObjectFilterOptions { bIsEmailFilter = true,
+                ObjDateCalFrom = EdbSampleWriter.SENT.AddDays(-1), ObjDateCalTo = EdbSampleWriter.SENT.AddDays(1) } };
+
+            Assert.NotNull(objReader.GetCalendar(objParams, new AppointmentID(objReader.m_ReaderGuid.ToString(), EdbSampleWriter.MAILBOX_ID, objCalendar.m_strFolderID, "0100000000005001")));
+            Assert.Null(objReader.GetCalendar(objParams, new AppointmentID(objReader.m_ReaderGuid.ToString(), EdbSampleWriter.MAILBOX_ID, objCalendar.m_strFolderID, "0100000000005002")));
+        }
+
+        /// <summary>
+        /// A contacts folder raises its contact and its distribution list; GetContact reads names and
+        /// numbers, GetDistributionList the list's name and members.
+        /// </summary>
+        [Theory]
+        [InlineData(32768)]
+        [InlineData(8192)]
+        public void ContactsAndDistributionListsAreReadWithNamesNumbersAndMembers(int p_iPageSize)
+        {
+            IReader2 objReader = Open(p_iPageSize);
+            Scan(objReader);
+
+            Assert.Equal("Ann Lee", FolderItems<GenericMessageItem>(objReader, "Contacts").OfType<ContactItem>().Single().FullName);
+            Assert.Equal("Project team", m_lstEvents.OfType<DistListItem>().Single().DLName);
+            FolderID objContacts = Folder("Contacts").m_objFolderID;
+            ContactItem objContact = objReader.GetContact(new GetParams { EnumMode = Mode.ALL }, new ContactID(objReader.m_ReaderGuid.ToString(), EdbSampleWriter.MAILBOX_ID, objContacts.m_strFolderID, "0100000000006001"));
+            Assert.Equal(new[] { "Ann", "Lee", "Lee, Ann", "Example Ltd", "+1 555 0100", "+1 555 0199" },
+                new[] { objContact.FirstName, objContact.LastName, objContact.FileAs, objContact.CompanyName, objContact.BusinessTelephoneNumber, objContact.MobileTelephoneNumber });
+            DistListItem objList = objReader.GetDistributionList(new GetParams { EnumMode = Mode.ALL }, new DistributionListID(objReader.m_ReaderGuid.ToString(), EdbSampleWriter.MAILBOX_ID, objContacts.m_strFolderID, "0100000000006002"));
+            Assert.Equal("Project team", objList.DLName);
+            Assert.Equal("Ann Lee <ann@example.org>;Bob <bob@example.org>", objList.To);
+        }
+
+        /// <summary>
+        /// Exchange 2003 (4 KiB pages, revision 9): a plain mail's MIME and an attachment's data are
+        /// read from the .stm file beside the .edb by their run lists.
+        /// </summary>
+        [Fact]
+        public void Exchange2003MailBodyAndAttachmentAreReadFromTheStmFile()
+        {
+            IReader2 objReader = Open(4096, 3, null, true);
+            Assert.IsType<PrinoVex.Recovery.Edb.Edb2003>(objReader);
+            Scan(objReader);
+
+            Assert.Equal("Kickoff on Monday.", FolderItems<Mail>(objReader, "Projects").Single().Body.Trim());
+            FolderItems<Mail>(objReader, "Inbox");
+            Mail objMail = objReader.GetMail(new GetParams { EnumMode = Mode.ALL }, new MailID(objReader.m_ReaderGuid.ToString(), EdbSampleWriter.MAILBOX_ID, Folder("Inbox").m_objFolderID.m_strFolderID, "0100000000001001"));
+            Attachment objAttachment = (Attachment)objMail.Attachments.Cast<object>().Single();
+            Assert.StartsWith("Revenue: 42", System.Text.Encoding.ASCII.GetString(objAttachment.AsArray));
+        }
+
         /// <summary>
         /// A file cut short (the catalog's leaves beyond its end) or a page tag pointing past the
         /// page's values: the scan reports failure, raises nothing and throws nothing.

@@ -17,11 +17,11 @@ namespace PrinoVex.Recovery.Edb
     /// column name -> value lists and hands them to the item classes by the table's name:
     /// MSysObjects (the catalog) fills m_hshTabNameMap / m_hshEDBTable, Mailbox the mailboxes,
     /// Folders* the folders, every other table read whole is a view table whose rows become
-    /// EdbMessage / EdbTask / EdbNote / EdbJounal rows of their folder's view.
+    /// EdbMessage / EdbTask / EdbNote / EdbJounal / EdbCalendar / EdbContact rows of their folder's view.
     /// Values as the item classes read them: bit columns "true"/"false", numbers and times
     /// (FILETIME) as decimal text, binary columns as hex text, text by its code page (1200 = UTF-16).
     /// FindRecord finds a record by its page key (hex) and makes of it what the caller asked for
-    /// in a map (mail, task, note, journal) or else an attachment; the items of an Exchange 2010
+    /// in a map (mail, task, note, journal, appointment, contact) or else an attachment; the items of an Exchange 2010
     /// "Body-n" table keep their attachments in "Attachment-n", those of "Msg" in "1-23".
     /// </summary>
     [Serializable]
@@ -672,8 +672,9 @@ namespace PrinoVex.Recovery.Edb
 
         /// <summary>
         /// A view table row of a folder being read (EdbFolder.GetFolderItems puts it in
-        /// FolderIdToMailboxMap) becomes a row of its folder's view: a task, a sticky note or a
-        /// journal entry by its message class, else a message.
+        /// FolderIdToMailboxMap) becomes a row of its folder's view: a task, a sticky note, a
+        /// journal entry, an appointment, a contact or a distribution list by its message class,
+        /// else a message.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void AddViewRow(Dictionary<string, ArrayList> p_dictColVal)
@@ -701,6 +702,18 @@ namespace PrinoVex.Recovery.Edb
                 if (l_bl2010 ? l_objJournal.SetMessageTableFields_2010(ref p_dictColVal, ref l_strTableName) : l_objJournal.SetMessageTableFields(ref p_dictColVal, ref l_strTableName))
                     l_objJournal.AddItemToGlobalHash();
             }
+            else if (l_strClass.StartsWith("IPM.Appointment"))
+            {
+                EdbCalendar l_objCalendar = new EdbCalendar(m_appVariables);
+                if (l_objCalendar.SetMessageTableFields(ref p_dictColVal, ref l_strTableName))
+                    l_objCalendar.AddItemToGlobalHash();
+            }
+            else if (l_strClass.StartsWith("IPM.Contact") || l_strClass.StartsWith("IPM.DistList"))
+            {
+                EdbContact l_objContact = new EdbContact(m_appVariables);
+                if (l_objContact.SetMessageTableFields(ref p_dictColVal, ref l_strTableName))
+                    l_objContact.AddItemToGlobalHash();
+            }
             else
             {
                 EdbMessage l_objMessage = new EdbMessage(m_appVariables);
@@ -711,8 +724,8 @@ namespace PrinoVex.Recovery.Edb
 
         /// <summary>
         /// Makes of a found record what the maps ask for under its key: an EmailItemWorker (or, for
-        /// RECOVER_AS_EML, the path of its .eml) in the message map, an EdbTask / EdbNote / EdbJounal in
-        /// their maps; a record nobody asked for is an attachment, put in the attachment map.
+        /// RECOVER_AS_EML, the path of its .eml) in the message map, an EdbTask / EdbNote / EdbJounal /
+        /// EdbCalendar / EdbContact in their maps; a record nobody asked for is an attachment, put in the attachment map.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         private bool DeliverRecord(EdbRecord p_objRecord, string p_strKey, ref string p_strContainerClass)
@@ -767,6 +780,22 @@ namespace PrinoVex.Recovery.Edb
                 if (l_bl2010) l_objJournal.SetMessageTableFields_2010(ref l_dictColVal, ref l_strItemTable); else l_objJournal.SetMessageTableFields(ref l_dictColVal, ref l_strItemTable);
                 l_objJournal.m_edbMessageOffset = l_objOffset;
                 EdbJounal.m_hshJournalMap[p_strKey] = l_objJournal;
+            }
+            else if (EdbCalendar.m_hshCalendarMap.Contains(p_strKey))
+            {
+                EdbCalendar l_objCalendar = new EdbCalendar(m_appVariables);
+                l_objCalendar.m_messageID = p_strKey;
+                l_objCalendar.SetMessageTableFields(ref l_dictColVal, ref l_strItemTable);
+                l_objCalendar.m_edbMessageOffset = l_objOffset;
+                EdbCalendar.m_hshCalendarMap[p_strKey] = l_objCalendar;
+            }
+            else if (EdbContact.m_hshContactMap.Contains(p_strKey))
+            {
+                EdbContact l_objContact = new EdbContact(m_appVariables);
+                l_objContact.m_messageID = p_strKey;
+                l_objContact.SetMessageTableFields(ref l_dictColVal, ref l_strItemTable);
+                l_objContact.m_edbMessageOffset = l_objOffset;
+                EdbContact.m_hshContactMap[p_strKey] = l_objContact;
             }
             else
             {

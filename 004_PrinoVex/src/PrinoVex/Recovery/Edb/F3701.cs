@@ -1,19 +1,12 @@
 namespace PrinoVex.Recovery.Edb
 {
     /// <summary>
-    /// Where an Exchange 2003 attachment's data lies in the .stm file (column F3701).
-    /// (Only what its callers need so far; the Exchange 2003 STM issue fills it.)
+    /// Where an Exchange 2003 attachment's data lies in the .stm file (column F3701): a run list of
+    /// the same form as F6659's.
     /// </summary>
-    internal class F3701
+    internal class F3701 : F6659
     {
         internal F3701()
-        {
-        }
-
-        /// <summary>
-        /// Reads the run list from the column value (hex).
-        /// </summary>
-        internal void Init(string p_strHexData)
         {
         }
     }
