@@ -332,15 +332,17 @@ namespace RalneLio.Tools.OutlookComponent
 
         private static void MailViewObj_OnHideProcessing(string p_itemType)
         {
-            // Re-enables the mail list after preview processing; if ViewDict has no
+            // Re-enables the mail list after preview processing and gives it the focus back (disabling
+            // it moved the focus away, so the arrow keys went nowhere); if ViewDict has no
             // "MailsViewUserControl" entry, the KeyNotFoundException is caught and logged.
             try
             {
                 ((MailsViewUserControl)ViewDict["MailsViewUserControl"]).Enabled = true;
+                ((MailsViewUserControl)ViewDict["MailsViewUserControl"]).Focus();
             }
             catch (Exception Ex)
             {
-                LogObj.LogError(CLASS_NAME, "MailViewObj_OnShowProcessing", Ex);
+                LogObj.LogError(CLASS_NAME, "MailViewObj_OnHideProcessing", Ex);
             }
         }
         private static void MailViewObj_OnShowProcessing(string p_itemType)
