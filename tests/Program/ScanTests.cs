@@ -33,6 +33,72 @@ namespace Tests.Program
         }
 
         /// <summary>
+        /// The nodes of a tree, one per line, indented by depth.
+        /// </summary>
+        private static string Describe(TreeNodeCollection p_objNodes, string p_strIndent = "")
+        {
+            return string.Concat(p_objNodes.Cast<TreeNode>().Select(n => p_strIndent + n.Text + "\n" + Describe(n.Nodes, p_strIndent + " ")));
+        }
+
+        private OutlookStyleUIView ScanSample(int p_iPageSize, ScanType p_enmScanType)
+        {
+            string strPath = Path.Combine(m_strFolder, "Sample" + p_iPageSize + ".edb");
+            Tests.Engine.EdbSampleWriter.Write(strPath, p_iPageSize);
+            OutlookStyleUIView window = new OutlookStyleUIView();
+            window.Show();
+            RalneLio.Tools.OutlookComponent.Common.Scantype = p_enmScanType;
+            window.ScanFile(strPath);
+            RalneLio.Tools.OutlookComponent.Common.Scantype = ScanType.Partial;
+            return window;
+        }
+
+        /// <summary>
+        /// A quick scan of a generated file (2010 family) through the program's ReaderManager and
+        /// Reader.xml, on the scan thread with the progress window: the folder list holds the file, its
+        /// mailbox and the folder tree, each kind's tree its folders; opening a folder shows its count.
+        /// </summary>
+        [Fact]
+        public void QuickScanFillsTheTreesAndAnOpenedFolderGetsItsCount()
+        {
+            using (OutlookStyleUIView window = ScanSample(32768, ScanType.Partial))
+            {
+                TreeView folders = Tree(window, "sysTreeView_FolderList");
+                Assert.Equal("Sample32768.edb\n Alice Smith\n  Inbox\n   Projects\n  Tasks\n  Notes\n  Journal\n", Describe(folders.Nodes));
+                Assert.Equal("Sample32768.edb\n Alice Smith\n  Inbox\n   Projects\n", Describe(Tree(window, "sysTreeView_Mails").Nodes));
+                Assert.Equal("Sample32768.edb\n Alice Smith\n  Tasks\n", Describe(Tree(window, "sysTreeView_Tasks").Nodes));
+                Assert.Equal("Sample32768.edb\n Alice Smith\n  Notes\n", Describe(Tree(window, "sysTreeView_Notes").Nodes));
+                Assert.Equal("Sample32768.edb\n Alice Smith\n  Journal\n", Describe(Tree(window, "sysTreeView_Journal").Nodes));
+                Assert.Equal("Sample32768.edb\n Alice Smith\n", Describe(Tree(window, "sysTreeView_Calendar").Nodes));
+
+                TreeView mails = Tree(window, "sysTreeView_Mails");
+                mails.SelectedNode = mails.Nodes[0].Nodes[0].Nodes[0];
+                Assert.Equal("Inbox (3)", mails.SelectedNode.Text);
+                Assert.Equal("Inbox (3)", folders.Nodes[0].Nodes[0].Nodes[0].Text);
+            }
+        }
+
+        /// <summary>
+        /// An advanced scan of a generated file (2007 family) counts the items of every folder; File >
+        /// Close then removes the file from the trees.
+        /// </summary>
+        [Fact]
+        public void AdvancedScanCountsEveryFolderAndCloseRemovesTheFile()
+        {
+            using (OutlookStyleUIView window = ScanSample(8192, ScanType.Full))
+            {
+                TreeView folders = Tree(window, "sysTreeView_FolderList");
+                Assert.Equal("Sample8192.edb\n Alice Smith\n  Inbox (3)\n   Projects (1)\n  Tasks (2)\n  Notes (2)\n  Journal (1)\n", Describe(folders.Nodes));
+
+                ((Button)window.Controls.Find("exNavigationPanel_FolderList", true).Single()).PerformClick();
+                folders.SelectedNode = folders.Nodes[0].Nodes[0];
+                window.MainMenuStrip.Items.Cast<ToolStripMenuItem>().SelectMany(m => m.DropDownItems.OfType<ToolStripMenuItem>())
+                    .Single(i => i.Name == "closeToolStripMenuItem").PerformClick();
+                Assert.Empty(folders.Nodes);
+                Assert.Empty(Tree(window, "sysTreeView_Tasks").Nodes);
+            }
+        }
+
+        /// <summary>
         /// Add File takes the picked scan mode into Common.Scantype; Cancel leaves the dialog canceled.
         /// </summary>
         [Fact]

@@ -24,7 +24,7 @@ namespace RalneLio.Tools.OutlookComponent
                 Thread l_objScanThread = new Thread(delegate ()
                 {
                     ViewManager.Scan(p_strFilePath);
-                    this.BeginInvoke(new MethodInvoker(l_objProgressView.Close));
+                    this.BeginInvoke(new MethodInvoker(l_objProgressView.ScanReturned));
                 });
                 l_objScanThread.IsBackground = true;
                 l_objProgressView.Shown += delegate { l_objScanThread.Start(); };

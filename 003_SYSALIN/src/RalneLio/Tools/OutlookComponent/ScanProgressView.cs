@@ -29,6 +29,7 @@ namespace RalneLio.Tools.OutlookComponent
 
         private ScanProgressPresenter m_ScanPrgPresenterObj;
         private string m_strFilePath;
+        private bool m_bScanReturned;
         #endregion
 
         #region constructor
@@ -69,6 +70,15 @@ namespace RalneLio.Tools.OutlookComponent
         #endregion
 
         #region methods
+        /// <summary>
+        /// Closes the window once the scan has returned.
+        /// </summary>
+        internal void ScanReturned()
+        {
+            m_bScanReturned = true;
+            this.Close();
+        }
+
         private void InitializeComponent()
         {
             this.sysLabel_Header = new SysLabel();
@@ -108,12 +118,14 @@ namespace RalneLio.Tools.OutlookComponent
             this.sysButton_Stop.Size = new Size(82, 28);
             this.sysButton_Stop.Click += new EventHandler(this.sysButton_Stop_Click);
 
-            this.ClientSize = new Size(464, 192);
-            this.ControlBox = false;
             this.Controls.Add(this.sysLabel_Header);
             this.Controls.Add(this.sysProgressBar_Scan);
             this.Controls.Add(this.sysButton_Stop);
             this.FormBorderStyle = FormBorderStyle.FixedDialog;
+            this.MaximizeBox = false;
+            this.MinimizeBox = false;
+            this.FormClosing += new FormClosingEventHandler(this.ScanProgressView_FormClosing);
+            this.ClientSize = new Size(464, 192);
             this.Name = "ScanProgressView";
             this.ShowInTaskbar = false;
             this.StartPosition = FormStartPosition.CenterParent;
@@ -155,6 +167,26 @@ namespace RalneLio.Tools.OutlookComponent
             catch (Exception ex)
             {
                 m_objLogFile.LogError(CLASS_NAME, "sysButton_Stop_Click", ex);
+            }
+        }
+
+        /// <summary>
+        /// Closing the window while the scan runs stops the scan instead.
+        /// </summary>
+        private void ScanProgressView_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            try
+            {
+                if (!m_bScanReturned)
+                {
+                    e.Cancel = true;
+                    if (sysButton_Stop.Enabled)
+                        sysButton_Stop.PerformClick();
+                }
+            }
+            catch (Exception ex)
+            {
+                m_objLogFile.LogError(CLASS_NAME, "ScanProgressView_FormClosing", ex);
             }
         }
         #endregion
