@@ -63,12 +63,12 @@ namespace Tests.Program
             using (OutlookStyleUIView window = ScanSample(32768, ScanType.Partial))
             {
                 TreeView folders = Tree(window, "sysTreeView_FolderList");
-                Assert.Equal("Sample32768.edb\n Alice Smith\n  Inbox\n   Projects\n  Tasks\n  Notes\n  Journal\n", Describe(folders.Nodes));
+                Assert.Equal("Sample32768.edb\n Alice Smith\n  Inbox\n   Projects\n  Tasks\n  Notes\n  Journal\n  Calendar\n  Contacts\n", Describe(folders.Nodes));
                 Assert.Equal("Sample32768.edb\n Alice Smith\n  Inbox\n   Projects\n", Describe(Tree(window, "sysTreeView_Mails").Nodes));
                 Assert.Equal("Sample32768.edb\n Alice Smith\n  Tasks\n", Describe(Tree(window, "sysTreeView_Tasks").Nodes));
                 Assert.Equal("Sample32768.edb\n Alice Smith\n  Notes\n", Describe(Tree(window, "sysTreeView_Notes").Nodes));
                 Assert.Equal("Sample32768.edb\n Alice Smith\n  Journal\n", Describe(Tree(window, "sysTreeView_Journal").Nodes));
-                Assert.Equal("Sample32768.edb\n Alice Smith\n", Describe(Tree(window, "sysTreeView_Calendar").Nodes));
+                Assert.Equal("Sample32768.edb\n Alice Smith\n  Calendar\n", Describe(Tree(window, "sysTreeView_Calendar").Nodes));
 
                 TreeView mails = Tree(window, "sysTreeView_Mails");
                 mails.SelectedNode = mails.Nodes[0].Nodes[0].Nodes[0];
@@ -87,7 +87,7 @@ namespace Tests.Program
             using (OutlookStyleUIView window = ScanSample(8192, ScanType.Full))
             {
                 TreeView folders = Tree(window, "sysTreeView_FolderList");
-                Assert.Equal("Sample8192.edb\n Alice Smith\n  Inbox (3)\n   Projects (1)\n  Tasks (2)\n  Notes (2)\n  Journal (1)\n", Describe(folders.Nodes));
+                Assert.Equal("Sample8192.edb\n Alice Smith\n  Inbox (3)\n   Projects (1)\n  Tasks (2)\n  Notes (2)\n  Journal (1)\n  Calendar (2)\n  Contacts (2)\n", Describe(folders.Nodes));
 
                 ((Button)window.Controls.Find("exNavigationPanel_FolderList", true).Single()).PerformClick();
                 folders.SelectedNode = folders.Nodes[0].Nodes[0];
