@@ -77,6 +77,13 @@ namespace Tests.Program
             return p_objList.Controls["panel_Main"].Controls.OfType<DataGridView>().Single();
         }
 
+        /// <summary>The item id class of each message class of the sample.</summary>
+        private static readonly System.Collections.Generic.Dictionary<string, Type> IdTypes = new System.Collections.Generic.Dictionary<string, Type>
+        {
+            { "IPM.Note", typeof(MailID) }, { "IPM.Task", typeof(TaskID) }, { "IPM.StickyNote", typeof(NoteID) }, { "IPM.Activity", typeof(JournalID) },
+            { "IPM.Appointment", typeof(AppointmentID) }, { "IPM.Contact", typeof(ContactID) }, { "IPM.DistList", typeof(DistributionListID) },
+        };
+
         private static string ItemId(object p_objTag)
         {
             return ((string)p_objTag.GetType().GetMethod("GetUniqueID").Invoke(p_objTag, null)).Split('_').Last();
@@ -85,7 +92,8 @@ namespace Tests.Program
         /// <summary>
         /// After a quick scan (the folder is read when it is opened) and after an advanced scan (the
         /// scan has read the items, the folder shows their table), each folder shows the list of its
-        /// kind with a row per item, the item id in its Tag; a folder with no items an empty table.
+        /// kind with a row per item (a contact folder's distribution lists beside its contacts), the
+        /// item id in its Tag; a folder with no items an empty table.
         /// </summary>
         [Theory]
         [InlineData(ScanType.Partial)]
@@ -97,12 +105,14 @@ namespace Tests.Program
             ((Button)m_objWindow.Controls.Find("exNavigationPanel_FolderList", true).Single()).PerformClick();
             var folders = new[]
             {
-                Tuple.Create("Inbox", typeof(MailsViewUserControl), typeof(MailID)),
-                Tuple.Create("Projects", typeof(MailsViewUserControl), typeof(MailID)),
-                Tuple.Create("Tasks", typeof(TasksViewUserControl), typeof(TaskID)),
-                Tuple.Create("Notes", typeof(NotesViewUserControl), typeof(NoteID)),
-                Tuple.Create("Journal", typeof(JournalsViewUserControl), typeof(JournalID)),
-                Tuple.Create("Deleted Items", typeof(MailsViewUserControl), typeof(MailID)),
+                Tuple.Create("Inbox", typeof(MailsViewUserControl)),
+                Tuple.Create("Projects", typeof(MailsViewUserControl)),
+                Tuple.Create("Tasks", typeof(TasksViewUserControl)),
+                Tuple.Create("Notes", typeof(NotesViewUserControl)),
+                Tuple.Create("Journal", typeof(JournalsViewUserControl)),
+                Tuple.Create("Calendar", typeof(CalendarsViewUserControl)),
+                Tuple.Create("Contacts", typeof(ContactsViewUserControl)),
+                Tuple.Create("Deleted Items", typeof(MailsViewUserControl)),
             };
             foreach (var folder in folders)
             {
@@ -113,7 +123,7 @@ namespace Tests.Program
                 Assert.IsType(folder.Item2, objList);
                 Assert.Equal(EdbSampleWriter.Items.Where(i => i.Folder == strFolderId).Select(i => i.Id).OrderBy(s => s),
                     objTable.Rows.Cast<DataRow>().Select(r => ItemId(r["Tag"])).OrderBy(s => s));
-                Assert.All(objTable.Rows.Cast<DataRow>(), r => Assert.IsType(folder.Item3, r["Tag"]));
+                Assert.All(objTable.Rows.Cast<DataRow>(), r => Assert.IsType(IdTypes[EdbSampleWriter.Items.Single(i => i.Id == ItemId(r["Tag"])).Class], r["Tag"]));
             }
 
             ((Button)m_objWindow.Controls.Find("exNavigationPanel_Mail", true).Single()).PerformClick();
