@@ -93,6 +93,7 @@ namespace Tests.Engine
             Assert.Equal(new[] { @"\\Alice Smith\Calendar", @"\\Alice Smith\Contacts", @"\\Alice Smith\Deleted Items", @"\\Alice Smith\Inbox", @"\\Alice Smith\Inbox\Projects", @"\\Alice Smith\Journal",
                 @"\\Alice Smith\Notes", @"\\Alice Smith\Tasks" }, m_lstFolders.Select(f => f.m_folderPath).OrderBy(s => s, StringComparer.Ordinal));
             Assert.Equal(FolderType.TASKITEM, Folder("Tasks").m_FolderType);
+            Assert.Equal(FolderType.NOTEITEM, Folder("Notes").m_FolderType);
             Assert.Equal(100, m_lstPercent.Last());
             if (p_objType == ScanType.Full)
             {
@@ -130,7 +131,7 @@ namespace Tests.Engine
             Assert.Equal(3u, objCompletion.m_uiFolderItemsCnt);
             Assert.Equal(Folder("Inbox").m_objFolderID.m_strFolderID, ((FolderID)objCompletion.m_objFolderID).m_strFolderID);
 
-            Assert.Equal(2, FolderItems<TaskItem>(objReader, "Tasks").Count);
+            Assert.Equal(new[] { "Book the room", "Write the summary" }, FolderItems<TaskItem>(objReader, "Tasks").Select(t => t.Subject).OrderBy(s => s));
             Assert.Equal(new[] { "Parking: level 3", "Wi-Fi code" }, FolderItems<NoteItem>(objReader, "Notes").Select(n => n.Subject).OrderBy(s => s));
             Assert.Equal("Call with Bob", FolderItems<JournalItem>(objReader, "Journal").Single().Subject);
             Assert.Equal("Project kickoff", FolderItems<Mail>(objReader, "Projects").Single().Subject);
@@ -167,7 +168,8 @@ namespace Tests.Engine
 
             FolderItems<TaskItem>(objReader, "Tasks");
             FolderID objTasks = Folder("Tasks").m_objFolderID;
-            Assert.Equal("Two pages at most.", objReader.GetTask(objParams, new TaskID(objReader.m_ReaderGuid.ToString(), EdbSampleWriter.MAILBOX_ID, objTasks.m_strFolderID, "0100000000002001")).Body);
+            TaskItem objTask = objReader.GetTask(objParams, new TaskID(objReader.m_ReaderGuid.ToString(), EdbSampleWriter.MAILBOX_ID, objTasks.m_strFolderID, "0100000000002001"));
+            Assert.Equal(new[] { "Write the summary", "Two pages at most." }, new[] { objTask.Subject, objTask.Body });
             FolderItems<NoteItem>(objReader, "Notes");
             FolderID objNotes = Folder("Notes").m_objFolderID;
             Assert.Equal("Wi-Fi code 1234.", objReader.GetNote(objParams, new NoteID(objReader.m_ReaderGuid.ToString(), EdbSampleWriter.MAILBOX_ID, objNotes.m_strFolderID, "0100000000003002")).HTMLBody);

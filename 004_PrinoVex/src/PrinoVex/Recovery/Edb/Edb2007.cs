@@ -1028,7 +1028,7 @@ namespace PrinoVex.Recovery.Edb
                                 p_objMailId.m_objFolderID.m_FolderType = (int)TORTEZA.SysMessagingItems.FolderType.JOURNAL;
                                 break;
                             case "IPF.StickyNote":
-                                p_objMailId.m_objFolderID.m_FolderType = (int)TORTEZA.SysMessagingItems.FolderType.NOTE;
+                                p_objMailId.m_objFolderID.m_FolderType = (int)TORTEZA.SysMessagingItems.FolderType.NOTEITEM;
                                 break;
                             case "IPF.Task":
                                 p_objMailId.m_objFolderID.m_FolderType = (int)TORTEZA.SysMessagingItems.FolderType.TASK;
@@ -2062,7 +2062,7 @@ namespace PrinoVex.Recovery.Edb
                                     FolderID.m_FolderType = (int)TORTEZA.SysMessagingItems.FolderType.JOURNAL;
                                     break;
                                 case "IPF.StickyNote":
-                                    FolderID.m_FolderType = (int)TORTEZA.SysMessagingItems.FolderType.NOTE;
+                                    FolderID.m_FolderType = (int)TORTEZA.SysMessagingItems.FolderType.NOTEITEM;
                                     break;
                                 case "IPF.Task":
                                     FolderID.m_FolderType = (int)TORTEZA.SysMessagingItems.FolderType.TASK;
@@ -2128,8 +2128,8 @@ namespace PrinoVex.Recovery.Edb
                             oFolder.m_objFolderID.m_FolderType = (int)TORTEZA.SysMessagingItems.FolderType.JOURNAL;
                             break;
                         case "IPF.StickyNote":
-                            oFolder.m_FolderType = TORTEZA.SysMessagingItems.FolderType.NOTE;
-                            oFolder.m_objFolderID.m_FolderType = (int)TORTEZA.SysMessagingItems.FolderType.NOTE;
+                            oFolder.m_FolderType = TORTEZA.SysMessagingItems.FolderType.NOTEITEM;
+                            oFolder.m_objFolderID.m_FolderType = (int)TORTEZA.SysMessagingItems.FolderType.NOTEITEM;
                             break;
                         case "IPF.Task":
                             oFolder.m_FolderType = TORTEZA.SysMessagingItems.FolderType.TASK;
@@ -2371,7 +2371,7 @@ namespace PrinoVex.Recovery.Edb
                             p_objFolderID.m_FolderType = (int)TORTEZA.SysMessagingItems.FolderType.JOURNAL;
                             break;
                         case "IPF.StickyNote":
-                            p_objFolderID.m_FolderType = (int)TORTEZA.SysMessagingItems.FolderType.NOTE;
+                            p_objFolderID.m_FolderType = (int)TORTEZA.SysMessagingItems.FolderType.NOTEITEM;
                             break;
                         case "IPF.Task":
                             p_objFolderID.m_FolderType = (int)TORTEZA.SysMessagingItems.FolderType.TASK;

@@ -674,7 +674,8 @@ namespace PrinoVex.Recovery.Edb
         /// A view table row of a folder being read (EdbFolder.GetFolderItems puts it in
         /// FolderIdToMailboxMap) becomes a row of its folder's view: a task, a sticky note, a
         /// journal entry, an appointment, a contact or a distribution list by its message class,
-        /// else a message.
+        /// else a message; a 2010 task's row too is a message's (EdbMessage reads its subject, which
+        /// EdbFolder.SetTaskProperties takes from the view, as SetMessageTableFields_2010 reads none).
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void AddViewRow(Dictionary<string, ArrayList> p_dictColVal)
@@ -684,10 +685,10 @@ namespace PrinoVex.Recovery.Edb
             string l_strClass = Value(p_dictColVal, "S1a") ?? "";
             bool l_bl2010 = m_appVariables.m_intPageSize == 32768;
             string l_strTableName = m_strTableName;
-            if (l_strClass.StartsWith("IPM.Task"))
+            if (l_strClass.StartsWith("IPM.Task") && !l_bl2010)
             {
                 EdbTask l_objTask = new EdbTask(m_appVariables);
-                if (l_bl2010 ? l_objTask.SetMessageTableFields_2010(ref p_dictColVal, ref l_strTableName) : l_objTask.SetMessageTableFields(ref p_dictColVal, ref l_strTableName))
+                if (l_objTask.SetMessageTableFields(ref p_dictColVal, ref l_strTableName))
                     l_objTask.AddItemToGlobalHash();
             }
             else if (l_strClass.StartsWith("IPM.StickyNote"))
