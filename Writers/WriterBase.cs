@@ -249,18 +249,35 @@ namespace Writers
         /// </summary>
         protected static string GetBodyText(GenericMessageItem p_objItem)
         {
-            if (!string.IsNullOrEmpty(p_objItem.Body) || string.IsNullOrEmpty(p_objItem.HTMLBody))
+            string f_strHtml = GetHtmlBody(p_objItem);
+            if (!string.IsNullOrEmpty(p_objItem.Body) || string.IsNullOrEmpty(f_strHtml))
                 return p_objItem.Body ?? string.Empty;
-            string f_strText = Regex.Replace(p_objItem.HTMLBody, "<(script|style)[^>]*>.*?</\\1>|<[^>]+>", string.Empty, RegexOptions.Singleline | RegexOptions.IgnoreCase);
+            string f_strText = Regex.Replace(f_strHtml, "<(script|style)[^>]*>.*?</\\1>|<[^>]+>", string.Empty, RegexOptions.Singleline | RegexOptions.IgnoreCase);
             return System.Net.WebUtility.HtmlDecode(f_strText).Trim();
         }
 
         /// <summary>
-        /// The sender as a mailbox address (name and address as the item has them).
+        /// The item's HTML body: HTMLBody, else a mail's HTML bytes (as MailManipulator reads them).
+        /// </summary>
+        protected static string GetHtmlBody(GenericMessageItem p_objItem)
+        {
+            Mail f_objMail = p_objItem as Mail;
+            if (string.IsNullOrEmpty(p_objItem.HTMLBody) && f_objMail != null && f_objMail.ByteArrHtmlBody != null)
+                return Encoding.UTF8.GetString(f_objMail.ByteArrHtmlBody);
+            return p_objItem.HTMLBody;
+        }
+
+        /// <summary>
+        /// The sender as a mailbox address (name and address as the item has them); an address that is no
+        /// address (such as a task's sender name) stays as a name.
         /// </summary>
         protected static MailboxAddress GetFrom(GenericMessageItem p_objItem)
         {
-            return new MailboxAddress(p_objItem.SenderName ?? string.Empty, p_objItem.SenderEmailAddress ?? string.Empty);
+            MailboxAddress f_objAddress;
+            string f_strAddress = p_objItem.SenderEmailAddress ?? string.Empty;
+            if (f_strAddress.Length > 0 && !MailboxAddress.TryParse(f_strAddress, out f_objAddress))
+                return new MailboxAddress(string.IsNullOrEmpty(p_objItem.SenderName) ? f_strAddress : p_objItem.SenderName, string.Empty);
+            return new MailboxAddress(p_objItem.SenderName ?? string.Empty, f_strAddress);
         }
 
         /// <summary>

@@ -64,7 +64,7 @@ namespace EMLWriter
 
             BodyBuilder f_objBody = new BodyBuilder();
             f_objBody.TextBody = GetBodyText(f_objItem);
-            f_objBody.HtmlBody = f_objItem.HTMLBody;
+            f_objBody.HtmlBody = GetHtmlBody(f_objItem);
             foreach (KeyValuePair<string, byte[]> f_objAttachment in GetAttachments(f_objItem))
                 f_objBody.Attachments.Add(f_objAttachment.Key, f_objAttachment.Value);
             f_objMessage.Body = f_objBody.ToMessageBody();

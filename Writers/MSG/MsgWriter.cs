@@ -121,8 +121,8 @@ namespace MSGWriter
             if (p_objItem.SentOn != DateTime.MinValue)
                 p_objMsg.SentOn = p_objItem.SentOn;
             p_objMsg.BodyText = GetBodyText(p_objItem);
-            if (!string.IsNullOrEmpty(p_objItem.HTMLBody))
-                p_objMsg.BodyHtml = p_objItem.HTMLBody;
+            if (!string.IsNullOrEmpty(GetHtmlBody(p_objItem)))
+                p_objMsg.BodyHtml = GetHtmlBody(p_objItem);
             foreach (KeyValuePair<string, byte[]> f_objAttachment in GetAttachments(p_objItem))
                 p_objMsg.Attachments.Add(new MemoryStream(f_objAttachment.Value), f_objAttachment.Key);
         }

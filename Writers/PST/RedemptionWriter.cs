@@ -71,8 +71,8 @@ namespace PSTWriter
             List<KeyValuePair<string, string>> f_lstProps = GetItemProperties(f_objItem);
             if (GetBodyText(f_objItem).Length > 0)
                 f_lstProps.Add(new KeyValuePair<string, string>("Body", GetBodyText(f_objItem)));
-            if (!string.IsNullOrEmpty(f_objItem.HTMLBody))
-                f_lstProps.Add(new KeyValuePair<string, string>("HTMLBody", f_objItem.HTMLBody));
+            if (!string.IsNullOrEmpty(GetHtmlBody(f_objItem)))
+                f_lstProps.Add(new KeyValuePair<string, string>("HTMLBody", GetHtmlBody(f_objItem)));
             GetPstFile().AddItem(p_objFolder == null ? string.Empty : p_objFolder.m_folderPath, GetMessageClass(f_objItem), f_lstProps, GetAttachments(f_objItem));
             return m_objWriterParams.p_strPath;
         }

@@ -68,11 +68,12 @@ namespace Tests.Engine
         [Fact]
         public static void WriteSampleFileToEnvPath()
         {
-            // EDB_SAMPLE=/tmp/sample.edb [EDB_SAMPLE_PAGE_SIZE=32768|8192|4096]: writes a sample file there
+            // EDB_SAMPLE=/tmp/sample.edb [EDB_SAMPLE_PAGE_SIZE=32768|8192|4096] [EDB_SAMPLE_EXTRA_MAILS=n]: writes a sample file there
             string strPath = Environment.GetEnvironmentVariable("EDB_SAMPLE");
             if (!string.IsNullOrEmpty(strPath))
             {
-                Write(strPath, int.Parse(Environment.GetEnvironmentVariable("EDB_SAMPLE_PAGE_SIZE") ?? "32768"));
+                Write(strPath, int.Parse(Environment.GetEnvironmentVariable("EDB_SAMPLE_PAGE_SIZE") ?? "32768"), 3,
+                    int.Parse(Environment.GetEnvironmentVariable("EDB_SAMPLE_EXTRA_MAILS") ?? "0"));
             }
         }
 
@@ -95,7 +96,8 @@ namespace Tests.Engine
         private static int s_iPageSize, s_iHeaderSize, s_iMaxRows;
         private static List<byte[]> s_lstPages;
 
-        public static void Write(string p_strPath, int p_iPageSize, int p_iMaxRowsPerLeaf = 3)
+        /// <param name="p_iExtraMails">mails "Status 1".."Status n" added to Projects</param>
+        public static void Write(string p_strPath, int p_iPageSize, int p_iMaxRowsPerLeaf = 3, int p_iExtraMails = 0)
         {
             s_iPageSize = p_iPageSize;
             s_iHeaderSize = p_iPageSize >= 16384 ? 80 : 40;
@@ -143,7 +145,8 @@ namespace Tests.Engine
                 + (bLarge ? "S3001" : "S3707") + ":128:10:1200 S3703:129:10:1252 N3701:256:11");
 
             int iAttachment = 0;
-            foreach (Item objItem in Items)
+            foreach (Item objItem in Items.Concat(Enumerable.Range(1, p_iExtraMails).Select(i => new Item { Id = "01000000000060" + i.ToString("X2"),
+                Folder = "0100000000000032", Class = "IPM.Note", Subject = "Status " + i, From = "gina@example.com", To = new[] { "Alice Smith", "alice@example.com" }, Body = "Status " + i })))
             {
                 var dicView = new Dictionary<string, object> { { "Q6748", Hex(objItem.Folder) }, { "T39", SENT.ToFileTimeUtc() }, { "Be1b", objItem.AttachmentName != null },
                     { "Le08", 1000 }, { "N67b0", Hex(objItem.Id) }, { "S1a", objItem.Class }, { "Se1d", objItem.Subject }, { "S42", objItem.From ?? "Alice Smith" } };
@@ -195,6 +198,10 @@ namespace Tests.Engine
                 }
             }
             WriteTree(4, 2, objCatalog.Rows, 0);
+            if (s_lstPages.Count > 24)
+            {
+                WriteTree(24, 3, objCatalog.Rows, 0);
+            }
             for (int iPage = 1; iPage <= 3; iPage++)
             {
                 s_lstPages[iPage] = Page(iPage, 1, 0x2008, new byte[0], new List<byte[]>(), new List<int>(), 0, 0);
@@ -215,6 +222,10 @@ namespace Tests.Engine
         private static int Alloc()
         {
             s_lstPages.Add(null);
+            if (s_lstPages.Count == 25)
+            {
+                s_lstPages.Add(null); // page 24: the backup catalog, which libesedb reads in a file that long
+            }
             return s_lstPages.Count - 1;
         }
 

@@ -9,11 +9,10 @@ using System.Windows.Forms;
 using System.Xml;
 
 using MimeKit;
-using Moq;
 using RalneLio.Tools.OutlookComponent;
-using TORTEZA.MailExaminerCommon;
 using TORTEZA.Reader.Reader2;
 using TORTEZA.SysMessagingItems;
+using Tests.Engine;
 using UglyToad.PdfPig;
 using Xunit;
 using AppCommon = RalneLio.Tools.OutlookComponent.Common;
@@ -21,85 +20,65 @@ using AppCommon = RalneLio.Tools.OutlookComponent.Common;
 namespace Tests.Program
 {
     /// <summary>
-    /// Exports through ViewManager.Export, with the writers named in XML/Writer.xml, from a reader (a mock
-    /// registered as ViewManager.Scan registers one) whose Inbox holds mails that came in through the
-    /// reader's mail event, as in a scan.
+    /// Exports through ViewManager.Export, with the writers named in XML/Writer.xml, from a generated
+    /// sample scanned through the program (Inbox: 3 mails, shown in the list; Projects: 31 mails, not yet read).
     /// </summary>
     [Collection("WinForms")]
     public class ExportTests : IDisposable
     {
-        private const string SOURCE = "/tmp/ExportTests/sample.edb";
-        private readonly string m_strDest = Path.Combine(Path.GetTempPath(), "ExportTests_" + Guid.NewGuid().ToString("N"));
+        private readonly string m_strFolder = Path.Combine(Path.GetTempPath(), "ExportTests-" + Guid.NewGuid());
+        private readonly string m_strDest;
+        private readonly string m_strPath;
         private readonly OutlookStyleUIView m_objWindow = new OutlookStyleUIView();
-        private readonly Mock<IReader2> m_objReader = new Mock<IReader2>();
-        private readonly List<Mail> m_lstMails = new List<Mail>();
-        private readonly string m_strReaderId = Guid.NewGuid().ToString();
-        private readonly Folder m_objInbox;
+        private readonly DataTable m_objInbox;
 
         public ExportTests()
         {
+            m_strDest = Path.Combine(m_strFolder, "out");
             Directory.CreateDirectory(m_strDest);
+            m_strPath = Path.Combine(m_strFolder, "sample.edb");
+            EdbSampleWriter.Write(m_strPath, 32768, 3, 30);
             m_objWindow.Show();
-            m_objReader.SetupGet(r => r.m_ReaderGuid).Returns(new Guid(m_strReaderId));
-            m_objReader.SetupGet(r => r.m_strSrcFilePath).Returns(SOURCE);
-            m_objReader.Setup(r => r.GetMail(It.IsAny<GetParams>(), It.IsAny<MailID>()))
-                .Returns((GetParams p, MailID id) => m_lstMails.Single(m => m.m_objMailID.m_strMailID == id.m_strMailID));
-
-            // What ViewManager.Scan does with the reader it loads: the maps, the events, the scan type.
-            foreach (var objMap in new[] { Tuple.Create("m_FilePath_ReaderObj", (object)SOURCE, (object)m_objReader.Object),
-                Tuple.Create("m_ReaderId_ReaderObj", (object)m_strReaderId, (object)m_objReader.Object),
-                Tuple.Create("m_ReaderId_FilePath", (object)m_strReaderId, (object)SOURCE),
-                Tuple.Create("m_Readerid_ScanType", (object)m_strReaderId, (object)ScanType.Partial) })
-                ((IDictionary)Field(objMap.Item1)).Add(objMap.Item2, objMap.Item3);
-            typeof(ViewManager).GetMethod("RegisterReaderEvents", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { m_objReader.Object });
-
-            m_objInbox = new Folder { m_objFolderID = new FolderID(m_strReaderId, "mbx", "inbox", FolderType.EmailFolder), m_strFolderName = "Inbox" };
-            m_objWindow.AddFolderToTreeView(new AppCommon.NodeInfo { FilePath = SOURCE, Nodetype = AppCommon.NodeType.FileNode });
-            m_objWindow.AddFolderToTreeView(new AppCommon.NodeInfo { FilePath = SOURCE, Nodetype = AppCommon.NodeType.Mailbox, Fldr = new Mailbox(m_objInbox.m_objFolderID.m_objMailboxId, "Ann") });
-            m_objWindow.AddFolderToTreeView(new AppCommon.NodeInfo { FilePath = SOURCE, Nodetype = AppCommon.NodeType.Folder, Fldr = m_objInbox });
+            m_objWindow.ScanFile(m_strPath);
+            TreeView objTree = (TreeView)m_objWindow.Controls.Find("sysTreeView_Mails", true).Single();
+            objTree.SelectedNode = objTree.Nodes[0].Nodes[0].Nodes[0];
+            Application.DoEvents();
+            m_objInbox = (DataTable)Controls(m_objWindow).OfType<DataGridView>().Single(g => g.DataSource is DataTable).DataSource;
         }
 
         public void Dispose()
         {
-            ViewManager.RemoveFileInfoFrmDtStruct(SOURCE);
-            // The lists the mails were shown in live in this window: the next window makes its own.
-            ((IDictionary)Field("ViewDict")).Clear();
+            ViewManager.RemoveFileInfoFrmDtStruct(m_strPath);
+            ((IDictionary)typeof(ViewManager).GetField("ViewDict", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
             typeof(ViewManager).GetField("AttrManagerObj", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new GalneVan.Tools.SysMVPCommon.AttributeManager());
             m_objWindow.Dispose();
-            Directory.Delete(m_strDest, true);
+            Directory.Delete(m_strFolder, true);
         }
 
-        private static object Field(string p_strName)
+        private static IEnumerable<Control> Controls(Control p_objParent)
         {
-            return typeof(ViewManager).GetField(p_strName, BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            return p_objParent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Controls(c)));
         }
 
-        /// <summary>Mails that come in through the reader's mail event; returns the Inbox's table.</summary>
-        private DataTable AddMails(int p_iCount, string p_strSubject)
-        {
-            for (int i = 0; i < p_iCount; i++)
-            {
-                Mail objMail = new Mail { m_objMailID = new MailID(m_strReaderId, "mbx", "inbox", "m" + m_lstMails.Count), Subject = p_strSubject,
-                    SenderName = "Ann", SenderEmailAddress = "ann@example.com", To = "bob@example.com", Body = "Body of " + p_strSubject, SentOn = new DateTime(2011, 5, 4) };
-                objMail.m_objMailID.m_objFolderID.m_FolderType = (int)FolderType.EmailFolder;
-                objMail.Attachments.Add(new TORTEZA.SysMessagingItems.Attachment { FileName = "sheet.txt", AsArray = new byte[] { 49, 50 } });
-                m_lstMails.Add(objMail);
-                m_objReader.Raise(r => r.eGetMail += null, (object)objMail);
-            }
-            return ((Dictionary<string, Dictionary<string, DataTable>>)Field("m_ReaderId_Dict"))[m_strReaderId][ViewManager.GetUniqueFolderID(m_objInbox.m_objFolderID)];
-        }
-
-        private AppCommon.ExportInfo ExportInfo(AppCommon.ExportAs p_ExpAs, AppCommon.ExportType p_ExpType, string p_strDest, object p_objItem)
+        private static AppCommon.ExportInfo ExportInfo(AppCommon.ExportAs p_ExpAs, AppCommon.ExportType p_ExpType, string p_strDest, object p_objItem)
         {
             using (ExportOptionView objView = new ExportOptionView { ExpAs = p_ExpAs, ExpType = p_ExpType, DestPath = p_strDest })
                 return OutlookStyleUIView.GetExportInfo(objView, p_objItem);
         }
 
-        private string InboxPath(string p_strFile)
+        private DataRow Row(string p_strSubject)
         {
-            return Path.Combine(m_strDest, "sample.edb", "Ann", "Inbox", p_strFile);
+            return m_objInbox.Rows.Cast<DataRow>().Single(r => r.ItemArray.Contains(p_strSubject));
         }
 
+        private string InboxPath(string p_strFile)
+        {
+            return Path.Combine(m_strDest, "sample.edb", "Alice Smith", "Inbox", p_strFile);
+        }
+
+        /// <summary>
+        /// Export in a row's context menu: the mail, read through the engine, in each format, read back.
+        /// </summary>
         [Theory]
         [InlineData("MSG")]
         [InlineData("EML")]
@@ -107,70 +86,75 @@ namespace Tests.Program
         public void ExportsTheCurrentItemFromTheContextMenu(string p_strFormat)
         {
             var p_ExpAs = (AppCommon.ExportAs)Enum.Parse(typeof(AppCommon.ExportAs), p_strFormat);
-            AddMails(1, "Quarterly report");
-            m_objWindow.RunExport(ExportInfo(p_ExpAs, AppCommon.ExportType.ExpCurrentItem, m_strDest, m_lstMails[0].m_objMailID));
+            m_objWindow.RunExport(ExportInfo(p_ExpAs, AppCommon.ExportType.ExpCurrentItem, m_strDest, Row("Quarterly report")["Tag"]));
 
             string strFile = InboxPath("PrinoVex_Quarterly report." + p_ExpAs.ToString().ToLower());
+            string strAttachment = EdbSampleWriter.Items[0].AttachmentText;
             if (p_ExpAs == AppCommon.ExportAs.MSG)
             {
                 using (var objMsg = new MsgReader.Outlook.Storage.Message(strFile))
                 {
-                    Assert.Equal("Quarterly report", objMsg.Subject);
-                    Assert.Equal("bob@example.com", objMsg.Recipients.Single().Email);
-                    Assert.Equal("sheet.txt", ((MsgReader.Outlook.Storage.Attachment)objMsg.Attachments.Single()).FileName);
+                    Assert.Equal("carol@example.com", objMsg.Sender.Email);
+                    Assert.Equal(new[] { "ann@example.org", "bob@example.org" }, objMsg.Recipients.Select(r => r.Email));
+                    Assert.Equal("Please find the report attached.", objMsg.BodyText.Trim());
+                    Assert.Equal(strAttachment.Length, ((MsgReader.Outlook.Storage.Attachment)objMsg.Attachments.Single()).Data.Length);
                 }
             }
             else if (p_ExpAs == AppCommon.ExportAs.EML)
             {
                 MimeMessage objMessage = MimeMessage.Load(strFile);
                 Assert.Equal("Quarterly report", objMessage.Subject);
-                Assert.Equal("sheet.txt", objMessage.Attachments.Single().ContentDisposition.FileName);
+                Assert.Equal("Please find the report attached.", objMessage.TextBody.Trim());
+                Assert.Equal("report.txt", objMessage.Attachments.Single().ContentDisposition.FileName);
             }
             else
             {
                 using (PdfDocument objPdf = PdfDocument.Open(strFile))
-                    Assert.Contains("Subject: Quarterly report", string.Join(" ", objPdf.GetPage(1).GetWords().Select(w => w.Text)));
+                    Assert.Contains("Subject: Quarterly report From: \"carol@example.com\" <carol@example.com> To: Ann Lee <ann@example.org> CC: bob@example.org",
+                        string.Join(" ", objPdf.GetPage(1).GetWords().Select(w => w.Text)));
             }
         }
 
         /// <summary>
-        /// File > Export with ticked rows exports those rows; a folder opened but not yet read (its table
-        /// is null) doesn't stop it; a long name goes to the short folder (CDTPL) once, and a name taken gets (1).
+        /// File > Export with ticked rows exports those rows; an HTML body comes in the writers' text; a
+        /// destination whose path gets too long puts the files into the short folder (CDTPL) once, a name taken gets (1).
         /// </summary>
         [Fact]
-        public void ExportsTheTickedItemsToEml()
+        public void ExportsTheTickedItemsToEmlAndMsg()
         {
-            ViewManager.GetFolderItems(new AppCommon.NodeInfo { FilePath = SOURCE, Nodetype = AppCommon.NodeType.Folder,
-                Fldr = new Folder { m_objFolderID = new FolderID(m_strReaderId, "mbx", "sent", FolderType.EmailFolder), m_strFolderName = "Sent" } });
-            DataTable objTable = AddMails(3, "Weekly");
-            AddMails(2, new string('x', 240));
-            foreach (int i in new[] { 0, 2, 3, 4 })
-                objTable.Rows[i]["Select All"] = true;
-
+            Row("Quarterly report")["Select All"] = true;
+            Row("Team lunch")["Select All"] = true;
             Assert.True(ViewManager.IsItemsSelected());
-            m_objWindow.RunExport(ExportInfo(AppCommon.ExportAs.EML, AppCommon.ExportType.ExpSelectedItems, m_strDest, null));
 
-            Assert.Equal(new[] { "PrinoVex_Weekly(1).eml", "PrinoVex_Weekly.eml" }, Directory.GetFiles(InboxPath("")).Select(Path.GetFileName).OrderBy(f => f));
-            string[] strLong = Directory.GetFiles(Path.Combine(m_strDest, "CDTPL")).Select(Path.GetFileName).OrderBy(f => f).ToArray();
-            Assert.Equal(2, strLong.Length);
-            Assert.EndsWith("(1).eml", strLong[0]);
-            Assert.Equal("Body of " + new string('x', 240), MimeMessage.Load(Path.Combine(m_strDest, "CDTPL", strLong[1])).TextBody.Trim());
+            m_objWindow.RunExport(ExportInfo(AppCommon.ExportAs.MSG, AppCommon.ExportType.ExpSelectedItems, m_strDest, null));
+            using (var objMsg = new MsgReader.Outlook.Storage.Message(InboxPath("PrinoVex_Team lunch.msg")))
+                Assert.Equal("Lunch at noon?", objMsg.BodyText.Trim());
+
+            string strLong = Path.Combine(m_strDest, new string('d', 200));
+            Directory.CreateDirectory(strLong);
+            m_objWindow.RunExport(ExportInfo(AppCommon.ExportAs.EML, AppCommon.ExportType.ExpSelectedItems, strLong, null));
+            m_objWindow.RunExport(ExportInfo(AppCommon.ExportAs.EML, AppCommon.ExportType.ExpSelectedItems, strLong, null));
+            Assert.Equal(new[] { "PrinoVex_Quarterly report(1).eml", "PrinoVex_Quarterly report.eml", "PrinoVex_Team lunch(1).eml", "PrinoVex_Team lunch.eml" },
+                Directory.GetFiles(Path.Combine(strLong, "CDTPL")).Select(Path.GetFileName).OrderBy(f => f));
         }
 
         /// <summary>
-        /// File > Export with no row ticked opens the dialog with the folder tree; a folder ticked there is
-        /// exported to the PST file, and the demo version stops after 25 items of the folder.
+        /// File > Export with no row ticked opens the dialog with the folder tree; the folders ticked there
+        /// go into the PST file: Inbox from its list, Projects read through the engine, which the demo
+        /// version stops after 25 of its 31 items.
         /// </summary>
         [Fact]
         public void FileExportExportsTheFoldersTickedInTheDialogUpTo25Items()
         {
-            AddMails(30, "Daily");
             string strPst = Path.Combine(m_strDest, "out.pst");
             string strFolderLabel = null;
             WhenShown<ExportOptionView>(objDialog =>
             {
                 ((TextBox)objDialog.Controls.Find("sysTextBox_DestPath", true).Single()).Text = strPst;
-                ((TreeView)objDialog.Controls.Find("sysTreeView_FolderList", true).Single()).Nodes[0].Nodes[0].Nodes[0].Checked = true;
+                TreeNode objInbox = ((TreeView)objDialog.Controls.Find("sysTreeView_FolderList", true).Single()).Nodes[0].Nodes[0].Nodes[0];
+                objInbox.Checked = true;
+                objInbox.Nodes[0].Checked = true;
+                objInbox.Parent.Nodes[1].Checked = true;
                 WhenShown<ExportProgressView>(objProgress => strFolderLabel = objProgress.sysLabel_FolderText);
                 ((Button)objDialog.Controls.Find("sysButton_Export", true).Single()).PerformClick();
             });
@@ -178,9 +162,37 @@ namespace Tests.Program
 
             XmlDocument objPst = new XmlDocument();
             objPst.Load(strPst);
-            XmlElement objFolder = (XmlElement)objPst.DocumentElement.SelectSingleNode("Folder[@Path='\\sample.edb\\Ann\\Inbox']");
-            Assert.Equal(25, objFolder.SelectNodes("Item[@Class='IPM.Note']").Count);
+            Func<string, string[]> fnSubjects = p_strPath => objPst.DocumentElement.SelectNodes("Folder[@Path='\\sample.edb\\Alice Smith\\" + p_strPath + "']/Item/Property[@Name='Subject']")
+                .Cast<XmlNode>().Select(n => n.InnerText).ToArray();
+            Assert.Equal(new[] { "Quarterly report", "Team lunch", "RTF memo" }, fnSubjects("Inbox"));
+            Assert.Equal(25, fnSubjects("Inbox\\Projects").Length);
+            Assert.Equal(2, objPst.DocumentElement.SelectNodes("Folder[@Path='\\sample.edb\\Alice Smith\\Tasks']/Item[@Class='IPM.Task']").Count);
             Assert.Equal("Folder:", strFolderLabel);
+        }
+
+        /// <summary>
+        /// Stop in the progress window ends a folder export (here at the 5th mail of Projects read through the
+        /// engine); the readers read again afterwards.
+        /// </summary>
+        [Fact]
+        public void StopEndsTheExportAndTheReadersReadAgain()
+        {
+            TreeView objTree = (TreeView)m_objWindow.Controls.Find("sysTreeView_Mails", true).Single();
+            ViewManager.m_SelectedMailFolders.Clear();
+            ViewManager.AddFolderIdToSelectedList(((Folder)((AppCommon.NodeInfo)objTree.Nodes[0].Nodes[0].Nodes[0].Nodes[0].Tag).Fldr).m_objFolderID, true);
+            IReader2 objReader = ((Dictionary<string, IReader2>)typeof(ViewManager).GetField("m_ReaderId_ReaderObj", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Values.Single();
+            int iMails = 0;
+            objReader.eGetMail += p_objMail =>
+            {
+                Button objStop = m_objWindow.ExportProgressViewObj.Controls.OfType<Button>().Single();
+                if (++iMails == 5)
+                    objStop.Invoke(new MethodInvoker(objStop.PerformClick));
+            };
+            m_objWindow.RunExport(ExportInfo(AppCommon.ExportAs.MSG, AppCommon.ExportType.ExpFolders, m_strDest, null));
+            Assert.Equal(5, Directory.GetFiles(InboxPath("Projects")).Length);
+
+            m_objWindow.RunExport(ExportInfo(AppCommon.ExportAs.EML, AppCommon.ExportType.ExpCurrentItem, m_strDest, Row("Team lunch")["Tag"]));
+            Assert.True(File.Exists(InboxPath("PrinoVex_Team lunch.eml")));
         }
 
         /// <summary>

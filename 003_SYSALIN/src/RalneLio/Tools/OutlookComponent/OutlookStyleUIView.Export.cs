@@ -112,6 +112,7 @@ namespace RalneLio.Tools.OutlookComponent
             }
             finally
             {
+                ViewManager.ResetReaders();
                 ViewManager.ExportFlag = false;
                 ExportProgressViewObj = null;
             }

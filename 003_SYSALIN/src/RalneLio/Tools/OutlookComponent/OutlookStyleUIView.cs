@@ -283,7 +283,13 @@ namespace RalneLio.Tools.OutlookComponent
                 TreeNode[] l_objNodes = l_objFileNode == null ? new TreeNode[0] : l_objFileNode.Nodes.Find(p_strUniqueFolderId, true);
                 if (l_objNodes.Length > 0)
                 {
-                    p_strFolderPath = l_objNodes[0].FullPath;
+                    // the path of the names: a folder node's text also shows its item count
+                    for (TreeNode l_objNode = l_objNodes[0]; l_objNode != null; l_objNode = l_objNode.Parent)
+                    {
+                        Common.NodeInfo l_objInfo = l_objNode.Tag as Common.NodeInfo;
+                        bool l_bFolder = l_objInfo != null && l_objInfo.Nodetype == Common.NodeType.Folder;
+                        p_strFolderPath = (l_bFolder ? ((Folder)l_objInfo.Fldr).m_strFolderName : l_objNode.Text) + (p_strFolderPath.Length > 0 ? sysTreeView_FolderList.PathSeparator + p_strFolderPath : string.Empty);
+                    }
                     return ((Common.NodeInfo)l_objNodes[0].Tag).Fldr;
                 }
             }

@@ -433,6 +433,7 @@ namespace RalneLio.Tools.OutlookComponent
                     }
                     f_strReaderId = f_SelMailFoldersKeyValueObj.Key;
                     f_ReaderObj = m_ReaderId_ReaderObj[f_strReaderId];
+                    Dictionary<string, DataTable> f_FoldId_Dt_Dict = m_ReaderId_Dict.ContainsKey(f_strReaderId) ? m_ReaderId_Dict[f_strReaderId] : null;
                     
                     f_MailFolderIdAryLst = f_SelMailFoldersKeyValueObj.Value;
                     foreach (FolderID f_ElementFolderId in f_MailFolderIdAryLst)
@@ -473,11 +474,11 @@ namespace RalneLio.Tools.OutlookComponent
 
                         OutlookStyleUIObj.UpdateFolderNmInExpPrg(f_FoldObj.m_strFolderName);
                         
-						if (m_FoldId_Dt_Dict != null && m_FoldId_Dt_Dict.ContainsKey(f_strFoldId))
+						if (f_FoldId_Dt_Dict != null && f_FoldId_Dt_Dict.ContainsKey(f_strFoldId))
 						{
-							if (m_FoldId_Dt_Dict != null && m_FoldId_Dt_Dict[f_strFoldId] != null)
+							if (f_FoldId_Dt_Dict != null && f_FoldId_Dt_Dict[f_strFoldId] != null)
 							{
-                                f_DataTable = m_FoldId_Dt_Dict[f_strFoldId];
+                                f_DataTable = f_FoldId_Dt_Dict[f_strFoldId];
                                 for (int f_iRows = 0; f_iRows < f_DataTable.Rows.Count; f_iRows++)
                                 {
                                     if (m_ExpStopFlag)
@@ -551,6 +552,8 @@ namespace RalneLio.Tools.OutlookComponent
                             GetParams f_ObjGetParams = new GetParams();
                             f_ObjGetParams.EnumMode = TORTEZA.MailExaminerCommon.Mode.Both;
                             ClearTempFiles();
+                            // the demo limit stopped the reader in the folder before
+                            f_ReaderObj.Reset();
                             f_ReaderObj.GetFolderItems(f_ObjGetParams, f_FoldObj.m_objFolderID);
                         }
                     }
@@ -835,6 +838,25 @@ namespace RalneLio.Tools.OutlookComponent
             catch (Exception E_StopExport)
             {
                 LogObj.LogError(CLASS_NAME, "StopExport", E_StopExport);
+            }
+        }
+
+        /// <summary>
+        /// Makes the readers read again once an export has ended (Stop or the demo limit stops them), as a scan does.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void ResetReaders()
+        {
+            try
+            {
+                foreach (var ReaderObj in m_ReaderId_ReaderObj.Values)
+                {
+                    ReaderObj.Reset();
+                }
+            }
+            catch (Exception E_ResetReaders)
+            {
+                LogObj.LogError(CLASS_NAME, "ResetReaders", E_ResetReaders);
             }
         }
     }

@@ -2787,6 +2787,7 @@ namespace PrinoVex.Recovery.Edb
         {
             try
             {
+                m_masterMessageOffsetHash[p_itemArray[0].ToString()] = f_edbMessageOffset;
                 switch (f_genericMessageItem.GetType().ToString().ToUpper())
                 {
                     case "TORTEZA.SYSMESSAGINGITEMS.MAIL":
@@ -2835,7 +2836,6 @@ namespace PrinoVex.Recovery.Edb
                         }
                         break;
                 }
-                m_masterMessageOffsetHash[p_itemArray[0].ToString()] = f_edbMessageOffset;
             }
             catch (Exception ex)
             {

@@ -2759,6 +2759,7 @@ namespace PrinoVex.Recovery.Edb
             try
             {
                 
+                this.m_masterMessageOffsetHash[p_itemArray[0].ToString()] = f_edbMessageOffset;
                 switch ((f_genericMessageItem.GetType()).ToString().ToUpper())
                 {
                      case "TORTEZA.SYSMESSAGINGITEMS.MAIL":
@@ -2806,7 +2807,6 @@ namespace PrinoVex.Recovery.Edb
                           p_edbFolder.strFolderID, p_itemArray[0].ToString(), objNoteItem, p_edbFolder.FolderPath, p_edbFolder.strContainerClass);
                         break;
                 }
-                    this.m_masterMessageOffsetHash[p_itemArray[0].ToString()] = f_edbMessageOffset;
             }
             catch (Exception ex)
             {

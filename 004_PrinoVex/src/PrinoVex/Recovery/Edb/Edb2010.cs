@@ -3353,6 +3353,7 @@ namespace PrinoVex.Recovery.Edb
             {
                 {
                     {
+                        m_masterMessageOffsetHash[p_itemArray[0].ToString()] = f_edbMessageOffset;
                         switch (f_genericMessageItem.GetType().ToString().ToUpper())
                         {
                             case "TORTEZA.SYSMESSAGINGITEMS.MAIL":
@@ -3409,8 +3410,6 @@ namespace PrinoVex.Recovery.Edb
                                     , f_tempNotes, p_edbFolder.FolderPath, p_edbFolder.strContainerClass);
                                 break;
                         }
-
-                        m_masterMessageOffsetHash[p_itemArray[0].ToString()] = f_edbMessageOffset;
                     }
                 }
 
