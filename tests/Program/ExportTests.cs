@@ -37,7 +37,7 @@ namespace Tests.Program
             m_strDest = Path.Combine(m_strFolder, "out");
             Directory.CreateDirectory(m_strDest);
             m_strPath = Path.Combine(m_strFolder, "sample.edb");
-            EdbSampleWriter.Write(m_strPath, 32768, 3, 30);
+            EdbSampleWriter.Write(m_strPath, 32768, 3, false, 30);
             m_objWindow.Show();
             m_objWindow.ScanFile(m_strPath);
             TreeView objTree = (TreeView)m_objWindow.Controls.Find("sysTreeView_Mails", true).Single();
