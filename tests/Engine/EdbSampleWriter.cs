@@ -166,7 +166,7 @@ namespace Tests.Engine
                 + (bLarge ? "S3001" : "S3707") + ":128:10:1200 S3703:129:10:1252 N3701:256:11 F3701:257:11");
 
             int iAttachment = 0;
-            foreach (Item objItem in Items.Concat(Enumerable.Range(1, p_iExtraMails).Select(i => new Item { Id = "01000000000060" + i.ToString("X2"),
+            foreach (Item objItem in Items.Concat(Enumerable.Range(1, p_iExtraMails).Select(i => new Item { Id = "01000000000070" + i.ToString("X2"),
                 Folder = "0100000000000032", Class = "IPM.Note", Subject = "Status " + i, From = "gina@example.com", To = new[] { "Alice Smith", "alice@example.com" }, Body = "Status " + i })))
             {
                 var dicView = new Dictionary<string, object> { { "Q6748", Hex(objItem.Folder) }, { "T39", SENT.ToFileTimeUtc() }, { "Be1b", objItem.AttachmentName != null },
