@@ -76,7 +76,7 @@ namespace Tests.Engine
                     { "N8216", new[] { 0x3004, 0x3004, 0x200B, 1, 0 }.SelectMany(i => BitConverter.GetBytes((short)i)).Concat(new[] { 0, 1, 0, 2, 0x2023, 10 }.SelectMany(BitConverter.GetBytes)).ToArray() } } },
             new Item { Id = "0100000000005002", Folder = "0100000000000036", Class = "IPM.Appointment", Subject = "Budget meeting",
                 Props = { { "T39", SENT.AddYears(1).ToFileTimeUtc() }, { "T820d", START.AddYears(1).ToFileTimeUtc() }, { "T820e", START.AddYears(1).AddHours(2).ToFileTimeUtc() }, { "S8208", "Room 7" } } },
-            new Item { Id = "0100000000006001", Folder = "0100000000000037", Class = "IPM.Contact", Subject = "Ann Lee",
+            new Item { Id = "0100000000006001", Folder = "0100000000000037", Class = "IPM.Contact", Subject = "Ann Lee", AttachmentName = "card.txt", AttachmentText = "Ann Lee, Example Ltd",
                 Props = { { "S3a06", "Ann" }, { "S3a11", "Lee" }, { "S3001", "Ann Lee" }, { "S8005", "Lee, Ann" }, { "S3a16", "Example Ltd" }, { "S3a08", "+1 555 0100" }, { "S3a1c", "+1 555 0199" } } },
             new Item { Id = "0100000000006002", Folder = "0100000000000037", Class = "IPM.DistList", Subject = "Project team",
                 Props = { { "S8053", "Project team" }, { "N8054", OneOff("Ann Lee", "ann@example.org").Concat(OneOff("Bob", "bob@example.org")).ToArray() } } },

@@ -23,8 +23,7 @@ namespace Tests.Program
 {
     /// <summary>
     /// The detail views of calendar, task, journal, contact, distribution list and note items, with
-    /// items the engine reads from the sample file (calendars, contacts and distribution lists are built
-    /// here: the engine does not read them yet).
+    /// items the engine reads from the sample file.
     /// </summary>
     [Collection("WinForms")]
     public class DetailViewTests : IDisposable
@@ -78,6 +77,12 @@ namespace Tests.Program
                 return (T)(object)m_objReader.GetTask(objParams, new TaskID(strReader, EdbSampleWriter.MAILBOX_ID, objFolder.m_strFolderID, p_strItemId));
             if (typeof(T) == typeof(NoteItem))
                 return (T)(object)m_objReader.GetNote(objParams, new NoteID(strReader, EdbSampleWriter.MAILBOX_ID, objFolder.m_strFolderID, p_strItemId));
+            if (typeof(T) == typeof(AppointmentItem))
+                return (T)(object)m_objReader.GetCalendar(objParams, new AppointmentID(strReader, EdbSampleWriter.MAILBOX_ID, objFolder.m_strFolderID, p_strItemId));
+            if (typeof(T) == typeof(ContactItem))
+                return (T)(object)m_objReader.GetContact(objParams, new ContactID(strReader, EdbSampleWriter.MAILBOX_ID, objFolder.m_strFolderID, p_strItemId));
+            if (typeof(T) == typeof(DistListItem))
+                return (T)(object)m_objReader.GetDistributionList(objParams, new DistributionListID(strReader, EdbSampleWriter.MAILBOX_ID, objFolder.m_strFolderID, p_strItemId));
             return (T)(object)m_objReader.GetJournal(objParams, new JournalID(strReader, EdbSampleWriter.MAILBOX_ID, objFolder.m_strFolderID, p_strItemId));
         }
 
@@ -101,11 +106,9 @@ namespace Tests.Program
             TaskItem objTask = Read<TaskItem>("Tasks", "0100000000002001");
             NoteItem objNote = Read<NoteItem>("Notes", "0100000000003001");
             JournalItem objJournal = Read<JournalItem>("Journal", "0100000000004001");
-            AppointmentItem objAppointment = new AppointmentItem { Subject = "Team meeting", Location = "Room 4", Start = new DateTime(2024, 3, 5, 10, 0, 0), End = new DateTime(2024, 3, 5, 11, 0, 0), IsRecurring = true, RecurrenceObject = new Recurrence { RecurrencePattern = RecType.Weekly }, Body = "Agenda" };
-            objAppointment.Attachments.Add(new Attachment { FileName = "agenda.txt" });
-            ContactItem objContact = new ContactItem { FullName = "Ann Smith", CompanyName = "Acme", BusinessTelephoneNumber = "555 0100" };
-            objContact.Attachments.Add(new Attachment { FileName = "card.vcf" });
-            DistListItem objDistList = new DistListItem { DLName = "Team" };
+            AppointmentItem objAppointment = Read<AppointmentItem>("Calendar", "0100000000005001");
+            ContactItem objContact = Read<ContactItem>("Contacts", "0100000000006001");
+            DistListItem objDistList = Read<DistListItem>("Contacts", "0100000000006002");
 
             DetailCalendarView objCalendarView = new DetailCalendarView();
             DetailTaskView objTaskView = new DetailTaskView();
@@ -121,12 +124,13 @@ namespace Tests.Program
                     new[] { "m_txtSubject=Parking: level 3", "m_richTextBoxBody=Parking: level 3, row B.", "m_txtColor=Blue" }),
                 Tuple.Create((Control)objJournalView, (Action)(() => objJournalView.AssignValues(objJournal)), (Action)objJournalView.ClearValues, 0,
                     new[] { "m_txtSubject=Call with Bob", "m_richTextBoxBody=Talked about the budget." }),
-                Tuple.Create((Control)objCalendarView, (Action)(() => objCalendarView.AssignValues(objAppointment)), (Action)objCalendarView.ClearValues, 1,
-                    new[] { "m_txtSubject=Team meeting", "m_txtLocation=Room 4", "m_txtStart=Tue 05 Mar 2024 10:00", "m_txtEnd=Tue 05 Mar 2024 11:00", "m_txtRecurrence=Weekly", "m_richTextBoxBody=Agenda" }),
+                Tuple.Create((Control)objCalendarView, (Action)(() => objCalendarView.AssignValues(objAppointment)), (Action)objCalendarView.ClearValues, 0,
+                    new[] { "m_txtSubject=Weekly review", "m_txtLocation=Room 4", "m_txtStart=" + EdbSampleWriter.START.ToLocalTime().ToString("ddd dd MMM yyyy HH:mm"),
+                        "m_txtEnd=" + EdbSampleWriter.START.AddHours(1).ToLocalTime().ToString("ddd dd MMM yyyy HH:mm"), "m_txtRecurrence=Weekly", "m_richTextBoxBody=Status of each project." }),
                 Tuple.Create(objContactTab, (Action)(() => objContactView.AssignValues(objContact, null)), (Action)objContactView.ClearValues, 1,
-                    new[] { "m_txtFullName=Ann Smith", "m_txtCompanyName=Acme", "m_txtBusinessPhone=555 0100" }),
+                    new[] { "m_txtFullName=Ann Lee", "m_txtCompanyName=Example Ltd", "m_txtFileAs=Lee, Ann", "m_txtBusinessPhone=+1 555 0100", "m_txtMobilePhone=+1 555 0199" }),
                 Tuple.Create(objContactTab, (Action)(() => objContactView.AssignValues(objDistList, null)), (Action)objContactView.ClearValues, 0,
-                    new[] { "m_txtDLName=Team" }),
+                    new[] { "m_txtDLName=Project team", "m_txtMembers=Ann Lee <ann@example.org>; Bob <bob@example.org>" }),
             };
             foreach (var c in cases)
             {
@@ -148,7 +152,7 @@ namespace Tests.Program
         /// <summary>
         /// An attachment in the list of a view that ViewManager made saves with the bytes the reader
         /// gives for it: the task and note views ask through ViewManager's handler, the contact view's
-        /// tab through the tab control (the contact, built here, holds the note's attachment).
+        /// tab through the tab control.
         /// </summary>
         [Fact]
         public void AnAttachmentSavesWithTheBytesTheReaderGives()
@@ -156,8 +160,7 @@ namespace Tests.Program
             OpenSample(32768);
             TaskItem objTask = Read<TaskItem>("Tasks", "0100000000002002");
             NoteItem objNote = Read<NoteItem>("Notes", "0100000000003002");
-            ContactItem objContact = new ContactItem { FullName = "Ann Smith" };
-            objContact.Attachments.Add(objNote.Attachments[0]);
+            ContactItem objContact = Read<ContactItem>("Contacts", "0100000000006001");
 
             DetailTaskView objTaskView = View<DetailTaskView>("TaskViewUserControl");
             objTaskView.AssignValues(objTask);
@@ -167,7 +170,7 @@ namespace Tests.Program
             objContactView.AssignValues(objContact, null);
 
             foreach (var c in new[] { Tuple.Create((DetailItemView)objTaskView, "0100000000002002"), Tuple.Create((DetailItemView)objNoteView, "0100000000003002"),
-                Tuple.Create((DetailItemView)Find(objContactView, "normalContactView1"), "0100000000003002") })
+                Tuple.Create((DetailItemView)Find(objContactView, "normalContactView1"), "0100000000006001") })
             {
                 EdbSampleWriter.Item objItem = EdbSampleWriter.Items.Single(i => i.Id == c.Item2);
                 ToolStripItem objLabel = ((ToolStrip)Find(c.Item1, "m_toolStripAttachments")).Items.Cast<ToolStripItem>().Single();

@@ -26,6 +26,8 @@ namespace GalneVan.Widgets.BriroNex.TabPages.View
             this.m_txtBusinessFax = new System.Windows.Forms.TextBox();
             this.m_lblDLName = new System.Windows.Forms.Label();
             this.m_txtDLName = new System.Windows.Forms.TextBox();
+            this.m_lblMembers = new System.Windows.Forms.Label();
+            this.m_txtMembers = new System.Windows.Forms.TextBox();
             this.m_tableLayoutPanelFields.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -47,7 +49,9 @@ namespace GalneVan.Widgets.BriroNex.TabPages.View
             this.m_tableLayoutPanelFields.Controls.Add(this.m_txtBusinessFax, 1, 7);
             this.m_tableLayoutPanelFields.Controls.Add(this.m_lblDLName, 0, 8);
             this.m_tableLayoutPanelFields.Controls.Add(this.m_txtDLName, 1, 8);
-            this.m_tableLayoutPanelFields.RowCount = 9;
+            this.m_tableLayoutPanelFields.Controls.Add(this.m_lblMembers, 0, 9);
+            this.m_tableLayoutPanelFields.Controls.Add(this.m_txtMembers, 1, 9);
+            this.m_tableLayoutPanelFields.RowCount = 10;
             // 
             // m_lblFullName
             // 
@@ -193,6 +197,24 @@ namespace GalneVan.Widgets.BriroNex.TabPages.View
             this.m_txtDLName.TabStop = false;
             this.m_txtDLName.Visible = false;
             // 
+            // m_lblMembers
+            // 
+            this.m_lblMembers.AutoSize = true;
+            this.m_lblMembers.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.m_lblMembers.Name = "m_lblMembers";
+            this.m_lblMembers.Text = "Members:";
+            this.m_lblMembers.Visible = false;
+            // 
+            // m_txtMembers
+            // 
+            this.m_txtMembers.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(227)))), ((int)(((byte)(239)))), ((int)(((byte)(255)))));
+            this.m_txtMembers.BorderStyle = System.Windows.Forms.BorderStyle.None;
+            this.m_txtMembers.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.m_txtMembers.Name = "m_txtMembers";
+            this.m_txtMembers.ReadOnly = true;
+            this.m_txtMembers.TabStop = false;
+            this.m_txtMembers.Visible = false;
+            // 
             // NormalContactView
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
@@ -223,5 +245,7 @@ namespace GalneVan.Widgets.BriroNex.TabPages.View
         private System.Windows.Forms.TextBox m_txtBusinessFax;
         private System.Windows.Forms.Label m_lblDLName;
         private System.Windows.Forms.TextBox m_txtDLName;
+        private System.Windows.Forms.Label m_lblMembers;
+        private System.Windows.Forms.TextBox m_txtMembers;
     }
 }

@@ -7,8 +7,8 @@ namespace GalneVan.Widgets.BriroNex.TabPages.View
 {
     /// <summary>
     /// Normal tab of a contact: the contact's names, company and numbers, or a distribution list's
-    /// name, with the item's text and attachments. An attachment's bytes come through the tab
-    /// control's OnRequestItem.
+    /// name and members, with the item's text and attachments. An attachment's bytes come through the
+    /// tab control's OnRequestItem.
     /// </summary>
     internal partial class NormalContactView : DetailItemView
     {
@@ -57,6 +57,8 @@ namespace GalneVan.Widgets.BriroNex.TabPages.View
                 {
                     AssignItemValues(l_objDistList);
                     SetField(m_lblDLName, m_txtDLName, l_objDistList.DLName);
+                    // the readers give the members as the list's To line, "Name <address>;..."
+                    SetField(m_lblMembers, m_txtMembers, l_objDistList.To == null ? null : l_objDistList.To.Replace(";", "; "));
                     return true;
                 }
             }
