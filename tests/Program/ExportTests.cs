@@ -141,7 +141,7 @@ namespace Tests.Program
         /// <summary>
         /// File > Export with no row ticked opens the dialog with the folder tree; the folders ticked there
         /// go into the PST file: Inbox from its list, Projects read through the engine, which the demo
-        /// version stops after 25 of its 31 items.
+        /// version stops after 25 of its 31 items; opened afterwards, Projects lists all 31.
         /// </summary>
         [Fact]
         public void FileExportExportsTheFoldersTickedInTheDialogUpTo25Items()
@@ -168,6 +168,11 @@ namespace Tests.Program
             Assert.Equal(25, fnSubjects("Inbox\\Projects").Length);
             Assert.Equal(2, objPst.DocumentElement.SelectNodes("Folder[@Path='\\sample.edb\\Alice Smith\\Tasks']/Item[@Class='IPM.Task']").Count);
             Assert.Equal("Folder:", strFolderLabel);
+
+            TreeView objTree = (TreeView)m_objWindow.Controls.Find("sysTreeView_Mails", true).Single();
+            objTree.SelectedNode = objTree.Nodes[0].Nodes[0].Nodes[0].Nodes[0];
+            Application.DoEvents();
+            Assert.Equal(31, ((DataTable)Controls(m_objWindow).OfType<DataGridView>().Single(g => g.DataSource is DataTable).DataSource).Rows.Count);
         }
 
         /// <summary>

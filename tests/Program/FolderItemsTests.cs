@@ -137,11 +137,14 @@ namespace Tests.Program
 
         /// <summary>
         /// The header check box ticks every row of the folder shown and the folder in its tree, which
-        /// selects the folder for export; unticking the folder in the tree unticks its rows again.
+        /// selects the folder for export; unticking the folder in the tree unticks its rows again. The list
+        /// logs no error meanwhile.
         /// </summary>
         [Fact]
         public void HeaderCheckBoxAndTreeTickSelectEveryRow()
         {
+            var objLog = new log4net.Appender.MemoryAppender();
+            log4net.Config.BasicConfigurator.Configure(objLog);
             m_objWindow.ScanFile(m_strPath);
             ItemsViewUserControl objList;
             DataTable objInbox = Open("sysTreeView_Mails", "Inbox", out objList);
@@ -158,6 +161,7 @@ namespace Tests.Program
             Assert.All(objInbox.Rows.Cast<DataRow>(), r => Assert.False((bool)r["Select All"]));
             Assert.Empty(ViewManager.m_SelectedMailFolders);
             Assert.False(ViewManager.IsItemsSelected());
+            Assert.DoesNotContain(objLog.GetEvents(), e => e.RenderedMessage.StartsWith("ItemsViewUserControl"));
         }
     }
 }

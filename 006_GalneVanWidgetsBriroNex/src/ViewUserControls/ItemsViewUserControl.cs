@@ -150,7 +150,8 @@ namespace GalneVan.Widgets.BriroNex
             try
             {
                 m_bTopCkBoxChecked = p_bChecked;
-                m_dataGridView.InvalidateRow(-1);
+                // the header is no row (InvalidateRow takes none): the grid is redrawn
+                m_dataGridView.Invalidate();
             }
             catch (Exception ex)
             {

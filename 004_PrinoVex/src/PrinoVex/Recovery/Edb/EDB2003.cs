@@ -2519,6 +2519,9 @@ namespace PrinoVex.Recovery.Edb
 
                     }//END FOREACH
                 }//END IF-dTable
+                // a read cut short (Stop, the demo limit) keeps no item table: the next read reads the folder again
+                if (m_appVariables.isStopEventRaised)
+                    edbFolder.m_dtabItems = null;
             }//END-IF-p_edbFolder != null
 
             return _i32Count;

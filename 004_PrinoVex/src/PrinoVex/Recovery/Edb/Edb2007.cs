@@ -2489,6 +2489,9 @@ namespace PrinoVex.Recovery.Edb
                         }
                     }
                 }
+                // a read cut short (Stop, the demo limit) keeps no item table: the next read reads the folder again
+                if (this.m_appVariables.isStopEventRaised)
+                    objFolder.m_dtabItems = null;
             }
             return msgCounter;
         }

@@ -2988,6 +2988,9 @@ namespace PrinoVex.Recovery.Edb
                         }
                     }
                 }
+                // a read cut short (Stop, the demo limit) keeps no item table: the next read reads the folder again
+                if (m_appVariables.isStopEventRaised)
+                    p_edbFolder.m_dtabItems = null;
             }
             return folderItemsCount;
         }
