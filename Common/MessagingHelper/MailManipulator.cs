@@ -83,7 +83,7 @@ namespace TORTEZA.MessagingHelper
             }
 
             BodyBuilder objBuilder = new BodyBuilder();
-            objBuilder.TextBody = string.IsNullOrEmpty(p_objMail.Body) ? p_objMail.RTFBody : p_objMail.Body;
+            objBuilder.TextBody = p_objMail.Body;
             objBuilder.HtmlBody = p_objMail.HTMLBody;
             if (string.IsNullOrEmpty(objBuilder.HtmlBody) && p_objMail.ByteArrHtmlBody != null)
             {
@@ -91,6 +91,12 @@ namespace TORTEZA.MessagingHelper
             }
             AddAttachments(objBuilder, ((GenericMessageItem)p_objMail).Attachments);
             objMessage.Body = objBuilder.ToMessageBody();
+            if (string.IsNullOrEmpty(p_objMail.Body) && !string.IsNullOrEmpty(p_objMail.RTFBody))
+            {
+                // an RTF body is no plain text: a text/rtf part, ahead of the HTML body and the attachments
+                TextPart objRtf = new TextPart("rtf") { Text = p_objMail.RTFBody };
+                objMessage.Body = string.IsNullOrEmpty(objBuilder.HtmlBody) && objBuilder.Attachments.Count == 0 ? (MimeEntity)objRtf : new Multipart("mixed") { objRtf, objMessage.Body };
+            }
             objMessage.Prepare(EncodingConstraint.SevenBit);
             return objMessage;
         }

@@ -40,6 +40,12 @@ namespace Tests.Engine
                 MemoryStream objData = new MemoryStream();
                 objAttachment.Content.DecodeTo(objData);
                 Assert.Equal("a,b\n1,2\n", Encoding.ASCII.GetString(objData.ToArray()));
+
+                Mail objRtfMail = new Mail { Subject = "RTF memo", RTFBody = @"{\rtf1\ansi hello world}" };
+                Assert.True(new MailManipulator().convertEmailItemToEml(ref objRtfMail, null, strFolder));
+                MimeMessage objRtfEml = MimeMessage.Load(objRtfMail.m_strEMLFilePath);
+                Assert.Equal(@"{\rtf1\ansi hello world}", ((TextPart)objRtfEml.Body).Text.Trim());
+                Assert.Equal("text/rtf", objRtfEml.Body.ContentType.MimeType);
             }
             finally
             {
