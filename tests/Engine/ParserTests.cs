@@ -170,6 +170,8 @@ namespace Tests.Engine
             FolderID objTasks = Folder("Tasks").m_objFolderID;
             TaskItem objTask = objReader.GetTask(objParams, new TaskID(objReader.m_ReaderGuid.ToString(), EdbSampleWriter.MAILBOX_ID, objTasks.m_strFolderID, "0100000000002001"));
             Assert.Equal(new[] { "Write the summary", "Two pages at most." }, new[] { objTask.Subject, objTask.Body });
+            TaskItem objTaskWithFile = objReader.GetTask(objParams, new TaskID(objReader.m_ReaderGuid.ToString(), EdbSampleWriter.MAILBOX_ID, objTasks.m_strFolderID, "0100000000002002"));
+            Assert.Equal("room.txt", ((Attachment)objTaskWithFile.Attachments.Cast<object>().Single()).FileName);
             FolderItems<NoteItem>(objReader, "Notes");
             FolderID objNotes = Folder("Notes").m_objFolderID;
             Assert.Equal("Wi-Fi code 1234.", objReader.GetNote(objParams, new NoteID(objReader.m_ReaderGuid.ToString(), EdbSampleWriter.MAILBOX_ID, objNotes.m_strFolderID, "0100000000003002")).HTMLBody);

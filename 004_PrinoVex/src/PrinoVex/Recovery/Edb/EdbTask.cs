@@ -1051,7 +1051,7 @@ namespace PrinoVex.Recovery.Edb
                                     }
                                     break;
 
-                                case "N3DAC":
+                                case "N67b3":
                                     {
                                         ArrayList arrNumberAttach;
                                         string[] str_AttachmentIds = null;
@@ -1059,7 +1059,7 @@ namespace PrinoVex.Recovery.Edb
                                         try
                                         {
                                             arrNumberAttach = null;
-                                            arrNumberAttach = p_dictColVal["N3DAC"];
+                                            arrNumberAttach = p_dictColVal["N67b3"];
                                             if (arrNumberAttach[0] != null)
                                             {
                                                 string attachNumbers = (String)arrNumberAttach[0];
