@@ -89,30 +89,12 @@ namespace System.Drawing.Html
                 if (m.Groups[1].Value == "/")
                 {
                     // close the nearest open element of that name; a stray end tag is ignored
-                    for (CssBox box = current; box != null && box != this; box = box.ParentBox)
-                    {
-                        if (box.TagName == tag)
-                        {
-                            current = box.ParentBox;
-                            break;
-                        }
-                    }
+                    current = Close(current, tag, false);
                     continue;
                 }
+                // an open li or p ends where the next one starts
                 if (tag == "li" || tag == "p")
-                {
-                    // an open li or p ends where the next one starts
-                    for (CssBox box = current; box != null && box != this; box = box.ParentBox)
-                    {
-                        if (box.TagName == tag)
-                        {
-                            current = box.ParentBox;
-                            break;
-                        }
-                        if (box.Display == "block")
-                            break;
-                    }
-                }
+                    current = Close(current, tag, true);
                 CssBox element = new CssBox(current) { TagName = tag, Display = BlockTags.Contains(tag) ? "block" : "inline" };
                 element.InheritStyle();
                 ApplyTagStyle(element, tag, m.Groups[3].Value);
@@ -121,6 +103,22 @@ namespace System.Drawing.Html
                 if (!VoidTags.Contains(tag) && !m.Groups[3].Value.TrimEnd().EndsWith("/"))
                     current = element;
             }
+        }
+
+        /// <summary>
+        /// The parent of the nearest open element named tag (looking no further out than the
+        /// nearest block when stopAtBlock), or current when there is none.
+        /// </summary>
+        private CssBox Close(CssBox current, string tag, bool stopAtBlock)
+        {
+            for (CssBox box = current; box != null && box != this; box = box.ParentBox)
+            {
+                if (box.TagName == tag)
+                    return box.ParentBox;
+                if (stopAtBlock && box.Display == "block")
+                    break;
+            }
+            return current;
         }
 
         private static void ApplyTagStyle(CssBox box, string tag, string attributes)
