@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
@@ -48,10 +47,7 @@ namespace Tests.Program
 
         public void Dispose()
         {
-            ViewManager.RemoveFileInfoFrmDtStruct(m_strPath);
-            ((IDictionary)typeof(ViewManager).GetField("ViewDict", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
-            typeof(ViewManager).GetField("AttrManagerObj", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new GalneVan.Tools.SysMVPCommon.AttributeManager());
-            m_objWindow.Dispose();
+            SampleWindow.Close(m_objWindow, m_strPath);
             Directory.Delete(m_strFolder, true);
         }
 

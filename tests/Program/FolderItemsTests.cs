@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Data;
 using System.IO;
 using System.Linq;
@@ -33,33 +32,22 @@ namespace Tests.Program
             Directory.CreateDirectory(m_strFolder);
             m_strPath = Path.Combine(m_strFolder, "Mailbox.edb");
             EdbSampleWriter.Write(m_strPath, 32768);
-            ResetViews();
+            SampleWindow.ResetViews();
             m_objWindow = new OutlookStyleUIView();
             m_objWindow.Show();
         }
 
         public void Dispose()
         {
-            ViewManager.RemoveFileInfoFrmDtStruct(m_strPath);
-            ResetViews();
-            m_objWindow.Dispose();
+            SampleWindow.Close(m_objWindow, m_strPath);
             AppCommon.Scantype = ScanType.Partial;
             Directory.Delete(m_strFolder, true);
-        }
-
-        /// <summary>The views ViewManager keeps belong to one main window: the next window makes its own.</summary>
-        private static void ResetViews()
-        {
-            ((IDictionary)typeof(ViewManager).GetField("ViewDict", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
-            typeof(ViewManager).GetField("AttrManagerObj", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new GalneVan.Tools.SysMVPCommon.AttributeManager());
         }
 
         private TreeNode Node(string p_strTree, string p_strFolder)
         {
             TreeView objTree = (TreeView)m_objWindow.Controls.Find(p_strTree, true).Single();
-            Func<TreeNodeCollection, TreeNode[]> objAll = null;
-            objAll = c => c.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(objAll(n.Nodes))).ToArray();
-            return objAll(objTree.Nodes).Single(n => ((AppCommon.NodeInfo)n.Tag).Fldr is Folder && ((Folder)((AppCommon.NodeInfo)n.Tag).Fldr).m_strFolderName == p_strFolder);
+            return SampleWindow.Nodes(objTree.Nodes).Single(n => ((AppCommon.NodeInfo)n.Tag).Fldr is Folder && ((Folder)((AppCommon.NodeInfo)n.Tag).Fldr).m_strFolderName == p_strFolder);
         }
 
         /// <summary>Opens a folder of a tree as a click does: the list shown and the grid's table.</summary>

@@ -1,8 +1,6 @@
 using System;
-using System.Collections;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using GalneVan.Widgets.BriroNex.TabControls;
 using GalneVan.Widgets.BriroNex.TabPages.Presenter;
@@ -35,7 +33,7 @@ namespace Tests.Program
             m_objWindow.ScanFile(m_strPath);
             TreeView objTree = (TreeView)m_objWindow.Controls.Find("sysTreeView_Mails", true).Single();
             objTree.ExpandAll();
-            objTree.SelectedNode = Nodes(objTree.Nodes).Single(n => n.Text.StartsWith("Inbox"));
+            objTree.SelectedNode = SampleWindow.Nodes(objTree.Nodes).Single(n => n.Text.StartsWith("Inbox"));
             Application.DoEvents();
             m_objList = (DataGridView)Find<DataGridView>(m_objWindow.Controls.Find("panel_List", true).Single());
             m_objPreview = (SysMailPreviewTabControl)m_objWindow.Controls.Find("panel_Preview", true).Single().Controls[0];
@@ -43,16 +41,8 @@ namespace Tests.Program
 
         public void Dispose()
         {
-            ViewManager.RemoveFileInfoFrmDtStruct(m_strPath);
-            ((IDictionary)typeof(ViewManager).GetField("ViewDict", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
-            typeof(ViewManager).GetField("AttrManagerObj", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new GalneVan.Tools.SysMVPCommon.AttributeManager());
-            m_objWindow.Dispose();
+            SampleWindow.Close(m_objWindow, m_strPath);
             Directory.Delete(m_strFolder, true);
-        }
-
-        private static System.Collections.Generic.IEnumerable<TreeNode> Nodes(TreeNodeCollection p_objNodes)
-        {
-            return p_objNodes.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(Nodes(n.Nodes)));
         }
 
         private static Control Find<T>(Control p_objParent)
