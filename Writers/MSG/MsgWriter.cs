@@ -121,8 +121,9 @@ namespace MSGWriter
             if (p_objItem.SentOn != DateTime.MinValue)
                 p_objMsg.SentOn = p_objItem.SentOn;
             p_objMsg.BodyText = GetBodyText(p_objItem);
-            if (!string.IsNullOrEmpty(GetHtmlBody(p_objItem)))
-                p_objMsg.BodyHtml = GetHtmlBody(p_objItem);
+            string f_strHtml = GetHtmlBody(p_objItem);
+            if (!string.IsNullOrEmpty(f_strHtml))
+                p_objMsg.BodyHtml = f_strHtml;
             foreach (KeyValuePair<string, byte[]> f_objAttachment in GetAttachments(p_objItem))
                 p_objMsg.Attachments.Add(new MemoryStream(f_objAttachment.Value), f_objAttachment.Key);
         }

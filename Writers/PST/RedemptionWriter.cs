@@ -69,10 +69,12 @@ namespace PSTWriter
         {
             GenericMessageItem f_objItem = p_objParams.objGenericMsgItem;
             List<KeyValuePair<string, string>> f_lstProps = GetItemProperties(f_objItem);
-            if (GetBodyText(f_objItem).Length > 0)
-                f_lstProps.Add(new KeyValuePair<string, string>("Body", GetBodyText(f_objItem)));
-            if (!string.IsNullOrEmpty(GetHtmlBody(f_objItem)))
-                f_lstProps.Add(new KeyValuePair<string, string>("HTMLBody", GetHtmlBody(f_objItem)));
+            string f_strText = GetBodyText(f_objItem);
+            string f_strHtml = GetHtmlBody(f_objItem);
+            if (f_strText.Length > 0)
+                f_lstProps.Add(new KeyValuePair<string, string>("Body", f_strText));
+            if (!string.IsNullOrEmpty(f_strHtml))
+                f_lstProps.Add(new KeyValuePair<string, string>("HTMLBody", f_strHtml));
             GetPstFile().AddItem(p_objFolder == null ? string.Empty : p_objFolder.m_folderPath, GetMessageClass(f_objItem), f_lstProps, GetAttachments(f_objItem));
             return m_objWriterParams.p_strPath;
         }
