@@ -243,11 +243,7 @@ namespace PrinoVex.Recovery.Edb
                     break;
                 // 0x67B4 - recipients
                 case "N67b4":
-                    string strTo = null, strCC = null, strBCC = null;
-                    EdbRecipient.GetRecepients(p_strValue, ref strTo, ref strCC, ref strBCC);
-                    p_objItem.To = strTo;
-                    p_objItem.CC = strCC;
-                    p_objItem.BCC = strBCC;
+                    EdbRecipient.GetRecepients(p_strValue, ref p_objItem);
                     break;
                 default:
                     return false;

@@ -73,10 +73,10 @@ namespace PrinoVex.Recovery.Edb
 		}
 
 		/// <summary>
-		/// Reads the recipients blob (as hex) into the To, CC and BCC of a mail.
+		/// Reads the recipients blob (as hex) into the To, CC and BCC of a mail (or any other item).
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void GetRecepients(string p_strHexData, ref Mail p_emailItem)
+		internal static void GetRecepients<T>(string p_strHexData, ref T p_emailItem) where T : GenericMessageItem
 		{
 			string strTo = null, strCC = null, strBCC = null;
 			GetRecepients(p_strHexData, ref strTo, ref strCC, ref strBCC);
