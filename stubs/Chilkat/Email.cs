@@ -353,18 +353,6 @@ namespace Chilkat
             m_bBodyChanged = true;
         }
 
-        /// <summary>
-        /// Attaches a file; returns its content type.
-        /// </summary>
-        public string AddFileAttachment(string p_strPath)
-        {
-            AttachmentCollection objAttachments = new AttachmentCollection();
-            MimeEntity objAttachment = objAttachments.Add(p_strPath);
-            m_lstAttachments.Add(objAttachment);
-            m_bBodyChanged = true;
-            return objAttachment.ContentType.MimeType;
-        }
-
         public string GetAttachmentFilename(int p_iIndex)
         {
             MimeEntity objAttachment = m_lstAttachments[p_iIndex];
