@@ -27,27 +27,34 @@ namespace Tests.Program
         [Fact]
         public void SingleInstanceCheckSeesASecondCopy()
         {
+            if (Environment.GetEnvironmentVariable("EDBVIEWER_SECOND_COPY") == "1")
+            {
+                // This run is the second copy: it says so and stays until the first copy kills it.
+                Console.WriteLine("second copy running");
+                Console.In.ReadLine();
+                return;
+            }
             Type program = typeof(OutlookStyleUIView).Assembly.GetType("RalneLio.Tools.OutlookComponent.Program");
             program.GetField("m_LogObj", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new Logger.ExceptionLogger("Program"));
             MethodInfo check = program.GetMethod("CheckIfAppRunning", BindingFlags.NonPublic | BindingFlags.Static);
             string runner = Path.Combine(Path.GetDirectoryName(typeof(MainWindowTests).Assembly.Location), "xunit.console.exe");
-            ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + runner + "\" \"" + typeof(MainWindowTests).Assembly.Location + "\" -method None.None -wait");
+            ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + runner + "\" \"" + typeof(MainWindowTests).Assembly.Location + "\" -method " + typeof(MainWindowTests).FullName + ".SingleInstanceCheckSeesASecondCopy");
+            start.EnvironmentVariables["EDBVIEWER_SECOND_COPY"] = "1";
             start.UseShellExecute = false;
             start.RedirectStandardInput = true;
             start.RedirectStandardOutput = true;
             using (Process second = Process.Start(start))
             {
-                // Held until the end: should the runner collect the unread output pipe, the copy dies writing to it.
-                StreamReader output = second.StandardOutput;
                 try
                 {
-                    System.Threading.Thread.Sleep(500);
+                    string line;
+                    while ((line = second.StandardOutput.ReadLine()) != null && line != "second copy running") { }
                     Assert.True((bool)check.Invoke(null, null));
                 }
                 finally
                 {
-                    second.Kill();
-                    GC.KeepAlive(output);
+                    if (!second.HasExited)
+                        second.Kill();
                 }
             }
         }
