@@ -114,6 +114,7 @@ namespace ControlsExample
 
             GlobalTextFilterControl filter = new GlobalTextFilterControl { TreeList = grid, Dock = DockStyle.Top };
             string layout = null;
+            bool layoutTreeMode = true;
             FlowLayoutPanel bar = new FlowLayoutPanel { Dock = DockStyle.Top, Height = 34 };
             bar.Controls.Add(Button("Group by folder", () =>
             {
@@ -126,8 +127,19 @@ namespace ControlsExample
                 grid.GroupByColumns(null);
                 grid.TreeMode = grid.ShowRowHeaders = true;
             }));
-            bar.Controls.Add(Button("Save layout", () => { layout = grid.SaveSettings(); Show("Layout saved"); }));
-            bar.Controls.Add(Button("Load layout", () => { if (layout != null) grid.LoadSettings(layout); Show("Layout loaded"); }));
+            bar.Controls.Add(Button("Save layout", () => { layout = grid.SaveSettings(); layoutTreeMode = grid.TreeMode; Show("Layout saved"); }));
+            bar.Controls.Add(Button("Load layout", () =>
+            {
+                if (layout == null)
+                {
+                    Show("No layout saved yet");
+                    return;
+                }
+                // The layout keeps the grouping but not the tree mode, which grouping needs off.
+                grid.TreeMode = layoutTreeMode;
+                grid.LoadSettings(layout);
+                Show("Layout loaded");
+            }));
             bar.Controls.Add(Button("Export .xls", () =>
             {
                 string path = Path.Combine(Path.GetTempPath(), "controls-example.xls");
