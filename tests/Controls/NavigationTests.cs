@@ -75,7 +75,7 @@ namespace Tests.Controls
             ExSplitter splitter = new ExSplitter { Dock = DockStyle.Left };
             int changes = 0;
             splitter.StateChanged += (s, e) => changes++;
-            using (WinFormsHost.Show(splitter, side))
+            using (WinFormsHost.Show(new Panel { Dock = DockStyle.Fill }, splitter, side))
             {
                 splitter.ExpandingControl = side;
                 Assert.Same(splitter.Renderer, splitter.Renderer);
@@ -83,11 +83,21 @@ namespace Tests.Controls
                 Assert.Equal(SplitterState.Collapsed, splitter.State);
                 Assert.Equal(0, side.Width);
 
-                WinFormsHost.Pump(50);
-                WinFormsHost.Click(splitter, new Point(4, splitter.Height / 2));
-                Assert.Equal(SplitterState.Expanded, splitter.State);
-                Assert.Equal(150, side.Width);
-                Assert.Equal(2, changes);
+                // The grip is pressed and released through the window's messages (WM_LBUTTONDOWN, WM_LBUTTONUP),
+                // as a user's click reaches it, and the messages are processed between the clicks.
+                System.Reflection.MethodInfo wndProc = typeof(Control).GetMethod("WndProc", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+                for (int i = 1; i <= 4; i++)
+                {
+                    WinFormsHost.Pump(50);
+                    WinFormsHost.Raise(splitter, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, 4, splitter.Height / 2, 0));
+                    foreach (int message in new[] { 0x0201, 0x0202 })
+                        wndProc.Invoke(splitter, new object[] { Message.Create(splitter.Handle, message, (System.IntPtr)(message == 0x0201 ? 1 : 0), (System.IntPtr)((splitter.Height / 2) << 16 | 4)) });
+                    WinFormsHost.Pump(50);
+                    Assert.Equal(i % 2 == 1 ? SplitterState.Expanded : SplitterState.Collapsed, splitter.State);
+                    Assert.Equal(i % 2 == 1 ? 150 : 0, side.Width);
+                    Assert.Equal(side.Width, splitter.Left);
+                }
+                Assert.Equal(5, changes);
             }
         }
 

@@ -208,6 +208,9 @@ namespace SYSALIN.Controls.Misc
                     this.StoreOrigValues();
                 }
                 DoToggleState();
+                // No drag began: the capture a press takes would let Mono's Splitter end a move on
+                // the release and size the control to the splitter's position.
+                Capture = false;
             }
             else
             {
