@@ -15,6 +15,7 @@ namespace Office2007Renderer
             Region r = _old.Clone();
             r.Intersect(path);
             _g.Clip = r;
+            r.Dispose();
         }
         public UseClipping(Graphics g, Region region)
         {
@@ -23,10 +24,12 @@ namespace Office2007Renderer
             Region r = _old.Clone();
             r.Intersect(region);
             _g.Clip = r;
+            r.Dispose();
         }
         public void Dispose()
         {
             _g.Clip = _old;
+            _old.Dispose();
         }
     }
 }
