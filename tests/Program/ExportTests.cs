@@ -198,17 +198,20 @@ namespace Tests.Program
 
         /// <summary>
         /// The dialog's checks, each with the program's message: no destination, a PST file without the
-        /// .pst extension, a destination whose folder does not exist, and a folder export with no folder ticked.
+        /// .pst extension, a destination whose folder does not exist, and a folder export with no folder ticked
+        /// (an MSG export's destination folder may be a drive's root, or a new folder in an existing one).
         /// </summary>
         [Fact]
         public void ExportDialogChecksTheChoicesWithTheProgramsMessages()
         {
             var cases = new[]
             {
-                Tuple.Create("", AppCommon.Message.SELECT_DESTINATION_EXPORT),
-                Tuple.Create(Path.Combine(m_strDest, "out.txt"), AppCommon.Message.PROVIDE_PROPER_DEST_PST_FILE),
-                Tuple.Create(Path.Combine(m_strDest, "missing", "out.pst"), AppCommon.Message.DEST_DIR_DOES_NOT_EXITS),
-                Tuple.Create(Path.Combine(m_strDest, "out.pst"), AppCommon.Message.SELECT_FOLDERS_TO_EXPORT),
+                Tuple.Create("", AppCommon.Message.SELECT_DESTINATION_EXPORT, "sysRadioBtn_PST"),
+                Tuple.Create(Path.Combine(m_strDest, "out.txt"), AppCommon.Message.PROVIDE_PROPER_DEST_PST_FILE, "sysRadioBtn_PST"),
+                Tuple.Create(Path.Combine(m_strDest, "missing", "out.pst"), AppCommon.Message.DEST_DIR_DOES_NOT_EXITS, "sysRadioBtn_PST"),
+                Tuple.Create(Path.Combine(m_strDest, "out.pst"), AppCommon.Message.SELECT_FOLDERS_TO_EXPORT, "sysRadioBtn_PST"),
+                Tuple.Create(Path.GetPathRoot(m_strDest), AppCommon.Message.SELECT_FOLDERS_TO_EXPORT, "sysRadioBtn_MSG"),
+                Tuple.Create(Path.Combine(m_strDest, "new"), AppCommon.Message.SELECT_FOLDERS_TO_EXPORT, "sysRadioBtn_MSG"),
             };
             foreach (var objCase in cases)
             {
@@ -216,6 +219,7 @@ namespace Tests.Program
                 using (ExportOptionView objDialog = new ExportOptionView { ExpType = AppCommon.ExportType.ExpFolders })
                 {
                     objDialog.Show();
+                    ((RadioButton)objDialog.Controls.Find(objCase.Item3, true).Single()).Checked = true;
                     objDialog.sysTextBoxText = objCase.Item1;
                     WhenShown<Form>(objBox => { strMessage = (string)objBox.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(objBox); objBox.Close(); },
                         objForm => objForm.GetType().Name == "MessageBoxForm");

@@ -87,7 +87,7 @@ namespace RalneLio.Tools.OutlookComponent
                     }
                 }
 
-                if (Directory.Exists(Path.GetDirectoryName(m_ExpOptViewObj.DestPath)) == false)
+                if (Directory.Exists(Path.GetDirectoryName(m_ExpOptViewObj.DestPath)) == false && (m_ExpOptViewObj.ExpAs == Common.ExportAs.PST || Directory.Exists(m_ExpOptViewObj.DestPath) == false))
                 {
                     Util.ShowAlert(Strings.Company, Strings.Company + " " + Strings.Product, Common.Message.DEST_DIR_DOES_NOT_EXITS, Choice.OK, IconType.MsgWarning);
                     return;
@@ -125,6 +125,7 @@ namespace RalneLio.Tools.OutlookComponent
                         m_ExpOptViewObj.sysTextBoxText = sfDlg.FileName;
                         m_ExpOptViewObj.DestPath = sfDlg.FileName;
                     }
+                    sfDlg.Dispose();
                 }
                 else
                 {
