@@ -1007,6 +1007,7 @@ namespace RalneLio.Tools.OutlookComponent
                     comboBox_NamConv.Enabled = true;
                     this.sysGrpBox_NamConv.Enabled = true;
                     sysLbl_EMLMsg.Visible = true;
+                    sysLbl_SelectDestMsgText = Common.ClassObjects.ResourceStrManager.GetString("EXPORTOPTION_SELECT_DEST_FOLDER_MSG", Common.Strings.AppLanguage);
                 }
                 else
                 {
@@ -1202,6 +1203,7 @@ namespace RalneLio.Tools.OutlookComponent
                     ExpAs = Common.ExportAs.PDF;
                     comboBox_NamConv.Enabled = true;
                     this.sysGrpBox_NamConv.Enabled = true;
+                    sysLbl_SelectDestMsgText = Common.ClassObjects.ResourceStrManager.GetString("EXPORTOPTION_SELECT_DEST_FOLDER_MSG", Common.Strings.AppLanguage);
                 }
             }
             catch (Exception ex)
