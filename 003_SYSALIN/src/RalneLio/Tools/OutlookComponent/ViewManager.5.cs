@@ -319,6 +319,10 @@ namespace RalneLio.Tools.OutlookComponent
 					{
 						imageIn.Save(ms, System.Drawing.Imaging.ImageFormat.Tiff);
 					}
+					else
+					{
+						imageIn.Save(ms, System.Drawing.Imaging.ImageFormat.Png);
+					}
 					return ms.ToArray();
 				}
 				return null;
