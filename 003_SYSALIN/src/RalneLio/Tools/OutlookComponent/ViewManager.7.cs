@@ -211,6 +211,10 @@ namespace RalneLio.Tools.OutlookComponent
                         JournalID f_JournalId = (JournalID)f_ObjId;
                         ExportJournal(f_JournalId, f_FoldObj, p_ExpInfoObj);
                         break;
+
+                    case FolderType.EmailDeletedLostMsgFolder:
+                        ExportItem(f_ObjId, f_FoldObj, p_ExpInfoObj);
+                        break;
                 }
             }
             catch (Exception E_ExportSingleItem)
