@@ -409,7 +409,9 @@ namespace SYSALIN.Controls.Grid.Buttons
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void CreateDisabledImage()
         {
-            greyImage = new Bitmap(image);
+            if (greyImage != null && greyImage != image)
+                greyImage.Dispose();
+            greyImage = new Bitmap(image.Width, image.Height);
 
             Graphics g = Graphics.FromImage(greyImage);
 
@@ -427,9 +429,10 @@ namespace SYSALIN.Controls.Grid.Buttons
 
             attr.SetColorMatrix(colorMatrix, System.Drawing.Imaging.ColorMatrixFlag.Default, System.Drawing.Imaging.ColorAdjustType.Bitmap);
 
-            g.DrawImage(greyImage, new Rectangle(0, 0, image.Width, image.Height), 0, 0, image.Width, image.Height, GraphicsUnit.Pixel, attr);
+            g.DrawImage(image, new Rectangle(0, 0, image.Width, image.Height), 0, 0, image.Width, image.Height, GraphicsUnit.Pixel, attr);
 
             g.Dispose();
+            attr.Dispose();
         }
 
         protected internal bool ShowKeyboardCuesCore

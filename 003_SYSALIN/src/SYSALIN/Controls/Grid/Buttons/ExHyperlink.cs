@@ -308,7 +308,9 @@ namespace SYSALIN.Controls.Grid.Buttons
 
         private void CreateDisabledImage()
         {
-            greyImage = new Bitmap(linkDescription.Image);
+            if (greyImage != null && greyImage != linkDescription.Image)
+                greyImage.Dispose();
+            greyImage = new Bitmap(linkDescription.Image.Width, linkDescription.Image.Height);
 
             Graphics g = Graphics.FromImage(greyImage);
             ImageAttributes imageAttributes = new ImageAttributes();
@@ -323,8 +325,9 @@ namespace SYSALIN.Controls.Grid.Buttons
 
             ColorMatrix colorMatrix = new ColorMatrix(colorMatrixElements);
             imageAttributes.SetColorMatrix(colorMatrix, ColorMatrixFlag.Default, ColorAdjustType.Bitmap);
-            g.DrawImage(greyImage, new Rectangle(0, 0, Image.Width, Image.Height), 0, 0, Image.Width, Image.Height, GraphicsUnit.Pixel, imageAttributes);
+            g.DrawImage(linkDescription.Image, new Rectangle(0, 0, Image.Width, Image.Height), 0, 0, Image.Width, Image.Height, GraphicsUnit.Pixel, imageAttributes);
             g.Dispose();
+            imageAttributes.Dispose();
         }
 
         protected override void OnPaintBackground(PaintEventArgs pevent)
