@@ -61,6 +61,8 @@ namespace SYSALIN.Controls.Grid.Buttons
                     g.DrawString(linkDescription.Text, fnt, sbrush, linkDescription.Bounds, fstring);
                 }
             }
+            fnt.Dispose();
+            fstring.Dispose();
         }
 
         /// <summary>
@@ -117,6 +119,8 @@ namespace SYSALIN.Controls.Grid.Buttons
                     g.DrawString(text, fnt, sbrush, bounds, fstring);
                 }
             }
+            fnt.Dispose();
+            fstring.Dispose();
         }
 
     }
