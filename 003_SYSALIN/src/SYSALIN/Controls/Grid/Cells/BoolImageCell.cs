@@ -48,7 +48,7 @@ namespace SYSALIN.Controls.Grid.Cells {
         /// <param name="value">The cell's value</param>
         /// <param name="trueImage">Image to display for the state True</param>
         /// <param name="falseImage">Image to display for the state False</param>
-        public BoolImageCell(bool value, Image trueImage, Image falseImage) : this(value) {
+        public BoolImageCell(bool value, Image trueImage, Image falseImage) : this(value, false) {
             this.trueImage = trueImage;
             this.falseImage = falseImage;
         }
