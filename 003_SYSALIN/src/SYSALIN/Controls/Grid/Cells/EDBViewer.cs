@@ -64,7 +64,7 @@ namespace SYSALIN.Controls.Grid.Cells {
             TreeListButtonColumn parentColumn = base.ParentColumn as TreeListButtonColumn;
             if (parentColumn != null) {
                 System.Drawing.Rectangle rectangle = this.GetBounds(bounds);
-                ExButton.State state = this.pressed ? ExButton.State.HoverSplit : ExButton.State.Normal;
+                ExButton.State state = this.pressed ? ExButton.State.Pressed : ExButton.State.Normal;
                 ButtonRendererBase renderer = parentColumn.Renderer;
                 renderer.DrawBackground(g, rectangle, state, 0.0, 2);
                 renderer.DrawBorder(g, rectangle, state, 0.0, 2);
