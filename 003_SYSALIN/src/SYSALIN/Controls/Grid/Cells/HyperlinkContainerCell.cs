@@ -134,6 +134,7 @@ namespace SYSALIN.Controls.Grid.Cells
         public override void OnMouseLeave(MouseEventArgs e)
         {
             base.OnMouseLeave(e);
+            hoverlink = null;
             UpdateColumnHover(null);
             this.TreeListView.Invalidate(this.Bounds);
         }
