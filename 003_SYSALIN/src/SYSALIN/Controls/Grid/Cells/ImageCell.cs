@@ -47,14 +47,13 @@ namespace SYSALIN.Controls.Grid.Cells
                 if (value is byte[])
                 {
                     byte[] bytes = (byte[])value;
-                    using (MemoryStream mem = new MemoryStream(bytes))
-                    {
-                        Image img = Image.FromStream(mem);
-                        if (img != null)
-                            value = img.ToString();
+                    // The stream must stay open for the lifetime of the image.
+                    MemoryStream mem = new MemoryStream(bytes);
+                    Image img = Image.FromStream(mem);
+                    if (img != null)
+                        value = img.ToString();
 
-                        base.CellImage = img;
-                    }
+                    base.CellImage = img;
                 }
                 base.Value = value;
             }
