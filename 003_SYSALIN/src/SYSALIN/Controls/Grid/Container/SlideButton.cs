@@ -123,7 +123,10 @@ namespace SYSALIN.Controls.Grid.Container
                 }
             }
 
-            g.DrawImage(this.image, bounds);
+            if (this.image != null)
+            {
+                g.DrawImage(this.image, bounds);
+            }
            
             Rectangle rect = Rectangle.Empty;
             rect.X = this.bounds.X;
@@ -134,11 +137,12 @@ namespace SYSALIN.Controls.Grid.Container
             {
                 g.DrawString(this.Text, font, brush, rect, format);
             }
+            format.Dispose();
         }
 
         public override int GetHashCode()
         {
-            return Text.GetHashCode();
+            return Text == null ? 0 : Text.GetHashCode();
         }
     }
 }
