@@ -162,6 +162,18 @@ namespace SYSALIN.Controls.Grid.Container
             components = new System.ComponentModel.Container();
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                timerScroll.Stop();
+                timerScroll.Dispose();
+                if (components != null)
+                    components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
         #endregion
 
         #region Overrides
@@ -394,7 +406,7 @@ namespace SYSALIN.Controls.Grid.Container
         {
             get
             {
-                int h = 0;
+                int h = Padding.Top + Padding.Bottom;
 
                 int heightDistance;
                 StackPanelItem item;
