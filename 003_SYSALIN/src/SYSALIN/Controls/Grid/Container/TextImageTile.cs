@@ -31,7 +31,7 @@ namespace SYSALIN.Controls.Grid.Container {
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void DrawImageAndText(PaintEventArgs e, TilePart part, int yTop) {
-			int yTitle = this.ClientRectangle.Bottom - this.MainPart.MarginTitleLeftBottom.Y;
+			int yTitle = this.ClientRectangle.Bottom - part.MarginTitleLeftBottom.Y;
 			if (this.FixedTitle == false)
 				yTitle += yTop;
 			
@@ -48,8 +48,8 @@ namespace SYSALIN.Controls.Grid.Container {
 				if (part.DockImage) {
 					x += this.OffSet;
 					y += this.OffSet;
-                    imageSize.Width = Width - 2 * this.offSet - 2 * part.MarginImageRightBottom.X;
-                    imageSize.Height = Height - 2 * this.offSet - 2 * part.MarginImageRightBottom.Y;
+                    imageSize.Width = Width - 2 * this.offSet - part.MarginImageLeftTop.X - part.MarginImageRightBottom.X;
+                    imageSize.Height = Height - 2 * this.offSet - part.MarginImageLeftTop.Y - part.MarginImageRightBottom.Y;
 				}
 
 				e.Graphics.DrawImage(part.Image, x, y, imageSize.Width, imageSize.Height);
@@ -64,7 +64,7 @@ namespace SYSALIN.Controls.Grid.Container {
 					Size size = TextRenderer.MeasureText(part.Title, part.FontTitle);
 					yTitle -= size.Height;
 					e.Graphics.DrawString(part.Title, part.FontTitle, brush, part.MarginTitleLeftBottom.X, yTitle);
-					yHeight -=  size.Height - 2 * part.MarginTitleLeftBottom.Y;
+					yHeight -=  size.Height + 2 * part.MarginTitleLeftBottom.Y;
 				}
 			}
 			
@@ -94,6 +94,7 @@ namespace SYSALIN.Controls.Grid.Container {
 					this.MainPart.IsHtmlDescription = value; 
 					if (this.MainPart.IsHtmlDescription)
 						this.MainPart.InitHtmlContainer(this.OffSet);
+					this.Invalidate();
 				}
 			}
 		}
