@@ -408,6 +408,8 @@ namespace SYSALIN.Controls.Grid.Data
                 Rectangle rect = Rectangle.FromLTRB(this.xPosText - posX + 13, bounds.Top + 1, bounds.Right - posX, bounds.Bottom);
 				TextRenderer.DrawText(g, this.Text, this.TreeListView.Font, rect, textBrush.Color, f );
 			}
+
+			format.Dispose();
 		}
 
 		/// <summary>
