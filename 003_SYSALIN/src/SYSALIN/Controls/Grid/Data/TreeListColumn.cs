@@ -101,6 +101,7 @@ namespace SYSALIN.Controls.Grid.Data
             formatString = "";
             allowResize = true;
             alignCellVertical = StringAlignment.Center;
+            alignHeaderVertical = StringAlignment.Center;
             headerFormatFlags = StringFormatFlags.NoWrap;
             this.visible = true;
             this.grouped = false;
@@ -1018,13 +1019,14 @@ namespace SYSALIN.Controls.Grid.Data
                     right,
                     bounds.Bottom);
 
-                StringFormat format = CreateStringFormat();
-
-                // The text is skipped when its area has shrunk to one pixel or less, for example
-                // when the image takes up the column's width.
-                if (textBounds.Width > 1)
+                using (StringFormat format = CreateStringFormat())
                 {
-                    g.DrawString(this.Text, TreeListView.FontColumnHeader, textBrush, textBounds, format);
+                    // The text is skipped when its area has shrunk to one pixel or less, for example
+                    // when the image takes up the column's width.
+                    if (textBounds.Width > 1)
+                    {
+                        g.DrawString(this.Text, TreeListView.FontColumnHeader, textBrush, textBounds, format);
+                    }
                 }
             }
             else
@@ -1063,7 +1065,6 @@ namespace SYSALIN.Controls.Grid.Data
             format.Trimming = StringTrimming.Character;
             format.Alignment = this.AlignHeaderHorizontal;
             format.LineAlignment = this.AlignHeaderVertical;
-            format.LineAlignment = StringAlignment.Center;
 
             return format;
         }
