@@ -115,6 +115,23 @@ namespace SYSALIN.Controls.Grid.Data
 
         }
 
+        protected override void OnClearComplete()
+        {
+            base.OnClearComplete();
+            this.groupKeys.Clear();
+        }
+
+        protected override void OnRemoveComplete(int index, object value)
+        {
+            base.OnRemoveComplete(index, value);
+            TreeListGroup group = value as TreeListGroup;
+            TreeListGroup stored;
+            if (group != null && group.Value != null && this.groupKeys.TryGetValue(group.Value, out stored) && stored == group)
+            {
+                this.groupKeys.Remove(group.Value);
+            }
+        }
+
         #region Sorting
         /// <summary>
         /// Sorts the groups by the current sort column
