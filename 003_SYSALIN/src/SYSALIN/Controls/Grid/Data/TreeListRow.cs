@@ -646,7 +646,7 @@ namespace SYSALIN.Controls.Grid.Data
             string strReturn = "";
             if (this.Cells.Count >0)
             {
-                strReturn += this.Cells[0].Value.ToString();
+                strReturn += Convert.ToString(this.Cells[0].Value);
                 
             }
             return strReturn;
