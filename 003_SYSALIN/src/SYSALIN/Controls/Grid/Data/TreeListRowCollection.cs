@@ -146,7 +146,8 @@ namespace SYSALIN.Controls.Grid.Data
 			{
 				if (row.Visible)
 				{
-					treeListView.rowsHeight -= row.Height;
+					if (parentRow == null || (parentRow.IsExpanded && parentRow.Visible))
+						treeListView.rowsHeight -= row.Height;
 					row.IsSelected = false;
 				}
 			}
@@ -262,7 +263,7 @@ namespace SYSALIN.Controls.Grid.Data
 			if (row.IsExpanded && row.HasChildren)
 				row.Children.Clear();
 
-			if (row.Visible)
+			if (row.Visible && (parentRow == null || (parentRow.IsExpanded && parentRow.Visible)))
 			{
 				// decrease accumulated height of all rows
 				treeListView.rowsHeight -= row.Height;
