@@ -25,6 +25,19 @@ namespace SYSALIN.Controls.Grid.Design
 
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                IComponentChangeService ccs = (IComponentChangeService)GetService(typeof(IComponentChangeService));
+                if (ccs != null)
+                {
+                    ccs.ComponentRemoving -= new ComponentEventHandler(ccs_ComponentRemoving);
+                }
+            }
+            base.Dispose(disposing);
+        }
+
         void ccs_ComponentRemoving(object sender, ComponentEventArgs e)
         {
             if (e.Component is TreeListColumn)
