@@ -245,8 +245,17 @@ namespace SYSALIN.Controls.Grid.DropDown
         {
             if (ddForm != null)
             {
+                ddForm.Controls.Clear();
                 ddForm.Close();
                 ddForm = null;
+            }
+
+            if (parent != null)
+            {
+                parent.WindowMove -= new EventHandler(parent_ParentWndMove);
+                parent.WindowMinimize -= new EventHandler(parent_ParentWndMinimizing);
+                parent.ReleaseHandle();
+                parent = null;
             }
         }
         #endregion
