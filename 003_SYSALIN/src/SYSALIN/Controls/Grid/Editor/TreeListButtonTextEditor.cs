@@ -118,8 +118,8 @@ namespace SYSALIN.Controls.Grid.Editor
                     {
                         nLeft += cell.ParentRow.ParentGroup.Bounds.Left;
                         // In a grouped row's first visible column, the host is aligned to the
-                        // group's left edge.
-                        this.controller.Host.Left = cell.ParentRow.ParentGroup.Bounds.Left;
+                        // group's left edge plus any tree indent.
+                        this.controller.Host.Left = nLeft;
                     }
 
                     // image

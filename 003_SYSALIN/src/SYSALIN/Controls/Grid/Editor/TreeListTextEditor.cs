@@ -157,7 +157,7 @@ namespace SYSALIN.Controls.Grid.Editor
                         cell.ParentColumn.VisibleIndex == 0)
                     {
                         padding += cell.ParentRow.ParentGroup.Bounds.Left;
-                        this.controller.Host.Left = cell.ParentRow.ParentGroup.Bounds.Left;
+                        this.controller.Host.Left = padding;
                     }
                     if (cell.CellImage != null)
                     {
