@@ -114,7 +114,7 @@ namespace SYSALIN.Controls.Grid.Editor
 
             foreach (KeyValuePair<string, object> current in this.data)
             {
-                if (current.Value.Equals(value))
+                if (object.Equals(current.Value, value))
                 {
                     return current.Key;
                 }
