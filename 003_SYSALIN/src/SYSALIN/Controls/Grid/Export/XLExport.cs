@@ -155,10 +155,8 @@ namespace SYSALIN.Controls.Grid.Export
         {
             foreach(TreeListRow child in treeListRowCollection)
             {
-                if(child.Visible)
-                {
-                    childCount++;
-                }
+                if(!child.Visible) continue;
+                childCount++;
 
                 if(child.IsExpanded && child.HasChildren)
                 {
