@@ -1,8 +1,8 @@
 /*
  * Base user control that paints a one-pixel solid border whose four sides can each have their own
  * colour. Every colour setter invalidates the control, so a change shows up on the next paint. The
- * border is drawn along the clip rectangle of the paint request, so when the whole control is
- * invalidated, as the setters and OnResize do, the lines fall on the control's outer edges.
+ * border is drawn along the client rectangle, so the lines fall on the control's outer edges
+ * whatever part of the control is being repainted.
  * Because the border is drawn before base.OnPaint, Paint event handlers and derived painting end
  * up on top of it.
  */
@@ -103,11 +103,11 @@ namespace SYSALIN.Controls.Grid.Filter
         /// </summary>
         protected override void OnPaint(PaintEventArgs pe)
         {
-            // Draws one-pixel solid lines on the edges of the rectangle being repainted, with each
+            // Draws one-pixel solid lines on the edges of the client rectangle, with each
             // side in its own colour.
             ControlPaint.DrawBorder(
                 pe.Graphics,
-                pe.ClipRectangle,
+                this.ClientRectangle,
                 this.borderColorLeft, 1, ButtonBorderStyle.Solid,//left            
                 this.borderColorTop, 1, ButtonBorderStyle.Solid,//top
                 this.borderColorRight, 1, ButtonBorderStyle.Solid,//right
