@@ -29,6 +29,7 @@ namespace SYSALIN.Controls.Grid.Filter
 
     protected override void Dispose(bool disposing)
     {
+      if (disposing && timer != null) timer.Dispose();
       if (disposing && components != null)
       {
         components.Dispose();
@@ -345,7 +346,7 @@ namespace SYSALIN.Controls.Grid.Filter
 
     protected override void OnPaint(PaintEventArgs pe)
     {
-      ControlPaint.DrawBorder(pe.Graphics, pe.ClipRectangle, BorderColor, 1, ButtonBorderStyle.Solid,
+      ControlPaint.DrawBorder(pe.Graphics, ClientRectangle, BorderColor, 1, ButtonBorderStyle.Solid,
                                                                BorderColor, 1, ButtonBorderStyle.Solid,
                                                                BorderColor, 1, ButtonBorderStyle.Solid,
                                                                BorderColor, 1, ButtonBorderStyle.Solid);
