@@ -82,6 +82,10 @@ namespace SYSALIN.Controls.Grid.Filter
                 // A single range was set, so the result has exactly one region; GetBounds returns
                 // its box in the coordinates of g.
                 RectangleF rect = regions[0].GetBounds(g);
+                foreach (Region region in regions)
+                {
+                    region.Dispose();
+                }
 
                 // Rounds the measured box to whole pixels and passes each Padding side negated, in
                 // left, right, top, bottom order, to GraphicUtil.GetRectangle to get the area to
