@@ -54,6 +54,11 @@ namespace SYSALIN.Controls.Grid.Forms
             {
                 components.Dispose();
             }
+            if (disposing && bufferedGraphics != null)
+            {
+                bufferedGraphics.Dispose();
+                bufferedGraphics = null;
+            }
             base.Dispose(disposing);
         }
 
@@ -530,7 +535,7 @@ namespace SYSALIN.Controls.Grid.Forms
         {
             if (pressedButton != null)
             {
-                Point location = new Point(m.LParam.ToInt32());
+                Point location = new Point(unchecked((int)m.LParam.ToInt64()));
                 Rectangle rect = Bounds;
                 Rectangle nonClientRect = rect;
                 nonClientRect.Height = CaptionHeight;
@@ -572,7 +577,7 @@ namespace SYSALIN.Controls.Grid.Forms
 
         private bool MouseDownNonClientArea(Message m)
         {
-            Point location = new Point(m.LParam.ToInt32());
+            Point location = new Point(unchecked((int)m.LParam.ToInt64()));
             Rectangle rect = Bounds;
             Rectangle nonClientRect = rect;
             nonClientRect.Height = CaptionHeight;
@@ -610,7 +615,7 @@ namespace SYSALIN.Controls.Grid.Forms
             {
                 return true;
             }
-            Point location = new Point(m.LParam.ToInt32());
+            Point location = new Point(unchecked((int)m.LParam.ToInt64()));
             Rectangle rect = Bounds;
             Rectangle nonClientRect = rect;
             nonClientRect.Height = CaptionHeight;
@@ -1105,7 +1110,7 @@ namespace SYSALIN.Controls.Grid.Forms
 
         protected virtual void DrawBorder(Graphics g, Rectangle bounds)
         {
-            GraphicsPath roundRectPath = GraphicUtil.RoundRect(bounds, CORNERRADIUS, CORNERRADIUS, 0.0f, 0.0f);
+            using (GraphicsPath roundRectPath = GraphicUtil.RoundRect(bounds, CORNERRADIUS, CORNERRADIUS, 0.0f, 0.0f))
             using (Pen boarderPen = new Pen(borderColor, 1))
             {
                 g.DrawPath(boarderPen, roundRectPath);
