@@ -165,6 +165,9 @@ namespace SYSALIN.Controls.Grid.Images
             {
                 // Calculate the alpha
                 int alpha = Math.Max(100, (int)(255.0 * ((y + bmpDataOriginal.Height * 0.5) / (float)bmpDataOriginal.Height)));
+                // Reflected row y takes its alpha from source row Height - y - 1, matching the
+                // mirrored colors below.
+                pPixelsOriginal = (byte*)(void*)bmpDataOriginal.Scan0 + bmpDataOriginal.Stride * (bmpDataOriginal.Height - y - 1);
 
                 for (int x = 0; x < stride2; x++)
                 {
