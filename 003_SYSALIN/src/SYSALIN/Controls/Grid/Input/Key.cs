@@ -286,8 +286,8 @@ namespace SYSALIN.Controls.Grid.Input {
 		/// <springs name="uppered">IF THE KEY IS UPPERED, SHOW THE UPPERED TEXT</springs>
 		/// <springs name="font">THE FONT OF THE KEYBOARD</springs>
 		protected virtual void DrawText(Graphics g, bool pressed, Color foreColorPressed, Color foreColor, UpperState uppered, Font font) {
-			using (SolidBrush brFore = new SolidBrush(pressed ? foreColorPressed : foreColor)) {
-				StringFormat drawFormat = new StringFormat();
+			using (SolidBrush brFore = new SolidBrush(pressed ? foreColorPressed : foreColor))
+			using (StringFormat drawFormat = new StringFormat()) {
 				drawFormat.Alignment = StringAlignment.Center;
 				drawFormat.LineAlignment = StringAlignment.Center;
 				// Both Upper and UpperPermanent show UpperText; any other UpperState shows Text.
