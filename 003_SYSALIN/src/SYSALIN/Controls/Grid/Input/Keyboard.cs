@@ -357,6 +357,7 @@ namespace SYSALIN.Controls.Grid.Input
 		public void ClearKeySets()
 		{
 			this.keySets.Clear();
+			this.currentKeySet = 0;
 		}
 
 		public KeySet GetkeySet(int index)
@@ -445,6 +446,7 @@ namespace SYSALIN.Controls.Grid.Input
 
 		protected override void OnPaint(WinForm.PaintEventArgs e)
 		{
+			base.OnPaint(e);
 			KeySet keySet = keySets[CurrentKeySet];
 			
 			int w = Width  - 2 * this.offSetX;
