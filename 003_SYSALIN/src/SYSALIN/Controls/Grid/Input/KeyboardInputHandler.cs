@@ -140,7 +140,7 @@ namespace SYSALIN.Controls.Grid.Input
                     int y = (visibleRow.PositionY + visibleRow.Height) - treeListView.GetRenderContext().Data.Height -
                         treeListView.GetRenderContext().ColumnHeaders.Height - treeListView.GetRenderContext().FilterRow.Height - GetGroupBoxHeight() +
                         GetHScrollHeight();
-                    if (y >= treeListView.VerticalScrollBar.Value)
+                    if (y > treeListView.VerticalScrollBar.Value)
                     {
                         treeListView.VerticalScrollBar.Value = y - 1; //Next line
                     }
