@@ -29,14 +29,15 @@ namespace SYSALIN.Controls.Grid.Input
         {
             try
             {
-                // Only the sign of i is used: negative scrolls down, zero or positive scrolls up.
+                // Only the sign of i is used, or of Delta when i is zero: negative scrolls down,
+                // otherwise scrolls up.
                 // Any exception, such as a zero WheelDelta dividing by zero, is swallowed by the
                 // empty catch and leaves the view as it was.
                 var i = e.Delta/treeListView.WheelDelta;
 
                 // Both directions clamp: with Value 980 and Maximum 1000, 980 + 56 exceeds 1000,
                 // so Value becomes 1000 rather than 1036.
-                if (i < 0)
+                if (i < 0 || (i == 0 && e.Delta < 0))
                 {
                     // Scrolling Down
                     if (treeListView.VerticalScrollBar.Value + WHEEL_SCROLL > treeListView.VerticalScrollBar.Maximum)
