@@ -27,7 +27,7 @@ namespace SYSALIN.Controls.Grid.Input
                             found = true;
                             break;
                         }
-                        y += r.Height;
+                        if(group.IsExpanded) y += r.Height;
                     }
                 }
             }
