@@ -285,25 +285,36 @@ namespace SYSALIN.Controls.Grid.Render
             using (SolidBrush brush = new SolidBrush(Color.FromArgb(0x49, 0x60, 0x7f)))
             {
                 g.DrawString(s, group.TreeListView.Font, brush, (float) (bounds.Left + 3), (float) (bounds.Top + 5));
-                g.DrawLine(new Pen(Color.FromArgb(130, 0x99, 180), 2f), (int) (bounds.Left - 16), (int) (bounds.Bottom - 1), bounds.Right, (int) (bounds.Bottom - 1));
+                using (Pen linePen = new Pen(Color.FromArgb(130, 0x99, 180), 2f))
+                {
+                    g.DrawLine(linePen, (int) (bounds.Left - 16), (int) (bounds.Bottom - 1), bounds.Right, (int) (bounds.Bottom - 1));
+                }
             }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual void PaintGroupBox(Graphics g, Rectangle bounds, Font font, string groupBoxText, bool groupsAvailable)
         {
-            g.FillRectangle(new SolidBrush(this.groupboxBackColor), bounds);
+            using (SolidBrush backBrush = new SolidBrush(this.groupboxBackColor))
+            {
+                g.FillRectangle(backBrush, bounds);
+            }
             RectangleF layoutRectangle = RectangleF.FromLTRB((float) (bounds.Left + 4), (float) bounds.Top, (float) (bounds.Right - 4), (float) bounds.Bottom);
             if (!groupsAvailable)
             {
-                StringFormat format = new StringFormat {
+                using (StringFormat format = new StringFormat {
                     LineAlignment = StringAlignment.Center
-                };
-                if (this.rightToLeft)
+                })
                 {
-                    format.FormatFlags |= StringFormatFlags.DirectionRightToLeft;
+                    if (this.rightToLeft)
+                    {
+                        format.FormatFlags |= StringFormatFlags.DirectionRightToLeft;
+                    }
+                    using (SolidBrush textBrush = new SolidBrush(Color.FromArgb(0x16, 0x16, 0x16)))
+                    {
+                        g.DrawString(groupBoxText, font, textBrush, layoutRectangle, format);
+                    }
                 }
-                g.DrawString(groupBoxText, font, new SolidBrush(Color.FromArgb(0x16, 0x16, 0x16)), layoutRectangle, format);
             }
         }
 
@@ -346,13 +357,18 @@ namespace SYSALIN.Controls.Grid.Render
                 g.DrawLine(pen, bounds.X + bounds.Width, bounds.Y + 4, bounds.X + bounds.Width, (bounds.Y + bounds.Height) - 4);
             }
             RectangleF layoutRectangle = RectangleF.FromLTRB((float) (bounds.Left + 4), (float) (bounds.Top + 6), (float) (bounds.Right - 4), (float) bounds.Bottom);
-            StringFormat format = new StringFormat();
-            format.FormatFlags |= StringFormatFlags.NoWrap;
-            foreach (SummarizerBase base2 in summarizers)
+            using (StringFormat format = new StringFormat())
             {
-                font = this.treeListView.Font;
-                g.DrawString(base2.GetText(), font, new SolidBrush(Color.FromArgb(0x16, 0x16, 0x16)), layoutRectangle, format);
-                layoutRectangle.Y += 20f;
+                format.FormatFlags |= StringFormatFlags.NoWrap;
+                foreach (SummarizerBase base2 in summarizers)
+                {
+                    font = this.treeListView.Font;
+                    using (SolidBrush textBrush = new SolidBrush(Color.FromArgb(0x16, 0x16, 0x16)))
+                    {
+                        g.DrawString(base2.GetText(), font, textBrush, layoutRectangle, format);
+                    }
+                    layoutRectangle.Y += 20f;
+                }
             }
         }
 
