@@ -135,6 +135,7 @@ namespace SYSALIN.Controls.Grid.Render
 			{
 				g.DrawPath(pen, path);
 			}
+			path.Dispose();
 		}
 	}
 }
