@@ -52,6 +52,7 @@ namespace SYSALIN.Controls.Grid.Render {
             this.RowHeaders = ctx.RowHeaders;
             this.FilterRow = ctx.FilterRow;
             this.Data = ctx.Data;
+            this.Inside = ctx.Inside;
 
             this.ColumnHeadersVisible = ctx.ColumnHeadersVisible;
             this.RowHeadersVisible = ctx.RowHeadersVisible;
