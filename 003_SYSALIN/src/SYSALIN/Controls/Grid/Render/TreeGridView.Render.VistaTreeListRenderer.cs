@@ -378,6 +378,7 @@ namespace SYSALIN.Controls.Grid.Render
             {
                 g.DrawPath(selectionBorder, path);
             }
+            path.Dispose();
         }
 
         public virtual void PaintHoveredRow(System.Drawing.Graphics g, SYSALIN.Controls.Grid.Data.TreeListRow row,
@@ -481,14 +482,16 @@ namespace SYSALIN.Controls.Grid.Render
                 //Paint Group Name 
                 g.DrawString(grpText, group.TreeListView.Font, brush, bounds.Left, bounds.Top + 5);
                 //Draw Horizontal Lines
-                g.DrawLine(new System.Drawing.Pen(System.Drawing.Color.FromArgb(176,191,222),1)
+                using (System.Drawing.Pen linePen = new System.Drawing.Pen(System.Drawing.Color.FromArgb(176,191,222),1))
+                    g.DrawLine(linePen
                     , bounds.Left + textSize.Width + 4, y, bounds.Right - 4, y);
             }
         }
 
         public virtual void PaintGroupBox(System.Drawing.Graphics g, System.Drawing.Rectangle bounds, System.Drawing.Font font, string groupBoxText, bool groupsAvailable)
         {
-            g.FillRectangle(new System.Drawing.SolidBrush(backColorGroupBox), bounds);
+            using (System.Drawing.SolidBrush groupBoxBrush = new System.Drawing.SolidBrush(backColorGroupBox))
+                g.FillRectangle(groupBoxBrush, bounds);
 
             System.Drawing.RectangleF textBounds = System.Drawing.RectangleF.FromLTRB(bounds.Left + 4, bounds.Top, bounds.Right - 4, bounds.Bottom);
 
@@ -498,7 +501,9 @@ namespace SYSALIN.Controls.Grid.Render
                 format.LineAlignment = System.Drawing.StringAlignment.Center;
                 if (rightToLeft)
                     format.FormatFlags |= System.Drawing.StringFormatFlags.DirectionRightToLeft;
-                g.DrawString(groupBoxText, font, new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(22, 22, 22)), textBounds, format);
+                using (System.Drawing.SolidBrush textBrush = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(22, 22, 22)))
+                    g.DrawString(groupBoxText, font, textBrush, textBounds, format);
+                format.Dispose();
             }
         }
 
