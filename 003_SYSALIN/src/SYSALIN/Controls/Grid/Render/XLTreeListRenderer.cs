@@ -119,8 +119,8 @@ namespace SYSALIN.Controls.Grid.Render
 
     public virtual void PaintColumnResizeIndicator(System.Drawing.Graphics g, int positionX, int positionTop, int positionBottom)
       {
-      Pen p = new Pen(Color.Black, 1);
-      g.DrawLine(p, positionX, positionTop, positionX, positionBottom);
+      using (Pen p = new Pen(ColorResizeIndicator, 1))
+        g.DrawLine(p, positionX, positionTop, positionX, positionBottom);
       }
 
     public virtual void PaintFocusRectangle(System.Drawing.Graphics g, System.Drawing.Rectangle bounds)
@@ -133,7 +133,8 @@ namespace SYSALIN.Controls.Grid.Render
 
     public virtual void PaintSelectedElement(Graphics g, TreeListElement element, Rectangle bounds, System.Drawing.Color selectionBackColor)
       {
-      g.FillRectangle(new SolidBrush(selectionBackColor), bounds);
+      using (SolidBrush brush = new SolidBrush(selectionBackColor))
+        g.FillRectangle(brush, bounds);
       }
 
     public virtual void Initialize(TreeListView treeListView)
@@ -195,20 +196,25 @@ namespace SYSALIN.Controls.Grid.Render
         g.FillRectangle(brush, bounds);
         string text = group.Value != null ? group.Value.ToString() : "";
         g.DrawString(text, group.TreeListView.Font, SystemBrushes.ControlText, bounds.Left + 4, bounds.Top + 4);
-        g.DrawLine(new Pen(Color.DarkGray, 1), bounds.Left, bounds.Bottom - 1, bounds.Right, bounds.Bottom - 1);
+        using (Pen pen = new Pen(Color.DarkGray, 1))
+          g.DrawLine(pen, bounds.Left, bounds.Bottom - 1, bounds.Right, bounds.Bottom - 1);
       }
     }
 
     public virtual void PaintGroupBox(Graphics g, Rectangle bounds, Font font, string groupBoxText, bool groupsAvailable)
     {
-      g.FillRectangle(new SolidBrush(Color.DarkGray), bounds);
+      using (SolidBrush backBrush = new SolidBrush(Color.DarkGray))
+        g.FillRectangle(backBrush, bounds);
 
       RectangleF layoutRectangle = RectangleF.FromLTRB(bounds.Left + 4, bounds.Top, bounds.Right, bounds.Bottom);
       if (!groupsAvailable)
       {
-        StringFormat format = new StringFormat();
-        format.LineAlignment = StringAlignment.Center;
-        g.DrawString(groupBoxText, font, new SolidBrush(Color.FromArgb(22, 22, 22)), layoutRectangle, format);
+        using (StringFormat format = new StringFormat())
+        using (SolidBrush textBrush = new SolidBrush(Color.FromArgb(22, 22, 22)))
+        {
+          format.LineAlignment = StringAlignment.Center;
+          g.DrawString(groupBoxText, font, textBrush, layoutRectangle, format);
+        }
       }
     }
     #endregion
