@@ -115,7 +115,7 @@ namespace SYSALIN.Controls.Grid.Render
 					rect.Height = bounds.Height - 1;
 					rect.Y = bounds.Y;
 
-					g.FillRectangle(new SolidBrush(Color.White), rect);
+					g.FillRectangle(Brushes.White, rect);
 
 					if (column.Width > 10)
 					{
@@ -239,7 +239,7 @@ namespace SYSALIN.Controls.Grid.Render
 				rect.Height = bounds.Height - 1;
 				rect.Y = bounds.Y;
 
-				g.FillRectangle(new SolidBrush(Color.White), rect);
+				g.FillRectangle(Brushes.White, rect);
 
 				if (!rightToLeft)
 				{
@@ -271,8 +271,10 @@ namespace SYSALIN.Controls.Grid.Render
 			int positionTop,
 			int positionBottom)
 		{
-			Pen pen = new Pen(Color.Black, 1);
-			g.DrawLine(pen, positionX, positionTop + 1, positionX, positionBottom - 1);
+			using (Pen pen = new Pen(this.ColorResizeIndicator, 1))
+			{
+				g.DrawLine(pen, positionX, positionTop + 1, positionX, positionBottom - 1);
+			}
 		}
 
 		public virtual void PaintFocusRectangle(
@@ -301,7 +303,10 @@ namespace SYSALIN.Controls.Grid.Render
 			Rectangle bounds,
 			Color selectionBackColor)
 		{
-			g.FillRectangle(new SolidBrush(selectionBackColor), bounds);
+			using (SolidBrush brush = new SolidBrush(selectionBackColor))
+			{
+				g.FillRectangle(brush, bounds);
+			}
 		}
 
 		public virtual void PaintColumnMoveInidcator(Graphics g,
@@ -454,7 +459,7 @@ namespace SYSALIN.Controls.Grid.Render
 				}
 
 				// separator
-				g.DrawLine(new Pen(Color.DarkGray, 1),
+				g.DrawLine(Pens.DarkGray,
 					bounds.Left,
 					bounds.Bottom - 1,
 					bounds.Right,
@@ -468,7 +473,10 @@ namespace SYSALIN.Controls.Grid.Render
 			string groupBoxText,
 			bool groupsAvailable)
 		{
-			g.FillRectangle(new SolidBrush(backColorGroupBox), bounds);
+			using (SolidBrush backBrush = new SolidBrush(backColorGroupBox))
+			{
+				g.FillRectangle(backBrush, bounds);
+			}
 
 			RectangleF textRect = RectangleF.FromLTRB(
 				bounds.Left + 4,
@@ -480,16 +488,19 @@ namespace SYSALIN.Controls.Grid.Render
 			{
 
 				// Draw in the middle of the groupbox
-				StringFormat sf = new StringFormat();
-				sf.LineAlignment = StringAlignment.Center;
-				if (rightToLeft)
-					sf.FormatFlags |= StringFormatFlags.DirectionRightToLeft;
+				using (StringFormat sf = new StringFormat())
+				using (SolidBrush textBrush = new SolidBrush(Color.FromArgb(22, 22, 22)))
+				{
+					sf.LineAlignment = StringAlignment.Center;
+					if (rightToLeft)
+						sf.FormatFlags |= StringFormatFlags.DirectionRightToLeft;
 
-				g.DrawString(groupBoxText,
-					font,
-					new SolidBrush(Color.FromArgb(22, 22, 22)),
-					textRect,
-					sf);
+					g.DrawString(groupBoxText,
+						font,
+						textBrush,
+						textRect,
+						sf);
+				}
 			}
 		}
 
