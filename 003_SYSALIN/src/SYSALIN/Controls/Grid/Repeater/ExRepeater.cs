@@ -523,7 +523,10 @@ namespace SYSALIN.Controls.Grid.Repeater
                 this.countVisibleColumns = (int)Math.Floor((double)(this.dataBounds.Width - this.Padding.Left - this.Padding.Right) / (double)fullItemWidth);
 			}
 			else
+			{
 				hScrollBarVisible = false;
+				this.horizontalOffset = 0;
+			}
 
 			this.AdjustScrollBars(hScrollBarVisible);
 		}
