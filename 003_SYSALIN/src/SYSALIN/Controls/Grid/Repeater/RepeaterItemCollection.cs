@@ -52,7 +52,8 @@ namespace SYSALIN.Controls.Grid.Repeater
         /// <param name="item">The item to remove.</param>
         public void Remove(RepeaterItem item)
         {
-            items.Remove(item);
+            if (items.Remove(item))
+                item.SetRepeater(null);
         }
 
         /// <summary>
@@ -81,6 +82,8 @@ namespace SYSALIN.Controls.Grid.Repeater
         /// </summary>
         internal void Clear()
         {
+            foreach (RepeaterItem item in items)
+                item.SetRepeater(null);
             items.Clear();
         }
 
