@@ -153,6 +153,7 @@ namespace SYSALIN.Controls.Grid.ScrollBar
                 path.CloseFigure();
 
                 g.FillPath(brush, path);
+                path.Dispose();
             }
             brush.Dispose();
 
