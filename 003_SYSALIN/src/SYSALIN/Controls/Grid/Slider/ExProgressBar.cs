@@ -127,9 +127,9 @@ namespace SYSALIN.Controls.Grid.Slider
             }
             set 
             {
-                // The comparison uses the unclamped input. With a range of 0 to 100, setting 50
+                // The comparison uses the clamped input. With a range of 0 to 100, setting 50
                 // stores 50, setting -5 stores 0 and setting 150 stores 100.
-                if (this.value != value) 
+                if (this.value != Math.Min(Math.Max(value, Minimum), Maximum)) 
                 {
                     if (value >= Maximum) 
                     {
