@@ -62,6 +62,17 @@ namespace Tests.Controls
         }
 
         [Fact]
+        public void BatteryProgressBarPaintsAValueJustAboveItsMinimum()
+        {
+            ExProgressBar bar = new ExProgressBar { Size = new Size(250, 26), Renderer = new ProgressBarRendererBattery(), Value = 1 };
+            using (Bitmap bitmap = new Bitmap(bar.Width, bar.Height))
+            using (Graphics g = Graphics.FromImage(bitmap))
+            {
+                bar.Renderer.DrawBar(g, bar.ClientRectangle, bar.Orientation, bar.Minimum, bar.Maximum, bar.Value);
+            }
+        }
+
+        [Fact]
         public void RatingControlSelectsTheClickedStarAndClampsTheIndex()
         {
             RatingControl rating = new RatingControl { StarCount = 5 };

@@ -106,11 +106,11 @@ namespace SYSALIN.Controls.Grid.Slider
          
 
             Rectangle bgBorder = new Rectangle(x, y, barWidth, barHeight);
-            Rectangle bgRootBorder = new Rectangle(x + barWidth, _center - 4, 4, 8);
+            Rectangle bgRootBorder = new Rectangle(x + barWidth, bounds.Top + _center - 4, 4, 8);
 
             if (orientation == Orientation.Vertical)
             {
-                bgRootBorder.X = _center - 4;
+                bgRootBorder.X = bounds.Left + _center - 4;
                 bgRootBorder.Y = y;
                 bgRootBorder.Width = 8;
                 bgRootBorder.Height = 4;
@@ -120,6 +120,8 @@ namespace SYSALIN.Controls.Grid.Slider
 
             g.DrawRectangle(borderPen, bgBorder);
             g.FillRectangle(mainPen, bgRootBorder);
+            borderPen.Dispose();
+            mainPen.Dispose();
           
 
             // Second, how many percent are taken?
@@ -127,10 +129,10 @@ namespace SYSALIN.Controls.Grid.Slider
             Color lowerColor = Color.FromArgb(160, 255, 160);
             Color border = Color.FromArgb(10, 99, 10);
 
-            double currPercent = (double)(rootValue) / (double)((barWidth ) - arrowWidth);
+            double currPercent = (double)(rootValue) / (double)(barWidth);
 
             if (orientation == Orientation.Vertical)
-                currPercent = (double)(rootValue) / (double)((barHeight) - arrowWidth);
+                currPercent = (double)(rootValue) / (double)(barHeight);
 
 
             if (currPercent < redOffset)
@@ -168,19 +170,23 @@ namespace SYSALIN.Controls.Grid.Slider
             }
 
             g.DrawRectangle(innerBorder, bar);
-            using (LinearGradientBrush brush = new LinearGradientBrush(rect, topColor, lowerColor, mode))
+            innerBorder.Dispose();
+            if (rect.Width > 0 && rect.Height > 0)
             {
-                g.FillRectangle(brush, rect);
+                using (LinearGradientBrush brush = new LinearGradientBrush(rect, topColor, lowerColor, mode))
+                {
+                    g.FillRectangle(brush, rect);
+                }
             }
 
             int ITER = 10;
             int t = 255;
 
-            Rectangle top = new Rectangle(x + 2, 2, barWidth - 3, _center);
+            Rectangle top = new Rectangle(x + 2, y + 1, barWidth - 3, _center);
 
             if (orientation == Orientation.Vertical)
             {
-                top = new Rectangle(x + 1, arrowWidth + 2, _center, barHeight-4);
+                top = new Rectangle(x + 1, y + arrowWidth + 1, _center, barHeight-4);
             }
 
             Color t1 = Color.FromArgb(t, 222, 222, 222);
