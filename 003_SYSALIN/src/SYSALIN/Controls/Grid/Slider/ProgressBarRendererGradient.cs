@@ -90,6 +90,7 @@ namespace SYSALIN.Controls.Grid.Slider
                 g.ResetClip();
             }
             g.DrawPath(pen, path);
+            path.Dispose();
             pen.Dispose();
         }
 

@@ -64,9 +64,11 @@ namespace SYSALIN.Controls.Grid.Slider
                 g.FillPath(br, path);
             }
             g.DrawPath(penBlack, path);
+            path.Dispose();
             Rectangle outsideRect = new Rectangle(backRect.Left + 1, backRect.Top + 1, backRect.Width - 2, backRect.Height - 2);
             path = GraphicUtil.RoundRect(outsideRect, 2);
             g.DrawPath(penBlackTwo, path);
+            path.Dispose();
 
             int width = 0;
 
