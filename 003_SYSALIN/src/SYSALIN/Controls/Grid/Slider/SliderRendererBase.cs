@@ -192,8 +192,8 @@ namespace SYSALIN.Controls.Grid.Slider
             {
                 int x = bounds.X;
                 int y = bounds.Y + bounds.Height / 2;
-                g.DrawLine(pen, x, y - 1, bounds.Width - 1, y - 1);
-                g.DrawLine(penLight, x, y, bounds.Width - 1, y);
+                g.DrawLine(pen, x, y - 1, bounds.Right - 1, y - 1);
+                g.DrawLine(penLight, x, y, bounds.Right - 1, y);
             }
             else
             {
