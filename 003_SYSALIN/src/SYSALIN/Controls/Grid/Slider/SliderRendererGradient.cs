@@ -128,6 +128,8 @@ namespace SYSALIN.Controls.Grid.Slider
 
             using (System.Drawing.Pen p = new Pen(SliderLineColor))
                 g.DrawPath(p, gp);
+
+            gp.Dispose();
         }
     }
 }
