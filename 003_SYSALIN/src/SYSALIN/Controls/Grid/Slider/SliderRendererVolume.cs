@@ -14,12 +14,12 @@ namespace SYSALIN.Controls.Grid.Slider {
             if (slider.Orientation == Orientation.Vertical) {
                 // Rectangle is a value type, so these shifts change only the copies passed to
                 // base.DrawTicks; vertical ticks move 10 pixels right or left, while in the
-                // horizontal case the top-left rectangle moves 10 down for BottomRight and 8 up
-                // for TopLeft.
+                // horizontal case the bottom-right rectangle moves 10 down for BottomRight and
+                // the top-left one 8 up for TopLeft.
                 if (slider.TickStyle == TickStyle.BottomRight) tickBoundsBottomRight.X += 10;
                 else if (slider.TickStyle == TickStyle.TopLeft) tickBoundsTopLeft.X -= 10;
             } else {
-                if (slider.TickStyle == TickStyle.BottomRight) tickBoundsTopLeft.Y += 10;
+                if (slider.TickStyle == TickStyle.BottomRight) tickBoundsBottomRight.Y += 10;
                 else if (slider.TickStyle == TickStyle.TopLeft) tickBoundsTopLeft.Y -= 8;
             }
 
@@ -53,11 +53,12 @@ namespace SYSALIN.Controls.Grid.Slider {
 
                     GraphicsPath gp = new GraphicsPath();
                     gp.AddLine(x + 7, y, x + 20, y);
-                    gp.AddLine(x + 20, y, x + 7, bounds.Height - 1);
-                    gp.AddLine(x + 7, bounds.Height - 1, x + 7, y);
+                    gp.AddLine(x + 20, y, x + 7, y + bounds.Height - 1);
+                    gp.AddLine(x + 7, y + bounds.Height - 1, x + 7, y);
                     gp.CloseFigure();
                     g.FillPath(bArrow, gp);
                     g.DrawPath(pFr, gp);
+                    gp.Dispose();
                 } else if (tickStyle == TickStyle.TopLeft) {
                     g.DrawLine(pBg, x + 1, y, x + 6, y);
                     g.DrawLine(pBg, x + 6, y, x + 6, y + bounds.Height);
@@ -65,11 +66,12 @@ namespace SYSALIN.Controls.Grid.Slider {
 
                     GraphicsPath gp = new GraphicsPath();
                     gp.AddLine(x - 1, y, x - 14, y);
-                    gp.AddLine(x - 14, y, x - 1, bounds.Height - 1);
-                    gp.AddLine(x - 1, bounds.Height - 1, x - 1, y);
+                    gp.AddLine(x - 14, y, x - 1, y + bounds.Height - 1);
+                    gp.AddLine(x - 1, y + bounds.Height - 1, x - 1, y);
                     gp.CloseFigure();
                     g.FillPath(bArrow, gp);
                     g.DrawPath(pFr, gp);
+                    gp.Dispose();
                 } else if (tickStyle == TickStyle.Both) {
                     // Two wedges sit 2 pixels either side of the horizontal centre, each wide at
                     // the top and pointed at the bottom, with a grey centre line between them.
@@ -77,28 +79,30 @@ namespace SYSALIN.Controls.Grid.Slider {
 
                     GraphicsPath gp = new GraphicsPath();
                     gp.AddLine(xMid - 10, y, xMid - 2, y);
-                    gp.AddLine(xMid - 2, y, xMid - 2, bounds.Height - 1);
-                    gp.AddLine(xMid - 2, bounds.Height - 1, xMid - 10, y);
+                    gp.AddLine(xMid - 2, y, xMid - 2, y + bounds.Height - 1);
+                    gp.AddLine(xMid - 2, y + bounds.Height - 1, xMid - 10, y);
                     gp.CloseFigure();
                     g.FillPath(bArrow, gp);
                     g.DrawPath(pFr, gp);
+                    gp.Dispose();
 
                     GraphicsPath gp1 = new GraphicsPath();
                     gp1.AddLine(xMid + 2, y, xMid + 10, y);
-                    gp1.AddLine(xMid + 10, y, xMid + 2, bounds.Height - 1);
-                    gp1.AddLine(xMid + 2, bounds.Height - 1, xMid + 2, y);
+                    gp1.AddLine(xMid + 10, y, xMid + 2, y + bounds.Height - 1);
+                    gp1.AddLine(xMid + 2, y + bounds.Height - 1, xMid + 2, y);
                     gp1.CloseFigure();
                     g.FillPath(bArrow, gp1);
                     g.DrawPath(pFr, gp1);
+                    gp1.Dispose();
 
                     g.DrawLine(pBg, xMid, bounds.Top, xMid, bounds.Bottom - 1);
                 }
             } else {
                 if (tickStyle == TickStyle.TopLeft) {
-                    // w is an absolute x coordinate, bounds.Width - 2; the wedge widens from a
-                    // point at x on y + 2 to a right edge running from y - 8 to y + 2, and the
-                    // repeated point in the second AddLine only adds a vertex.
-                    int w = bounds.Width - 2;
+                    // w is the absolute x coordinate bounds.X + bounds.Width - 2; the wedge widens
+                    // from a point at x on y + 2 to a right edge running from y - 8 to y + 2, and
+                    // the repeated point in the second AddLine only adds a vertex.
+                    int w = bounds.X + bounds.Width - 2;
                     g.DrawLine(pBg, x, y + 8, w, y + 8);
                     g.DrawLine(pBg, w, y + 8, w, y + 3);
                     g.FillRectangle(bSRB, x, y + 3, bounds.Width - 7, 4);
@@ -110,13 +114,14 @@ namespace SYSALIN.Controls.Grid.Slider {
                     gp.CloseFigure();
                     g.FillPath(bArrow, gp);
                     g.DrawPath(pFr, gp);
+                    gp.Dispose();
                 }
 
                 // This is a separate if rather than an else-if, but TopLeft cannot match here, so
                 // only one layout is drawn; the wedge below the strip widens rightward to span 6
                 // to 16 pixels below yy.
                 if (tickStyle == TickStyle.BottomRight || tickStyle == TickStyle.None) {
-                    int w = bounds.Width - 2;
+                    int w = bounds.X + bounds.Width - 2;
                     int yy = y + 2;
                     g.DrawLine(pBg, x, yy, w, yy);
                     g.DrawLine(pBg, w, yy + 5, w, yy);
@@ -129,11 +134,12 @@ namespace SYSALIN.Controls.Grid.Slider {
                     gp.CloseFigure();
                     g.FillPath(bArrow, gp);
                     g.DrawPath(pFr, gp);
+                    gp.Dispose();
                 } else if (tickStyle == TickStyle.Both) {
                     // Two wedges mirror around yMid with a 2-pixel gap, one rising 10 pixels and
                     // the other dropping 10 at the right end, with a grey line across the middle.
                     int yMid = bounds.Y + bounds.Height / 2;
-                    int w = bounds.Width;
+                    int w = bounds.Right;
                     int yy = yMid - 2;
 
                     GraphicsPath gp0 = new GraphicsPath();
@@ -143,6 +149,7 @@ namespace SYSALIN.Controls.Grid.Slider {
                     gp0.CloseFigure();
                     g.FillPath(bArrow, gp0);
                     g.DrawPath(pFr, gp0);
+                    gp0.Dispose();
 
                     yy = yMid + 2;
                     GraphicsPath gp = new GraphicsPath();
@@ -152,6 +159,7 @@ namespace SYSALIN.Controls.Grid.Slider {
                     gp.CloseFigure();
                     g.FillPath(bArrow, gp);
                     g.DrawPath(pFr, gp);
+                    gp.Dispose();
 
                     g.DrawLine(pBg, bounds.Left, yMid, bounds.Right - 1, yMid);
                 }
