@@ -28,7 +28,7 @@ namespace SYSALIN.Controls.Grid.Summary
 
 		public override string GetText()
 		{
-			return this.value.ToString();
+			return this.GetValue().ToString();
 		}
         public override void Summarize(TreeListCell cell)
 		{
