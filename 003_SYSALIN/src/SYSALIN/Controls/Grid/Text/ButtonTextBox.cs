@@ -138,6 +138,12 @@ namespace SYSALIN.Controls.Grid.Text
 
         public void RemoveButtons()
         {
+            while (this.panButtons.Controls.Count > 0)
+            {
+                Control button = this.panButtons.Controls[0];
+                button.Click -= new EventHandler(Button_Click);
+                button.Dispose();
+            }
             this.panButtons.Controls.Clear();
             this.panButtons.Width = 0;
             this.buttonCount = 0;
@@ -189,10 +195,10 @@ namespace SYSALIN.Controls.Grid.Text
             get { return this.metroColorScheme; }
             set
             {
-                if(this.metroColorScheme != value && this.RenderType == EnRenderType.Metro)
+                if(this.metroColorScheme != value)
                 {
                     this.metroColorScheme = value;
-                    ApplyMetroColorScheme();
+                    if(this.RenderType == EnRenderType.Metro) ApplyMetroColorScheme();
                 }
             }
         }
