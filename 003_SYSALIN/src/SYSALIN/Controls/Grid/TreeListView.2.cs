@@ -497,6 +497,7 @@ namespace SYSALIN.Controls.Grid
 			// widthSetting stays true until the timer fires about 20 ms later and
 			// DblClickTimer_Tick clears it.
 			widthSetting = true;
+			dblClickTimer.Tick -= new EventHandler(DblClickTimer_Tick);
 			dblClickTimer.Tick += new EventHandler(DblClickTimer_Tick);
 			dblClickTimer.Interval = 20;
 			dblClickTimer.Start();
