@@ -466,7 +466,9 @@ namespace SYSALIN.Controls.Grid
             for(int i = selectedRows.Count - 1; i >= 0; --i)
             {
                 // Each selected element is cast to TreeListRow before removal.
-                Remove(selectedRows[i] as TreeListRow);
+                TreeListRow selectedRow = selectedRows[i] as TreeListRow;
+                if(selectedRow != null)
+                    Remove(selectedRow);
             }
             // Refresh repaints at once, so the removed rows vanish before the method returns.
             Refresh();
