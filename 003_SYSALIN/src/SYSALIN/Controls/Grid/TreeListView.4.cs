@@ -147,8 +147,8 @@ namespace SYSALIN.Controls.Grid
         }
 
         /// <summary>
-        /// Handlers are raised even when DataSource is null or the write-back fails, and they see
-        /// e.NewValue either way, so they cannot tell from e alone whether the bound item changed.
+        /// Handlers are raised even when DataSource is null; when the write-back fails, the edit
+        /// is rolled back and they see e.Cancel set, as for a vetoed value.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual void OnAfterCellValueChange(CellCancelEventArgs e)
@@ -175,6 +175,7 @@ namespace SYSALIN.Controls.Grid
                 catch (Exception)
                 {
                     this.dataBindingMgr.CurrencyManager.CancelCurrentEdit();
+                    e.Cancel = true;
                 }
             }
             // The local copy keeps the null check and the call on the same delegate instance.
