@@ -254,11 +254,15 @@ namespace SYSALIN.Controls.Grid
             {
                 if (busyWaitImage != value)
                 {
-                    busyWaitImage = value;
                     if (paintingBusyWait)
                     {
                         StopBusyWait();
+                        busyWaitImage = value;
                         StartBusyWait();
+                    }
+                    else
+                    {
+                        busyWaitImage = value;
                     }
                 }
             }
@@ -541,7 +545,7 @@ namespace SYSALIN.Controls.Grid
                 if (rightToLeft == false)
                 {
                     rectGroup.X = renderContext.Data.X + group.Indent - this.horizontalOffset;
-                    rectGroup.Width = renderContext.Data.Width - rectGroup.X;
+                    rectGroup.Width = renderContext.Data.Right - rectGroup.X;
 
                 }
                 else
@@ -650,6 +654,7 @@ namespace SYSALIN.Controls.Grid
 
 
                     lastRow = row;
+                    row.NextRow = null;
                     //there is cyclic double linked list
                     if (row.SelectionIndex == firstRowIndex)
                     {
@@ -783,12 +788,14 @@ namespace SYSALIN.Controls.Grid
             if (!String.IsNullOrEmpty(row.RowHeaderText))
             {
                 RectangleF rect2 = RectangleF.FromLTRB(bounds.Left, bounds.Top, bounds.Right, bounds.Bottom );
-                StringFormat format = new StringFormat();
-                format.FormatFlags = StringFormatFlags.NoWrap;
-                format.Trimming = StringTrimming.Character;
-                format.Alignment = StringAlignment.Center;
-                format.LineAlignment = StringAlignment.Center;
-                g.DrawString(row.RowHeaderText, this.Font, textBrush, rect2, format);
+                using (StringFormat format = new StringFormat())
+                {
+                    format.FormatFlags = StringFormatFlags.NoWrap;
+                    format.Trimming = StringTrimming.Character;
+                    format.Alignment = StringAlignment.Center;
+                    format.LineAlignment = StringAlignment.Center;
+                    g.DrawString(row.RowHeaderText, this.Font, textBrush, rect2, format);
+                }
             }
         }
 
@@ -1018,7 +1025,7 @@ namespace SYSALIN.Controls.Grid
 
                 foreach (TreeListColumn column in this.Columns)
                 {
-                    if (column.Visible && column.AllowResize)
+                    if (column.Visible && column.AllowResize && !column.Grouped)
                     {
                         column.SetWidth(column.Width + delta);
                     }
@@ -1121,10 +1128,10 @@ namespace SYSALIN.Controls.Grid
                 // width, directly below the column headers.
                 newContext.FilterRow = new Rectangle(0, newContext.ColumnHeaders.Bottom, clientBounds.Width + 1, DEFAULT_FILTERROW_HEIGHT);
 
-                // The data area moves down by the filter height from the previous context minus
-                // one, so its top overlaps the filter row's last pixel line.
-                clientBounds.Y += renderContext.FilterRow.Height - 1;
-                clientBounds.Height -= renderContext.FilterRow.Height;
+                // The data area moves down by the filter height minus one, so its top overlaps
+                // the filter row's last pixel line.
+                clientBounds.Y += newContext.FilterRow.Height - 1;
+                clientBounds.Height -= newContext.FilterRow.Height;
             }
             else
             {
