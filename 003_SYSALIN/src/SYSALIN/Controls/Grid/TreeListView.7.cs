@@ -334,10 +334,11 @@ namespace SYSALIN.Controls.Grid
         [MethodImpl(MethodImplOptions.NoInlining)]
         public TreeListColumn GetFirstVisibleColumn()
         {
-            // Walks Columns in collection order, not SortedColumns, and returns null when none is
+            // Walks SortedColumns forwards in display order, and returns null when none is
             // visible.
-            foreach (TreeListColumn c in Columns)
+            for (int i = 0; i < Columns.Count; i++)
             {
+                TreeListColumn c = Columns.SortedColumns[i];
                 if (c.Visible) return c;
             }
             return null;
