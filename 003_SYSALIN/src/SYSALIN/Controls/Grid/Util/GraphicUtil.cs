@@ -85,6 +85,7 @@ namespace SYSALIN.Controls.Grid.Util {
 
             // Draw the image on the bitmap 
             g.DrawImage(image, new Point(0, 0));
+            g.Dispose();
 
             return bitmap;
         }
