@@ -351,7 +351,8 @@ namespace SYSALIN.Controls.NavigationBar
 		{
 			if(this.formCollapsedArea.Visible)
 			{
-				this.SelectedPanel.Controls.Add(this.formCollapsedArea.Controls[0]);
+				if(this.formCollapsedArea.Controls.Count > 0)
+					this.SelectedPanel.Controls.Add(this.formCollapsedArea.Controls[0]);
 				this.formCollapsedArea.Visible = false;
 			}
 		}
@@ -495,7 +496,10 @@ namespace SYSALIN.Controls.NavigationBar
 		}
 		private void DrawBorder(Graphics g) 
 		{
-			g.DrawRectangle(new Pen(this.Renderer.BorderColor,1),new Rectangle(0,0,this.Width-1,this.Height-1));
+			using(Pen borderPen = new Pen(this.Renderer.BorderColor,1))
+			{
+				g.DrawRectangle(borderPen,new Rectangle(0,0,this.Width-1,this.Height-1));
+			}
 		}
 		#endregion
 		#region handle created
@@ -716,6 +720,10 @@ namespace SYSALIN.Controls.NavigationBar
 				if(components != null)
 				{
 					components.Dispose();
+				}
+				if(this.formCollapsedArea != null)
+				{
+					this.formCollapsedArea.Dispose();
 				}
 			}
 			base.Dispose( disposing );
