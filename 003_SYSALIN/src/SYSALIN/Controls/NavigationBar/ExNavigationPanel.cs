@@ -15,6 +15,8 @@ namespace SYSALIN.Controls.NavigationBar
 
         private Image _panelImage = null;
         private Image _footerImage = null;
+        private static Image _defaultPanelImage = null;
+        private static Image _defaultFooterImage = null;
         private bool _inFooter;
         private Rectangle _rectItem = Rectangle.Empty;
 
@@ -113,7 +115,7 @@ namespace SYSALIN.Controls.NavigationBar
             get
             {
                 if (_footerImage == null)
-                   return Grid.Properties.Resources.NavBar_Small.ToBitmap();
+                   return _defaultFooterImage ?? (_defaultFooterImage = Grid.Properties.Resources.NavBar_Small.ToBitmap());
                 else
                    return _footerImage;
             }
@@ -132,7 +134,7 @@ namespace SYSALIN.Controls.NavigationBar
             get
             {
                 if (_panelImage == null)
-                    return Grid.Properties.Resources.NavBar_Large.ToBitmap();
+                    return _defaultPanelImage ?? (_defaultPanelImage = Grid.Properties.Resources.NavBar_Large.ToBitmap());
                 else
                     return _panelImage;
             }
