@@ -38,9 +38,9 @@ namespace SYSALIN.Controls.NavigationBar
       _navigationBar.SuspendLayout();
       base.Remove(value);
       _navigationBar.PanelsVisible--;
-      if (_navigationBar.SelectedPanel == value && _navigationBar.Controls.Count > 0)
+      if (_navigationBar.SelectedPanel == value)
         {
-        ExNavigationPanel panel = _navigationBar.Controls[_navigationBar.Controls.Count - 1] as ExNavigationPanel;
+        ExNavigationPanel panel = _navigationBar.Controls.Count > 0 ? _navigationBar.Controls[_navigationBar.Controls.Count - 1] as ExNavigationPanel : null;
         _navigationBar.SelectedPanel = panel;
         }
       _navigationBar.ResumeLayout();
