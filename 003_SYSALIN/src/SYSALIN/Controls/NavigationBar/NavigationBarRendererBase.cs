@@ -70,12 +70,12 @@ namespace SYSALIN.Controls.NavigationBar
         { 
             Rectangle imageRect = r;
             imageRect.Y = r.Top + r.Height/2 - headerImage.Height/2;
-            imageRect.X = imageRect.Y - r.Y;
+            imageRect.X = r.X + imageRect.Y - r.Y;
             imageRect.Size = new System.Drawing.Size(headerImage.Width, headerImage.Height);
             g.DrawImage(headerImage, imageRect);
             
-            r.X += imageRect.Right;
-            r.Width -= imageRect.Right;
+            r.Width -= imageRect.Right - r.X;
+            r.X = imageRect.Right;
 
         }
 
