@@ -225,7 +225,7 @@ namespace SYSALIN.Controls.NavigationBar
 					g.FillRectangle(brh, panel.RectItem);
 				}
 
-				g.DrawLine(new Pen(BorderColor), 1, panel.RectItem.Y, panel.RectItem.Width + 1, panel.RectItem.Y);
+				using (Pen pn = new Pen(BorderColor)) g.DrawLine(pn, 1, panel.RectItem.Y, panel.RectItem.Width + 1, panel.RectItem.Y);
 
 				Image ig = panel.PanelImage;
 				// Caption x-offset is 12 without an icon and 35 with one, leaving room for the
@@ -240,7 +240,7 @@ namespace SYSALIN.Controls.NavigationBar
 					// cropped rather than scaled.
 					g.DrawImage(ig, r1, 0, 0, 24, 24, GraphicsUnit.Pixel);				
 				}
-				g.DrawString(panel.Text, _fontPanel, new SolidBrush(PanelTextColor), PS, panel.RectItem.Y + 9);
+				using (SolidBrush brt = new SolidBrush(PanelTextColor)) g.DrawString(panel.Text, _fontPanel, brt, PS, panel.RectItem.Y + 9);
 			}
 			else
 			{
@@ -282,8 +282,8 @@ namespace SYSALIN.Controls.NavigationBar
 				// expanded.
 				for(int i=0; i<9; i++)
 				{
-					g.DrawRectangle(new Pen(Color.White), PosX + 1 + i*5, PosY + 1, 1, 1);
-					g.DrawRectangle(new Pen(Color.Black), PosX + i*5, PosY, 1, 1);
+					g.DrawRectangle(Pens.White, PosX + 1 + i*5, PosY + 1, 1, 1);
+					g.DrawRectangle(Pens.Black, PosX + i*5, PosY, 1, 1);
 				}
 			}
 		}
@@ -296,7 +296,7 @@ namespace SYSALIN.Controls.NavigationBar
                 LinearGradientMode.Vertical))
 			{
 				g.FillRectangle(brh, r);
-				g.DrawLine(new Pen(BorderColor), 1, r.Y, r.Width + 1, r.Y);
+				using (Pen pn = new Pen(BorderColor)) g.DrawLine(pn, 1, r.Y, r.Width + 1, r.Y);
 			}
 		}
 	
@@ -437,6 +437,8 @@ namespace SYSALIN.Controls.NavigationBar
 				// ResetTransform clears every transform on g, including any that was set before
 				// this call, not only the translate and rotate above.
 				g.ResetTransform();
+				f.Dispose();
+				sf.Dispose();
 			}			
 		}
 	}
