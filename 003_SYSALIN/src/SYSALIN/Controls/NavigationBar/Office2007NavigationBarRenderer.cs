@@ -35,10 +35,14 @@ namespace SYSALIN.Controls.NavigationBar
                         g.DrawString(text, _fontHeader, brush, 3, 3);
                 }
             }
-            g.DrawLine(new Pen(BorderColor), r.X, r.Bottom - 1, r.Right, r.Bottom - 1); //dole
-            g.DrawLine(new Pen(BorderColor), r.Right - 1, r.Top, r.Right - 1, r.Bottom - 1); //jobbra
-            g.DrawLine(new Pen(Color.White), r.Left + 1, r.Top, r.Right - 2, r.Top); //fenn
-            g.DrawLine(new Pen(Color.White), r.Left, r.Top, r.Left, r.Bottom - 2); //bal
+            using (Pen borderPen = new Pen(BorderColor))
+            using (Pen whitePen = new Pen(Color.White))
+            {
+                g.DrawLine(borderPen, r.X, r.Bottom - 1, r.Right, r.Bottom - 1); //dole
+                g.DrawLine(borderPen, r.Right - 1, r.Top, r.Right - 1, r.Bottom - 1); //jobbra
+                g.DrawLine(whitePen, r.Left + 1, r.Top, r.Right - 2, r.Top); //fenn
+                g.DrawLine(whitePen, r.Left, r.Top, r.Left, r.Bottom - 2); //bal
+            }
         }
 
         public override void DrawExpansionIndicator(Graphics g, Rectangle headerBounds, bool expanded, Rectangle expansionBounds, bool mousehover)
@@ -74,7 +78,8 @@ namespace SYSALIN.Controls.NavigationBar
             else
             {
                 DrawHoverStates(g, panel, hoveredPanel, selectedPanel);
-                g.DrawLine(new Pen(BorderColor), 1, panel.RectItem.Y, panel.RectItem.Width + 1, panel.RectItem.Y);
+                using (Pen borderPen = new Pen(BorderColor))
+                    g.DrawLine(borderPen, 1, panel.RectItem.Y, panel.RectItem.Width + 1, panel.RectItem.Y);
                 Image img = panel.PanelImage;
                 int x = 12;
                 if (img != null)
@@ -83,7 +88,8 @@ namespace SYSALIN.Controls.NavigationBar
                     Rectangle rect = new Rectangle(5, panel.RectItem.Y + 4, 24, 24);
                     g.DrawImage(img, rect, 0, 0, 24, 24, GraphicsUnit.Pixel);
                 }
-                g.DrawString(panel.Text, _fontPanel, new SolidBrush(_headerTextColor), x, panel.RectItem.Y + 9);
+                using (SolidBrush textBrush = new SolidBrush(_headerTextColor))
+                    g.DrawString(panel.Text, _fontPanel, textBrush, x, panel.RectItem.Y + 9);
             }
         }
 
@@ -128,15 +134,18 @@ namespace SYSALIN.Controls.NavigationBar
                 Color.FromArgb(235, 234, 255), Color.FromArgb(182, 214, 255), LinearGradientMode.Vertical))
                 g.FillRectangle(brush, r);
             //border
-            g.DrawLine(new Pen(BorderColor), r.X, r.Y, r.Right, r.Y);
+            using (Pen borderPen = new Pen(BorderColor))
+                g.DrawLine(borderPen, r.X, r.Y, r.Right, r.Y);
             //grip
             int gx = grip.X;
             int gy = grip.Y;
             if (expanded)
+                using (Pen whitePen = new Pen(Color.White))
+                using (Pen gripPen = new Pen(Color.FromArgb(102, 148, 208)))
                 for (int i = 0; i < 6; i++)
                 {
-                    g.DrawRectangle(new Pen(Color.White), gx + 1 + i * 5, gy + 2, 1, 1);
-                    g.DrawRectangle(new Pen(Color.FromArgb(102, 148, 208)), gx + i * 5, gy + 1, 1, 1);
+                    g.DrawRectangle(whitePen, gx + 1 + i * 5, gy + 2, 1, 1);
+                    g.DrawRectangle(gripPen, gx + i * 5, gy + 1, 1, 1);
                 }
         }
 
@@ -160,9 +169,9 @@ namespace SYSALIN.Controls.NavigationBar
             using (Pen p = new Pen(border)) g.DrawRectangle(p, bg);
 
             using (SolidBrush brush = new SolidBrush(textColor))
+            using (Font font = new Font(selectedPanel.Font.FontFamily, 13, FontStyle.Bold))
+            using (StringFormat sf = new StringFormat())
             {
-                Font font = new Font(selectedPanel.Font.FontFamily, 13, FontStyle.Bold);
-                StringFormat sf = new StringFormat();
                 sf.FormatFlags |= StringFormatFlags.DirectionVertical;
                 SizeF sizeFont = g.MeasureString(selectedPanel.Text, font, r.Height, sf);
 
@@ -184,7 +193,8 @@ namespace SYSALIN.Controls.NavigationBar
                 DrawPanelBackground(g, bounds,
                 Color.FromArgb(224, 237, 255), Color.FromArgb(196, 221, 255),
                 Color.FromArgb(175, 210, 255), Color.FromArgb(192, 219, 255));
-                g.DrawLine(new Pen(BorderColor), bounds.X, bounds.Y, bounds.Right, bounds.Y);
+                using (Pen borderPen = new Pen(BorderColor))
+                    g.DrawLine(borderPen, bounds.X, bounds.Y, bounds.Right, bounds.Y);
         }
 
         private void DrawPanelBackground(Graphics g, Rectangle bounds,
