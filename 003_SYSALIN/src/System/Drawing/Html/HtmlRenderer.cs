@@ -77,20 +77,24 @@ namespace System.Drawing.Html
         {
             InitialContainer cnt = new InitialContainer(html);
             Region old = g.Clip;
-            
-
-            if (clip)
+            try
             {
-                g.SetClip(area);
+                if (clip)
+                {
+                    g.SetClip(area);
+                }
+
+                cnt.SetBounds(area);
+                cnt.MeasureBounds(g);
+                cnt.Paint(g);
             }
-
-            cnt.SetBounds(area);
-            cnt.MeasureBounds(g);
-            cnt.Paint(g);
-            
-            if (clip)
+            finally
             {
-                g.SetClip(old, CombineMode.Replace);
+                if (clip)
+                {
+                    g.SetClip(old, CombineMode.Replace);
+                }
+                old.Dispose();
             }
         }
     }
