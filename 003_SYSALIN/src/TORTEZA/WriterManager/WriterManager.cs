@@ -85,6 +85,7 @@ namespace TORTEZA.WriterManager
             catch (Exception oEx)
             {
                 exThrowned = oEx;
+                m_objLogFile.Error(oEx.Message + "\n" + oEx.StackTrace);
             }
 
             if (arrTypes == null)
