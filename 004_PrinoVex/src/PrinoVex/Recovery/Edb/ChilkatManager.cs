@@ -158,7 +158,15 @@ namespace PrinoVex.Recovery.Edb
 
                     if (p_objMessage.From != null)
                     {
-                        email.From = p_objMessage.From.strName;
+                        if ((p_objMessage.From.strEmail == null) || (p_objMessage.From.strEmail == ""))
+                        {
+                            email.From = p_objMessage.From.strName;
+                        }
+                        else
+                        {
+                            email.FromName = p_objMessage.From.strName;
+                            email.FromAddress = p_objMessage.From.strEmail;
+                        }
                     }
 
                     blStatus = email.SaveEml(p_strEmlPath);
