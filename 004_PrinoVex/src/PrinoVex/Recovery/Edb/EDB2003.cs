@@ -230,6 +230,11 @@ namespace PrinoVex.Recovery.Edb
         ///     The number of folders processed so far
         /// </summary>
         internal int m_currentFolderCountInEDB;
+        /// <summary>
+        ///     The number of folder events raised
+        /// </summary>
+        [NonSerialized]
+        private uint m_uiFoldersRaised;
 
         private TORTEZA.MailExaminerCommon.AttachFilterOptions m_AttachFilter;
         #endregion
@@ -301,6 +306,7 @@ namespace PrinoVex.Recovery.Edb
                 if (p_objScanParams.m_objScanType == TORTEZA.MailExaminerCommon.ScanType.ADVANCE)
                 {
                     m_appVariables.m_bIsAdvanceScan = true;
+                    m_objHelper.updateScanStatus -= new EdbHelper.ScanStatusUpdateHandler(EdbEngine_UpdateScanStatus);
                     m_objHelper.updateScanStatus += new EdbHelper.ScanStatusUpdateHandler(EdbEngine_UpdateScanStatus);
                     
                     if (m_objHelper.ProcessAdvanceScan())
@@ -477,7 +483,9 @@ namespace PrinoVex.Recovery.Edb
             uint uiFolderCnt = 0;
             try
             {
+                m_uiFoldersRaised = 0;
                 readMailboxFolders(m_appVariables.isPublicFolderScan, false, true, p_objMailBoxId.m_strMailboxID);
+                uiFolderCnt = m_uiFoldersRaised;
 
             }
             catch (Exception ex)
@@ -543,6 +551,9 @@ namespace PrinoVex.Recovery.Edb
                                     break;
                                 }
                         }
+                        if (_Attachment == null)
+                            return null;
+
                         _Attachment.Attachment_ID = p_attachmentID;
 
                         if (_Attachment.IsEmbeded)
@@ -598,9 +609,12 @@ namespace PrinoVex.Recovery.Edb
 
                                         _Attachment = GetAttachment(_objAttachmentId);
 
-                                        eGetAttachment(_Attachment);
+                                        if (_Attachment != null)
+                                        {
+                                            eGetAttachment(_Attachment);
+                                            i32AttachmentCount++;
+                                        }
                                         _Attachment = null;
-                                        i32AttachmentCount++;
                                     }
                                     catch (Exception ex)
                                     {
@@ -682,6 +696,9 @@ namespace PrinoVex.Recovery.Edb
             System.IO.Stream MyStream = null;
             System.Runtime.Serialization.Formatters.Binary.BinaryFormatter
                 MyFormat = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+            EdbEngine.ApplicationVariables prevAppVariables = this.m_appVariables;
+            Hashtable prevMessageOffsetHash = this.m_masterMessageOffsetHash;
+            Hashtable prevAttachmentOffsetHash = this.m_masterAttachmentOffsetHash;
 
             try
             {
@@ -715,6 +732,12 @@ namespace PrinoVex.Recovery.Edb
             {
                 EdbEngine.ObjectHolder.m_objLogFile.Error(ex.Message);
                 EdbEngine.ObjectHolder.m_objLogFile.Error(ex.StackTrace.ToString());
+                if (this.m_appVariables == null)
+                {
+                    this.m_appVariables = prevAppVariables;
+                    this.m_masterMessageOffsetHash = prevMessageOffsetHash;
+                    this.m_masterAttachmentOffsetHash = prevAttachmentOffsetHash;
+                }
                 return false;
             }
             finally
@@ -1374,10 +1397,11 @@ namespace PrinoVex.Recovery.Edb
                 // The Parameter for table usage status check must be set before every calls 
                 MsgParam oMsgParam = new MsgParam();
 
-                tableToCheck.m_objParam = oMsgParam;
-
                 if (tableToCheck != null)
+                {
+                    tableToCheck.m_objParam = oMsgParam;
                     tableToCheck.getMessageFromOffset(p_edbMsgOffset);
+                }
             }
             catch (Exception ex)
             {
@@ -1443,12 +1467,6 @@ namespace PrinoVex.Recovery.Edb
                                 EdbEngine.ObjectHolder.m_objLogFile.Info("IPM Folder not found.");
                                 return;
                             }
-                            // Add non ipm folder
-                            if (!objEDBPublicFolder.PublicFolders.Contains("0100000000000009"))
-                            {
-                                EdbEngine.ObjectHolder.m_objLogFile.Info("NON_IPM Folder not found.");
-                                return;
-                            }
                             tempEgTopIPMFolder = (EdbFolder)objEDBPublicFolder.PublicFolders["0100000000000006"];
 
                             tempEgTopIPMFolder.FolderPath = @"\\" + objEDBPublicFolder.Name + @"\" + tempEgTopIPMFolder.strFolderName;
@@ -1460,6 +1478,12 @@ namespace PrinoVex.Recovery.Edb
 
                             addSubNodesForPublicFolders(tempEgTopIPMFolder.FolderPath, ref tempEgTopIPMFolder.alistSubFolderIds, tempEgTopIPMFolder.strFolderID, ref objEDBPublicFolder, p_isAdvanceScan);
 
+                            // Add non ipm folder
+                            if (!objEDBPublicFolder.PublicFolders.Contains("0100000000000009"))
+                            {
+                                EdbEngine.ObjectHolder.m_objLogFile.Info("NON_IPM Folder not found.");
+                                return;
+                            }
                             tempEgTopNonIPMFolder = (EdbFolder)objEDBPublicFolder.PublicFolders["0100000000000009"];
                             tempEgTopNonIPMFolder.FolderPath = @"\\" + objEDBPublicFolder.Name + @"\" + tempEgTopNonIPMFolder.strFolderName;
 
@@ -1942,6 +1966,7 @@ namespace PrinoVex.Recovery.Edb
                             break;
                     }
                     eGetFolder(objFolder);
+                    m_uiFoldersRaised++;
                 }
             }
             catch (Exception ex)
@@ -3279,6 +3304,9 @@ namespace PrinoVex.Recovery.Edb
                             }
                         }
 
+                        if (_GenericNote == null)
+                            return null;
+
                         checkEmbededAttachment(ref _GenericNote);
 
                         if (_Folder != null && _ALOffset != null)
@@ -3550,7 +3578,7 @@ namespace PrinoVex.Recovery.Edb
                             _Calendar.Appointment_ID = p_objCalendarId;
                         }
 
-                        if (_Folder != null)
+                        if (_Folder != null && _Calendar != null)
                             _Calendar.FolderPath = _Folder.FolderPath;
 
                         if (p_oGetParams != null)
@@ -4011,7 +4039,10 @@ namespace PrinoVex.Recovery.Edb
 
                     if (_Calendar != null)
                         if (eventCalendarFound != null)
+                        {
                             eventCalendarFound(_Calendar);
+                            _iCount++;
+                        }
                 }
             }
             catch { }
@@ -4056,7 +4087,10 @@ namespace PrinoVex.Recovery.Edb
 
                     if (_Contact != null)
                         if (eventContactFound != null)
+                        {
                             eventContactFound(_Contact);
+                            _iCount++;
+                        }
                 }
             }
             catch { }
@@ -4101,7 +4135,10 @@ namespace PrinoVex.Recovery.Edb
 
                     if (_Task != null)
                         if (eventTaskFound != null)
+                        {
                             eventTaskFound(_Task);
+                            _iCount++;
+                        }
                 }
             }
             catch { }
@@ -4146,7 +4183,10 @@ namespace PrinoVex.Recovery.Edb
 
                     if (_Note != null)
                         if (eventNoteFound != null)
+                        {
                             eventNoteFound(_Note);
+                            _iCount++;
+                        }
                 }
             }
             catch { }
@@ -4191,7 +4231,10 @@ namespace PrinoVex.Recovery.Edb
 
                     if (_Journal != null)
                         if (eventJournalFound != null)
+                        {
                             eventJournalFound(_Journal);
+                            _iCount++;
+                        }
                 }
             }
             catch { }
@@ -4236,7 +4279,10 @@ namespace PrinoVex.Recovery.Edb
 
                     if (_DistList != null)
                         if (eventDistListFound != null)
+                        {
                             eventDistListFound(_DistList);
+                            _iCount++;
+                        }
                 }
             }
             catch { }
