@@ -223,10 +223,12 @@ namespace Tests.Engine
         /// <summary>
         /// A date filter on appointments keeps the one sent in its range and drops the other.
         /// </summary>
-        [Fact]
-        public void DateFilterKeepsTheAppointmentInRangeAndDropsTheOther()
+        [Theory]
+        [InlineData(32768)]
+        [InlineData(8192)]
+        public void DateFilterKeepsTheAppointmentInRangeAndDropsTheOther(int p_iPageSize)
         {
-            IReader2 objReader = Open(32768);
+            IReader2 objReader = Open(p_iPageSize);
             Scan(objReader);
             FolderItems<AppointmentItem>(objReader, "Calendar");
             FolderID objCalendar = Folder("Calendar").m_objFolderID;

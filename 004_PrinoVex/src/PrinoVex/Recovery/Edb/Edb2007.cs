@@ -50,6 +50,7 @@ namespace PrinoVex.Recovery.Edb
 
         internal int m_totalFoldersInEDB = 0;
         internal int m_currentFolderCountInEDB = 0;
+        internal uint m_uiFoldersRaised = 0;
         internal Hashtable m_masterMessageOffsetHash = new Hashtable();
         internal Hashtable m_masterAttachmentOffsetHash = new Hashtable();
         internal Hashtable m_embededAttachmentOffset=null;
@@ -239,6 +240,9 @@ namespace PrinoVex.Recovery.Edb
         public bool DeSerialize(string f_filePath)
         {
             Stream oStream = null;
+            ApplicationVariables oPrevAppVariables = m_appVariables;
+            Hashtable oPrevMessageOffsetHash = m_masterMessageOffsetHash;
+            Hashtable oPrevAttachmentOffsetHash = m_masterAttachmentOffsetHash;
 
             try
             {
@@ -264,6 +268,12 @@ namespace PrinoVex.Recovery.Edb
             {
                 ObjectHolder.m_objLogFile.Error(ex.Message);
                 ObjectHolder.m_objLogFile.Error(ex.StackTrace.ToString());
+                if (m_appVariables == null)
+                {
+                    m_appVariables = oPrevAppVariables;
+                    m_masterMessageOffsetHash = oPrevMessageOffsetHash;
+                    m_masterAttachmentOffsetHash = oPrevAttachmentOffsetHash;
+                }
                 return false;
             }
             finally
@@ -325,7 +335,9 @@ namespace PrinoVex.Recovery.Edb
             uint Counter = 0;
             try
             {
+                this.m_uiFoldersRaised = 0;
                 this.readMailboxFolders(m_appVariables.isPublicFolderScan, false, true,p_objMailBoxId.m_strMailboxID);
+                Counter = this.m_uiFoldersRaised;
             }
             catch (Exception ex)
             {
@@ -412,9 +424,12 @@ namespace PrinoVex.Recovery.Edb
                             {
                                 TORTEZA.SysMessagingItems.Attachment obj_oAttachment = null;
                                 obj_oAttachment = this.GetAttachment(objAttachId);
-                                eGetAttachment(obj_oAttachment);
+                                if (obj_oAttachment != null)
+                                {
+                                    eGetAttachment(obj_oAttachment);
+                                    Counter++;
+                                }
                                 obj_oAttachment = null;
-                                Counter++;
                             }
                             catch (Exception ex)
                             {
@@ -777,7 +792,7 @@ namespace PrinoVex.Recovery.Edb
                             {
                                 bool bSatisfiedFilter = false;
                                 objSysReader2CommanMethods = new SysReader2Helper.SysReader2CommanMethods();
-                                objSysReader2CommanMethods.applyFilter(ref bSatisfiedFilter, p_oGetParams, oItem, SysReader2Helper.MailItemType.CONTACT);
+                                objSysReader2CommanMethods.applyFilter(ref bSatisfiedFilter, p_oGetParams, oItem, SysReader2Helper.MailItemType.CALENDAR);
                                 if (!bSatisfiedFilter)
                                 {
                                     return null;
@@ -1567,7 +1582,7 @@ namespace PrinoVex.Recovery.Edb
 
         public string GetReaderSubType()
         {
-            return "2003";
+            return "2007";
         }
 
         public Guid GetReaderGuid()
@@ -1602,6 +1617,7 @@ namespace PrinoVex.Recovery.Edb
                 if (p_objScanParams.m_objScanType == ScanType.ADVANCE_SCAN)
                 {
                     this.m_appVariables.m_bIsAdvanceScan = true;
+                    this.m_objHelper.updateScanStatus -= new EdbHelper.ScanStatusUpdateHandler(EdbEngine_UpdateScanStatus);
                     this.m_objHelper.updateScanStatus += new EdbHelper.ScanStatusUpdateHandler(EdbEngine_UpdateScanStatus);
                     if (this.m_objHelper.ProcessAdvanceScan())
                     {
@@ -1727,11 +1743,6 @@ namespace PrinoVex.Recovery.Edb
                                 ObjectHolder.m_objLogFile.Info("IPM Folder not found.");
                                 return;
                             }
-                            if (!objMailbox.PublicFolders.Contains("0100000000000009"))
-                            {
-                                ObjectHolder.m_objLogFile.Info("NON_IPM Folder not found.");
-                                return;
-                            }
                             ipmFolder = (EdbFolder)objMailbox.PublicFolders["0100000000000006"];
                             ipmFolder.FolderPath = "\\\\" + objMailbox.Name + "\\" + ipmFolder.strFolderName;
                             this.raiseFolderEvent(ipmFolder, objMailbox.strPublicFolderId, objMailbox.Name, objMailbox.strPublicFolderId);
@@ -1741,6 +1752,11 @@ namespace PrinoVex.Recovery.Edb
                             }
                             this.addSubNodesForPublicFolders(ipmFolder.FolderPath, ref ipmFolder.alistSubFolderIds, ipmFolder.strFolderID, ref objMailbox, p_isAdvanceScan);
 
+                            if (!objMailbox.PublicFolders.Contains("0100000000000009"))
+                            {
+                                ObjectHolder.m_objLogFile.Info("NON_IPM Folder not found.");
+                                return;
+                            }
                             p_parentFolder = (EdbFolder)objMailbox.PublicFolders["0100000000000009"];
                             p_parentFolder.FolderPath = "\\\\" + objMailbox.Name + "\\" + p_parentFolder.strFolderName;
                             this.raiseFolderEvent(p_parentFolder, objMailbox.strPublicFolderId, objMailbox.Name, objMailbox.strPublicFolderId);
@@ -2145,6 +2161,7 @@ namespace PrinoVex.Recovery.Edb
                             break;
                     }
                     this.eGetFolder(oFolder);
+                    this.m_uiFoldersRaised++;
                 }
             }
             catch (Exception ex)
@@ -2740,7 +2757,7 @@ namespace PrinoVex.Recovery.Edb
             {
                 if (this.m_appVariables.isStopEventRaised)
                     return;
-                if (this.eventContactFound != null)
+                if (this.eventDistListFound != null)
                 {
                     p_ContactItem.DistList_ID = new TORTEZA.SysMessagingItems.DistributionListID(this.m_ReaderGuid.ToString(), p_mailboxID, p_folderId, p_messageID);
                     p_ContactItem.FolderPath = p_folderPath;
@@ -2861,7 +2878,7 @@ namespace PrinoVex.Recovery.Edb
                                 }
                                 if (p_oAttachFilter.ExcludeSpecific && !string.IsNullOrEmpty(((TORTEZA.SysMessagingItems.Attachment)(p_GenericItem.Attachments[i])).Extension))
                                 {
-                                    if (p_oAttachFilter.ExtToExclude.ToLower().Contains(((TORTEZA.SysMessagingItems.Attachment)(p_GenericItem.Attachments[i])).Extension))
+                                    if (p_oAttachFilter.ExtToExclude.ToLower().Contains(((TORTEZA.SysMessagingItems.Attachment)(p_GenericItem.Attachments[i])).Extension.ToLower()))
                                     {
                                         ((TORTEZA.SysMessagingItems.Attachment)(p_GenericItem.Attachments[i])).AsArray = null;
                                     }
@@ -3204,6 +3221,7 @@ namespace PrinoVex.Recovery.Edb
                     if (oDistListItem != null && this.eventDistListFound != null)
                     {
                         this.eventDistListFound(oDistListItem);
+                        Counter++;
                     }
                 }
             }
@@ -3268,6 +3286,7 @@ namespace PrinoVex.Recovery.Edb
                     if (oContact!=null && this.eventContactFound!=null)
                     {
                         this.eventContactFound(oContact);
+                        Counter++;
                     }
                 }
             }
@@ -3290,6 +3309,7 @@ namespace PrinoVex.Recovery.Edb
                     if (oCalendarItem != null && this.eventCalendarFound != null)
                     {
                         this.eventCalendarFound(oCalendarItem);
+                        Counter++;
                     }
                 }
             }
@@ -3312,6 +3332,7 @@ namespace PrinoVex.Recovery.Edb
                     if (oNoteItem != null && this.eventNoteFound != null)
                     {
                         this.eventNoteFound(oNoteItem);
+                        Counter++;
                     }
                 }
             }
@@ -3334,6 +3355,7 @@ namespace PrinoVex.Recovery.Edb
                     if (oTaskItem != null && this.eventTaskFound != null)
                     {
                         this.eventTaskFound(oTaskItem);
+                        Counter++;
                     }
                 }
             }
@@ -3356,6 +3378,7 @@ namespace PrinoVex.Recovery.Edb
                     if (oJournalItem != null && this.eventJournalFound != null)
                     {
                         this.eventJournalFound(oJournalItem);
+                        Counter++;
                     }
                 }
             }
