@@ -28,6 +28,7 @@ namespace PrinoVex.Recovery.Edb
         #region Declarations
         internal int m_totalFoldersInEDB;
         internal int m_currentFolderCountInEDB;
+        internal uint m_uiFoldersRaised;
         internal Hashtable m_masterMessageOffsetHash;
         internal Hashtable m_masterAttachmentOffsetHash;
         internal Hashtable m_embededAttachmentOffset;
@@ -278,6 +279,9 @@ namespace PrinoVex.Recovery.Edb
         public bool DeSerialize(string f_filePath)
         {
             Stream f_outStream = null;
+            ApplicationVariables l_prevAppVariables = m_appVariables;
+            Hashtable l_prevMessageOffsetHash = m_masterMessageOffsetHash;
+            Hashtable l_prevAttachmentOffsetHash = m_masterAttachmentOffsetHash;
 
             try
             {
@@ -322,6 +326,12 @@ namespace PrinoVex.Recovery.Edb
             {
                 EdbEngine.ObjectHolder.m_objLogFile.Error(f_ex.Message);
                 EdbEngine.ObjectHolder.m_objLogFile.Error(f_ex.StackTrace.ToString());
+                if (m_appVariables == null)
+                {
+                    m_appVariables = l_prevAppVariables;
+                    m_masterMessageOffsetHash = l_prevMessageOffsetHash;
+                    m_masterAttachmentOffsetHash = l_prevAttachmentOffsetHash;
+                }
                 return false;
             }
             finally
@@ -393,6 +403,7 @@ namespace PrinoVex.Recovery.Edb
             
             try
             {
+                 m_uiFoldersRaised = 0;
                  readMailboxFolders(m_appVariables.isPublicFolderScan, false, true, p_objMailBoxId.m_strMailboxID);
             }
             catch (Exception f_ex)
@@ -401,7 +412,7 @@ namespace PrinoVex.Recovery.Edb
                 EdbEngine.ObjectHolder.m_objLogFile.Error(f_ex.StackTrace.ToString());
             }
 
-            return 0;
+            return m_uiFoldersRaised;
         }
 
         public TORTEZA.SysMessagingItems.Attachment GetAttachment(TORTEZA.SysMessagingItems.AttachmentID p_attachmentID)
@@ -505,9 +516,12 @@ namespace PrinoVex.Recovery.Edb
                                     {
                                         TORTEZA.SysMessagingItems.Attachment f_returnAttachment = null;
                                         f_returnAttachment = GetAttachment(l_attachID);
-                                        eGetAttachment(f_returnAttachment);
+                                        if (f_returnAttachment != null)
+                                        {
+                                            eGetAttachment(f_returnAttachment);
+                                            ++l_attachCnt;
+                                        }
                                         f_returnAttachment = null;
-                                        ++l_attachCnt;
                                     }
                                     catch (Exception f_ex)
                                     {
@@ -1828,9 +1842,9 @@ namespace PrinoVex.Recovery.Edb
                     = (EdbTable)m_appVariables.m_hshEDBTable[l_tabNum];
 
                 MsgParam lv_objParam = new MsgParam();
-                l_edbTable.m_objParam = lv_objParam;
                 if (l_edbTable != null)
                 {
+                    l_edbTable.m_objParam = lv_objParam;
                     l_edbTable.getMessageFromOffset(p_edbMsgOffset);
                 }
             }
@@ -1846,7 +1860,7 @@ namespace PrinoVex.Recovery.Edb
         #region IReader2 Functions
         public string GetReaderSubType()
         {
-            return "2003";
+            return "2010";
         }
 
         public Guid GetReaderGuid()
@@ -1890,6 +1904,7 @@ namespace PrinoVex.Recovery.Edb
                 {
                     //Advance Scan
                     m_appVariables.m_bIsAdvanceScan = true;
+                    m_objHelper.updateScanStatus -= new EdbHelper.ScanStatusUpdateHandler(EdbEngine_UpdateScanStatus);
                     m_objHelper.updateScanStatus += new EdbHelper.ScanStatusUpdateHandler(EdbEngine_UpdateScanStatus);
 
                     if (m_objHelper.ProcessAdvanceScan())
@@ -2075,11 +2090,6 @@ namespace PrinoVex.Recovery.Edb
                                 EdbEngine.ObjectHolder.m_objLogFile.Info("IPM Folder not found.");
                                 return;
                             }
-                            if (!l_EDBPublicFolder.PublicFolders.Contains("0100000000000009"))
-                            {
-                                EdbEngine.ObjectHolder.m_objLogFile.Info("NON_IPM Folder not found.");
-                                return;
-                            }
 
                             l_edbfolder
                                 = (EdbFolder)l_EDBPublicFolder.PublicFolders["0100000000000006"];
@@ -2097,6 +2107,11 @@ namespace PrinoVex.Recovery.Edb
                             //the folder object contains
                             //folder related infor - fodlerid etc and list of subfolder ids
 
+                            if (!l_EDBPublicFolder.PublicFolders.Contains("0100000000000009"))
+                            {
+                                EdbEngine.ObjectHolder.m_objLogFile.Info("NON_IPM Folder not found.");
+                                return;
+                            }
                             l_edbSearchFolder = (EdbFolder)l_EDBPublicFolder.PublicFolders["0100000000000009"];
                             l_edbSearchFolder.FolderPath = @"\\" + l_EDBPublicFolder.Name + @"\" + l_edbSearchFolder.strFolderName;
                             raiseFolderEvent(l_edbSearchFolder, l_EDBPublicFolder.strPublicFolderId, l_EDBPublicFolder.Name, l_EDBPublicFolder.strPublicFolderId);
@@ -2582,6 +2597,7 @@ namespace PrinoVex.Recovery.Edb
 
 
                     eGetFolder(l_objFolder);
+                    m_uiFoldersRaised++;
                 }
             }
             catch (Exception f_ex)
@@ -3330,7 +3346,7 @@ namespace PrinoVex.Recovery.Edb
                 if (m_appVariables.isStopEventRaised)
                     return;
 
-                if (eventContactFound != null)
+                if (eventDistListFound != null)
                 {
                     p_ContactItem.DistList_ID = new DistributionListID(this.m_ReaderGuid.ToString(), p_mailboxID, p_folderId, p_messageID);
                     p_ContactItem.FolderPath = p_folderPath;
@@ -3856,6 +3872,7 @@ namespace PrinoVex.Recovery.Edb
                         if (eventDistListFound != null)
                         {
                             eventDistListFound(l_oDLItem);
+                            ++l_uiMsgCnt;
                         }
                     }
                 }
@@ -3924,6 +3941,7 @@ namespace PrinoVex.Recovery.Edb
                         if (eventContactFound != null)
                         {
                             eventContactFound(l_oContactItem);
+                            ++l_uiMsgCnt;
                         }
                     }
                 }
@@ -3949,6 +3967,7 @@ namespace PrinoVex.Recovery.Edb
                         if (eventCalendarFound != null)
                         {
                             eventCalendarFound(l_oCalItem);
+                            ++l_uiMsgCnt;
                         }
                     }
                 }
@@ -3974,6 +3993,7 @@ namespace PrinoVex.Recovery.Edb
                         if (eventNoteFound != null)
                         {
                             eventNoteFound(l_oNoteItem);
+                            ++l_uiMsgCnt;
                         }
                     }
                 }
@@ -3999,6 +4019,7 @@ namespace PrinoVex.Recovery.Edb
                         if (eventTaskFound != null)
                         {
                             eventTaskFound(l_oTaskItem);
+                            ++l_uiMsgCnt;
                         }
                     }
                 }
@@ -4024,6 +4045,7 @@ namespace PrinoVex.Recovery.Edb
                         if (eventJournalFound != null)
                         {
                             eventJournalFound(l_oJournalItem);
+                            ++l_uiMsgCnt;
                         }
                     }
                 }
