@@ -93,6 +93,8 @@ namespace PrinoVex.Recovery.Edb
 
         internal static ILog m_objLogFile = LogManager.GetLogger("EDB Engine");
         private FileStream m_fileStream;
+        [NonSerialized]
+        private uint m_uiRaisedFolderCount;
         #endregion D E C L A R A T I O N S
 
         /// <summary>
@@ -235,6 +237,9 @@ namespace PrinoVex.Recovery.Edb
         public bool DeSerialize(string f_filePath)
         {
             Stream stream = null;
+            ApplicationVariables objPrevAppVariables = m_appVariables;
+            Hashtable objPrevMessageOffsetHash = m_masterMessageOffsetHash;
+            Hashtable objPrevAttachmentOffsetHash = m_masterAttachmentOffsetHash;
             try
             {
                 BinaryFormatter objBinaryFormatter = new BinaryFormatter();
@@ -263,6 +268,12 @@ namespace PrinoVex.Recovery.Edb
             }
             catch (Exception exp)
             {
+                if (m_appVariables == null)
+                {
+                    m_appVariables = objPrevAppVariables;
+                    m_masterMessageOffsetHash = objPrevMessageOffsetHash;
+                    m_masterAttachmentOffsetHash = objPrevAttachmentOffsetHash;
+                }
                 ObjectHolder.m_objLogFile.Error(exp.Message);
                 ObjectHolder.m_objLogFile.Error(exp.StackTrace.ToString());
                 return false;
@@ -330,7 +341,9 @@ namespace PrinoVex.Recovery.Edb
             uint uiCountOfFolder = 0;
             try
             {
+                m_uiRaisedFolderCount = 0;
                 readMailboxFolders(m_appVariables.isPublicFolderScan, false, true, p_objMailBoxId.m_strMailboxID);
+                uiCountOfFolder = m_uiRaisedFolderCount;
 
             }
             catch (Exception exp)
@@ -435,9 +448,12 @@ namespace PrinoVex.Recovery.Edb
                                     TORTEZA.SysMessagingItems.Attachment objAttachmenttemp = null;
                                     objAttachmenttemp = GetAttachment(objAttachmentID);
                                     // raise event to send back to parant application
-                                    this.eGetAttachment(objAttachmenttemp);
+                                    if (objAttachmenttemp != null)
+                                    {
+                                        this.eGetAttachment(objAttachmenttemp);
+                                        iCountOfAttachment = iCountOfAttachment + 1;
+                                    }
                                     objAttachmenttemp = null;
-                                    iCountOfAttachment = iCountOfAttachment + 1;
                                 }
                                 catch (Exception exp)
                                 {
@@ -1588,7 +1604,7 @@ namespace PrinoVex.Recovery.Edb
         /// <returns>returns string, indicating reader sub type (file format sub type)</returns>
         public string GetReaderSubType()
         {
-            return "2003";
+            return "2013";
         }
 
         /// <summary>
@@ -1638,6 +1654,7 @@ namespace PrinoVex.Recovery.Edb
                 if (p_objScanParams.m_objScanType == ScanType.ADVANCED)
                 {
                     this.m_appVariables.m_bIsAdvanceScan = true;
+                    this.m_objHelper.updateScanStatus -= new EdbHelper.ScanStatusUpdateHandler(EdbEngine_UpdateScanStatus);
                     this.m_objHelper.updateScanStatus += new EdbHelper.ScanStatusUpdateHandler(EdbEngine_UpdateScanStatus);
                     if (this.m_objHelper.ProcessAdvanceScan())
                     {
@@ -1817,11 +1834,6 @@ namespace PrinoVex.Recovery.Edb
                                 ObjectHolder.m_objLogFile.Info("IPM Folder not found.");
                                 return;
                             }
-                            else if (!(objVar.PublicFolders.Contains("0100000000000009")))
-                            {
-                                ObjectHolder.m_objLogFile.Info("NON_IPM Folder not found.");
-                                return;
-                            }
 
                             objEdbFolder = (EdbFolder)objVar.PublicFolders["0100000000000006"];
                             objEdbFolder.FolderPath = "\\\\" + objVar.Name + "\\" + objEdbFolder.strFolderName;
@@ -1832,6 +1844,11 @@ namespace PrinoVex.Recovery.Edb
                             }
                             this.addSubNodesForPublicFolders(objEdbFolder.FolderPath, ref objEdbFolder.alistSubFolderIds, objEdbFolder.strFolderID, ref objVar, p_isAdvanceScan);
 
+                            if (!(objVar.PublicFolders.Contains("0100000000000009")))
+                            {
+                                ObjectHolder.m_objLogFile.Info("NON_IPM Folder not found.");
+                                return;
+                            }
                             objRootFolder = (EdbFolder)objVar.PublicFolders["0100000000000009"];
                             objRootFolder.FolderPath = "\\\\" + objVar.Name + "\\" + objRootFolder.strFolderName;
                             this.raiseFolderEvent(objRootFolder, objVar.strPublicFolderId, objVar.Name, objVar.strPublicFolderId);
@@ -2281,6 +2298,7 @@ namespace PrinoVex.Recovery.Edb
                             break;
                     }
                     this.eGetFolder(objFolder);
+                    m_uiRaisedFolderCount++;
                 }
             }
             catch (Exception exp)
@@ -2955,8 +2973,10 @@ namespace PrinoVex.Recovery.Edb
                 }
                 return false;
             }
-            catch
+            catch (Exception exp)
             {
+                ObjectHolder.m_objLogFile.Error(exp.Message);
+                ObjectHolder.m_objLogFile.Error(exp.StackTrace.ToString());
                 return false;
             }
         }
@@ -3173,7 +3193,7 @@ namespace PrinoVex.Recovery.Edb
                             }
                             if (p_oAttachFilter.ExcludeSpecific && !string.IsNullOrEmpty(((TORTEZA.SysMessagingItems.Attachment)p_GenericItem.Attachments[j]).Extension))
                             {
-                                if (p_oAttachFilter.ExtToExclude.ToLower().Contains(((TORTEZA.SysMessagingItems.Attachment)p_GenericItem.Attachments[j]).Extension))
+                                if (p_oAttachFilter.ExtToExclude.ToLower().Contains(((TORTEZA.SysMessagingItems.Attachment)p_GenericItem.Attachments[j]).Extension.ToLower()))
                                 {
                                     ((TORTEZA.SysMessagingItems.Attachment)p_GenericItem.Attachments[j]).AsArray = null;
                                 }
@@ -3334,6 +3354,7 @@ namespace PrinoVex.Recovery.Edb
                         if (this.eventContactFound != null)
                         {
                             this.eventContactFound(objContact);
+                            uiCountOfContact = uiCountOfContact + 1;
                         }
                     }
                 }
@@ -3363,6 +3384,7 @@ namespace PrinoVex.Recovery.Edb
                         if (this.eventCalendarFound != null)
                         {
                             this.eventCalendarFound(objCalendar);
+                            uiCountOfCalendar = uiCountOfCalendar + 1;
                         }
                     }
                 }
@@ -3392,6 +3414,7 @@ namespace PrinoVex.Recovery.Edb
                         if (this.eventNoteFound != null)
                         {
                             this.eventNoteFound(objNote);
+                            uiCountOfNote = uiCountOfNote + 1;
                         }
                     }
                 }
@@ -3421,6 +3444,7 @@ namespace PrinoVex.Recovery.Edb
                         if (this.eventTaskFound != null)
                         {
                             this.eventTaskFound(objTask);
+                            uiCountOfTask = uiCountOfTask + 1;
                         }
                     }
                 }
@@ -3450,6 +3474,7 @@ namespace PrinoVex.Recovery.Edb
                         if (this.eventJournalFound != null)
                         {
                             this.eventJournalFound(objJournal);
+                            uiCountOfJournal = uiCountOfJournal + 1;
                         }
                     }
                 }
@@ -3563,6 +3588,7 @@ namespace PrinoVex.Recovery.Edb
                         if (this.eventDistListFound != null)
                         {
                             this.eventDistListFound(objMail);
+                            iCountDist = iCountDist + 1;
                         }
                     }
                 }
