@@ -258,10 +258,13 @@ namespace PrinoVex.Recovery.Edb
                                         }
                                     }
                                 }
-                                if ((m_strAttachmentFileName == null) || (m_strAttachmentFileName == ""))
-                                    m_strAttachmentFileName = Message.strSubject;
-                                else
-                                    Message.strSubject = m_strAttachmentFileName;
+                                if (Message != null)
+                                {
+                                    if ((m_strAttachmentFileName == null) || (m_strAttachmentFileName == ""))
+                                        m_strAttachmentFileName = Message.strSubject;
+                                    else
+                                        Message.strSubject = m_strAttachmentFileName;
+                                }
 
                                 try
                                 {
@@ -656,7 +659,7 @@ namespace PrinoVex.Recovery.Edb
 
                                 case "ContentId":
                                 {   
-                                    p_attachment.Extension = m_strExtention = columnValue[0].ToString();
+                                    p_attachment.ContentID = m_strContentId = columnValue[0].ToString();
                                     break;
                                 }
 
@@ -783,6 +786,7 @@ namespace PrinoVex.Recovery.Edb
                                     blnResult = true;
                                 }
                             }
+                            m_appVariables.m_hshMessageMap.Remove(p_strId);
                         }
                     }
                     catch (Exception)
@@ -1071,6 +1075,7 @@ namespace PrinoVex.Recovery.Edb
                                 EdbMessage p_objMsg;
                                 GetEmbeddedAttachment(strAttachmentId, p_objTable.m_strTableName, out p_objMsg);
                                 Message = p_objMsg;
+                                if (Message != null)
                                 Message.strSubject = m_strAttachmentFileName;                                
 
                                 try
@@ -1445,6 +1450,15 @@ namespace PrinoVex.Recovery.Edb
                         }
                     }
                 }
+                else
+                {
+                    lock (m_appVariables.lock_hshAttachmentMap)
+                    {
+                        p_Attachment = (Attachment)m_appVariables.m_hshAttachmentMap[p_strAttachmentId + p_mailBoxId];
+                        m_appVariables.m_hshAttachmentMap.Remove(p_strAttachmentId + p_mailBoxId);
+                    }
+                    blnSuccess = true;
+                }
             }
             catch (Exception clException)
             {
@@ -1809,6 +1823,7 @@ namespace PrinoVex.Recovery.Edb
                     try
                     {
                         TempWrite.Write(this.m_btAttachmentData);
+                        strTempFileName = strDataPath;
                     }
                     catch (Exception clException)
                     {
@@ -1818,7 +1833,6 @@ namespace PrinoVex.Recovery.Edb
                     finally
                     {
                         TempWrite.Close();
-                        strTempFileName = strDataPath;
                     }
                 }
             }
