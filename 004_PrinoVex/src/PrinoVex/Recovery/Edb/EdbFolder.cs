@@ -391,7 +391,11 @@ namespace PrinoVex.Recovery.Edb
                         m_appVariables.m_hshMessageMap.Add(p_strMessageIndex, enmMessageRecoveryAs.RECOVER_AS_EML);
                     }
 
-                    if (m_appVariables.m_intPageSize == 32768)
+                    if (m_appVariables.m_formatVersion == ((int)EdbEngine.FormatVersion.EXCHANGE2013))
+                    {
+                        l_strTableName = "Message_" + strMailboxId;
+                    }
+                    else if (m_appVariables.m_intPageSize == 32768)
                     {
                         if (m_appVariables.isPublicFolderScan == true)
                         {
@@ -618,7 +622,7 @@ namespace PrinoVex.Recovery.Edb
                     }
                     if (!string.IsNullOrEmpty(p_objContact.FirstName))
                     {
-                        p_objContact.FullName = p_objContact.FullName + " " + p_objContact.FirstName;
+                        p_objContact.FullName = string.IsNullOrEmpty(p_objContact.FullName) ? p_objContact.FirstName : p_objContact.FullName + " " + p_objContact.FirstName;
                     }
                     if (!string.IsNullOrEmpty(p_objContact.MiddleName))
                     {
@@ -1028,7 +1032,7 @@ namespace PrinoVex.Recovery.Edb
                         {
                             if (string.IsNullOrEmpty(note.Subject) && p_itemArray != null && p_itemArray.Length > 3)
                             { note.Subject = p_itemArray[3].ToString(); }
-                            if (note.CreationTime == DateTime.MinValue)
+                            if (note.CreationTime == DateTime.MinValue && p_itemArray.Length > 4 && p_itemArray[4] != null && p_itemArray[4].ToString() != "")
                                 note.CreationTime = DateTime.Parse(p_itemArray[4].ToString());
                         }
                     }
