@@ -65,7 +65,7 @@ namespace PrinoVex.Recovery.Edb
                 for (int index = 0; ((index = monoemoryString.IndexOf(searchPattern, index)) != -1); index = index + 8 )
                 {
                     index = monoemoryString.IndexOf(searchPattern, index);
-                    indices.Add(index / 2);
+                    if (index % 2 == 0) indices.Add(index / 2);
                 }
                     
                 if(indices.Count == 0)
@@ -79,10 +79,11 @@ namespace PrinoVex.Recovery.Edb
                     if (offset >= 2048)
                     {
                         x_binReaderMemoryStream.BaseStream.Seek(offset + 228, SeekOrigin.Begin);
-                        p_formatVersion = x_binReaderMemoryStream.ReadInt32();
+                        int intFormatVersion = x_binReaderMemoryStream.ReadInt32();
                         int intPageHeaderShadowSize = x_binReaderMemoryStream.ReadInt32();
                         if ((intPageHeaderShadowSize <= 32768) && (intPageHeaderShadowSize % 4096 == 0))
                         {
+                            p_formatVersion = intFormatVersion;
                             intPageSize = intPageHeaderShadowSize;
                             blnShowFileHeaderFound = true;
                         }
@@ -147,6 +148,14 @@ namespace PrinoVex.Recovery.Edb
             catch (Exception) {
                 throw new EdbException(0xE0000002, "File header not found");
             }
+            finally
+            {
+                if (x_binReader != null)
+                {
+                    x_binReader.Close();
+                    x_binReader = null;
+                }
+            }
             return intPageSize;
         }
         
@@ -191,7 +200,7 @@ namespace PrinoVex.Recovery.Edb
                     nextData = (short)p_binRead.ReadUInt16(); //returns dat in LE
                     index += 2;
                 }
-                else if (!searchParam.bIsUnicodeChar[i] && (p_memStrm.Position + 1) < p_memStrm.Length)
+                else if (!searchParam.bIsUnicodeChar[i] && (p_memStrm.Position + 1) <= p_memStrm.Length)
                 {
                     nextData = p_binRead.ReadByte();
                     index += 1;
@@ -537,7 +546,7 @@ namespace PrinoVex.Recovery.Edb
             byte[] outputBuffer = new byte[4096];
             string fixedString =
                 "{\\rtf1\\ansi\\mac\\deff0\\deftab720{\\fonttbl;}" +
-                "{\\f0\\fnil \\froman \\fswiss \\fmodern \\fscript \\fdecor MS Sans SerifSymbolArialTimes New RomanCourier{\\colortbl\\red0\\green0\\blue0\n\r\\par \\pard\\plain\\f0\\fs20\\b\\i\\u\\tab\\tx";
+                "{\\f0\\fnil \\froman \\fswiss \\fmodern \\fscript \\fdecor MS Sans SerifSymbolArialTimes New RomanCourier{\\colortbl\\red0\\green0\\blue0\r\n\\par \\pard\\plain\\f0\\fs20\\b\\i\\u\\tab\\tx";
           
             MemoryStream memStrm = new MemoryStream(p_InBufferArr);
             BinaryReader binReader = new BinaryReader(memStrm);
@@ -744,6 +753,7 @@ namespace PrinoVex.Recovery.Edb
             }
             catch (Exception)
             {
+                return false;
             }
 
             return true;
