@@ -701,13 +701,16 @@ namespace PrinoVex.Recovery.Edb
                                 case "N67b4":
                                     try
                                     {
-                                        EdbRecipient[] To = null;
-                                        EdbRecipient[] CC = null;
-                                        EdbRecipient[] BCC = null;
+                                        string To = null;
+                                        string CC = null;
+                                        string BCC = null;
                                         string strRecepientNodeID = al[0].ToString();
                                         if (!strRecepientNodeID.StartsWith("0000") && strRecepientNodeID != "")
                                         {
                                             EdbRecipient.GetRecepients(strRecepientNodeID, ref To, ref CC, ref BCC);
+                                            m_oJournal.To = To;
+                                            m_oJournal.CC = CC;
+                                            m_oJournal.BCC = BCC;
                                             strRecepientNodeID = null;
                                             To = null;
                                             CC = null;
@@ -856,10 +859,10 @@ namespace PrinoVex.Recovery.Edb
                     ConvertInt32 = int.Parse(Diff[a].ToString());
                     
                     Data = binReader.ReadBytes(ConvertInt32);
-                    commaSeperated = commaSeperated + System.Text.Encoding.UTF7.GetString(Data) + ",";
+                    commaSeperated = commaSeperated + System.Text.Encoding.UTF8.GetString(Data) + ",";
                 }
                 Data = binReader.ReadBytes((Int32)(binReader.BaseStream.Length - binReader.BaseStream.Position));
-                commaSeperated = commaSeperated+System.Text.Encoding.UTF7.GetString(Data);
+                commaSeperated = commaSeperated+System.Text.Encoding.UTF8.GetString(Data);
 
             }
             catch (Exception exp)
@@ -1407,6 +1410,7 @@ namespace PrinoVex.Recovery.Edb
             try
             {
                 m_oJournal.Subject = p_dtRow["Subject"].ToString();
+                isSuccess = true;
             }
             catch
             { }
@@ -1748,11 +1752,11 @@ namespace PrinoVex.Recovery.Edb
                                 tempPos = (UInt16)binReader.BaseStream.Position;
                                 dateTime = DateTime.Now;
                                 binReader.BaseStream.Position = Offset + 1;
-                                Value = binReader.ReadUInt64();
                                 try
                                 {
                                     if (binReader.BaseStream.Length - binReader.BaseStream.Position >= 8)
                                     {
+                                        Value = binReader.ReadUInt64();
                                         dateTime = DateTime.FromFileTime((long)Value);
                                     }
                                 }

@@ -499,11 +499,11 @@ namespace PrinoVex.Recovery.Edb
                             dtStartTime = DateTime.Now;
                             // skip first byte & set it to the iValoffset position to read all 64 bits;
                             lBR.BaseStream.Position = (iValOffset + 1);
-                            iStartTime = lBR.ReadUInt64();
                             try
                             {
                                 if (lBR.BaseStream.Length - lBR.BaseStream.Position >= 8)
                                 {
+                                    iStartTime = lBR.ReadUInt64();
                                     DateTime obj = DateTime.FromFileTime((long)iStartTime);
                                 }
                             }

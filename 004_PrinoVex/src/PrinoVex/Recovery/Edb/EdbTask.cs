@@ -2177,11 +2177,11 @@ namespace PrinoVex.Recovery.Edb
                                 u16SavePosition = (UInt16)br.BaseStream.Position;
                                 time = DateTime.Now;
                                 br.BaseStream.Position = u32Blob + 1;
-                                value = br.ReadUInt64();
                                 try
                                 {
                                     if ((br.BaseStream.Length - br.BaseStream.Position) >= 8)
                                     {
+                                        value = br.ReadUInt64();
                                         time = DateTime.FromFileTime((long)value);
                                     }
                                 }
@@ -2598,6 +2598,7 @@ namespace PrinoVex.Recovery.Edb
             try
             {
                 m_oTaskItem.Subject = p_dtRow["Subject"].ToString();
+                boolReturn = true;
             }
             catch { }
             return boolReturn;
