@@ -164,7 +164,7 @@ namespace Tests.Engine
             Mail objHtml = objReader.GetMail(objParams, new MailID(objReader.m_ReaderGuid.ToString(), EdbSampleWriter.MAILBOX_ID, objInbox.m_strFolderID, "0100000000001002"));
             Assert.Contains("<p>Lunch at noon?</p>", System.Text.Encoding.UTF8.GetString(objHtml.ByteArrHtmlBody));
             Mail objRtf = objReader.GetMail(objParams, new MailID(objReader.m_ReaderGuid.ToString(), EdbSampleWriter.MAILBOX_ID, objInbox.m_strFolderID, "0100000000001003"));
-            Assert.StartsWith(@"{\rtf1\ansi\ansicpg1252\pard hello world}", objRtf.RTFBody);
+            Assert.Equal(@"{\rtf1\ansi\ansicpg1252\pard hello world}" + "\r\n", objRtf.RTFBody);
 
             FolderItems<TaskItem>(objReader, "Tasks");
             FolderID objTasks = Folder("Tasks").m_objFolderID;

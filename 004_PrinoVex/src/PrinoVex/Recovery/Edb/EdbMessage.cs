@@ -616,7 +616,8 @@ namespace PrinoVex.Recovery.Edb
             }
             catch (Exception ex)
             {
-            	
+                EdbEngine.ObjectHolder.m_objLogFile.Error(ex.Message);
+                EdbEngine.ObjectHolder.m_objLogFile.Error(ex.StackTrace);
             }
             return f_strEmlPath;
         }
@@ -737,7 +738,7 @@ namespace PrinoVex.Recovery.Edb
                                         }
                                         if (arrNativeBody != null)
                                         {
-                                            string strConvData = ascii.GetString(arrNativeBody);
+                                            string strConvData = (this.InternetCodePageID > 0 ? Encoding.GetEncoding(this.InternetCodePageID) : Encoding.UTF8).GetString(arrNativeBody);
 
                                             this.MessageBody = strConvData;
                                         }
@@ -1732,7 +1733,7 @@ namespace PrinoVex.Recovery.Edb
         private bool LzfuDecoderVersion2(byte[] p_InBufferArr, out string p_StrValue)
         {
             p_StrValue = null;
-            string StrPrebuf = "{\\rtf1\\ansi\\mac\\deff0\\deftab720{\\fonttbl;}{\\f0\\fnil \\froman \\fswiss \\fmodern \\fscript \\fdecor MS Sans SerifSymbolArialTimes New RomanCourier{\\colortbl\\red0\\green0\\blue0\n\r\\par \\pard\\plain\\f0\\fs20\\b\\i\\u\\tab\\tx";
+            string StrPrebuf = "{\\rtf1\\ansi\\mac\\deff0\\deftab720{\\fonttbl;}{\\f0\\fnil \\froman \\fswiss \\fmodern \\fscript \\fdecor MS Sans SerifSymbolArialTimes New RomanCourier{\\colortbl\\red0\\green0\\blue0\r\n\\par \\pard\\plain\\f0\\fs20\\b\\i\\u\\tab\\tx";
             byte[] Dict = null;
             byte[] chContent = new byte[4096];
             byte[] StrPrebufArr = null;
@@ -2017,6 +2018,7 @@ namespace PrinoVex.Recovery.Edb
                         
                         ((EdbMailbox)m_appVariables.hshMailbox[f_strMailboxId]).m_extendedPropertyNameMapping = f_hstProperties;
                     }
+                    f_boolret = true;
                 }
             }
             catch (Exception ex)

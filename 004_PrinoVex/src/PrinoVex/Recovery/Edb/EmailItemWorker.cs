@@ -333,7 +333,11 @@ namespace PrinoVex.Recovery.Edb
 					}
 				}
 			}
-			catch (Exception e) { }
+			catch (Exception e)
+			{
+				EdbEngine.ObjectHolder.m_objLogFile.Error(e.Message);
+				EdbEngine.ObjectHolder.m_objLogFile.Error(e.StackTrace);
+			}
 			return strEmlPath;
 		}
 
@@ -346,7 +350,6 @@ namespace PrinoVex.Recovery.Edb
 			bool boolReturn = false;
 			string strResult = "";
 			p_strEmlPath = "";
-			ASCIIEncoding asciiEncoding = new ASCIIEncoding();
 			UnicodeEncoding unicodeEncoding = new UnicodeEncoding();
 			ArrayList arrColVal = null;
 
@@ -475,7 +478,7 @@ namespace PrinoVex.Recovery.Edb
 
 											if (bytBody != null)
 											{
-												p_emailItem.Body = asciiEncoding.GetString(bytBody);
+												p_emailItem.Body = (p_emailItem.InternetCodepage > 0 ? Encoding.GetEncoding(p_emailItem.InternetCodepage) : Encoding.UTF8).GetString(bytBody);
 											}
 											bytBody = null;
 										}
@@ -1447,12 +1450,11 @@ namespace PrinoVex.Recovery.Edb
 									iPos = (UInt16)binReader.BaseStream.Position;
 									binReader.BaseStream.Position = tagContent + 1;
 
-									llDate = binReader.ReadUInt64();
-
 									try
 									{
 										if (binReader.BaseStream.Length - binReader.BaseStream.Position >= 8)
 										{
+											llDate = binReader.ReadUInt64();
 											tempTime = DateTime.FromFileTime((long)llDate);
 										}
 									}
@@ -1596,7 +1598,7 @@ namespace PrinoVex.Recovery.Edb
 			const string strRtfHeader =
 							"{\\rtf1\\ansi\\mac\\deff0\\deftab720{\\fonttbl;}" +
 							"{\\f0\\fnil \\froman \\fswiss \\fmodern " +
-							"\\fscript \\fdecor MS Sans SerifSymbolArialTimes New RomanCourier{\\colortbl\\red0\\green0\\blue0\n\r\\par " +
+							"\\fscript \\fdecor MS Sans SerifSymbolArialTimes New RomanCourier{\\colortbl\\red0\\green0\\blue0\r\n\\par " +
 							"\\pard\\plain\\f0\\fs20\\b\\i\\u\\tab\\tx";
 
 			byte[] aryResult = null;
