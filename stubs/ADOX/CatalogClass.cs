@@ -47,6 +47,11 @@ namespace ADOX
         }
 
         /// <summary>
+        /// The connection string of an existing database the catalog is opened on.
+        /// </summary>
+        public object ActiveConnection { get; set; }
+
+        /// <summary>
         /// Creates the (empty) database file named by "Data Source" in the connection string.
         /// </summary>
         public object Create(string p_strConnectString)

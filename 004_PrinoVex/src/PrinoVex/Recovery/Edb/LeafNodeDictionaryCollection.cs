@@ -160,6 +160,10 @@ namespace PrinoVex.Recovery.Edb
                         {
                             dbCatalogClass.Create("Provider = Microsoft.Jet.OLEDB.4.0;Data Source = " + m_appVariables.DBPath + ";Jet OLEDB:Engine Type = 5");
                         }
+                        else
+                        {
+                            dbCatalogClass.ActiveConnection = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + m_appVariables.DBPath + ";";
+                        }
                         
                         #region Open schema
                         
@@ -176,6 +180,10 @@ namespace PrinoVex.Recovery.Edb
                         Tables = dbCatalogClass.Tables;
                         for (int i = 0; i < Tables.Count; i++)
                         {
+                            if (Tables[i].Name.ToString().StartsWith("MSys"))
+                            {
+                                continue;
+                            }
                             Query = "DROP table " + Tables[i].Name.ToString();
                             m_appVariables.m_oleDbObjects.m_objCommand = new OleDbCommand(Query, m_appVariables.m_oleDbObjects.m_objConnection);
                             m_appVariables.m_oleDbObjects.m_objCommand.ExecuteNonQuery();
@@ -479,6 +487,8 @@ namespace PrinoVex.Recovery.Edb
                                 }
                             }
                         }
+                        if (!status)
+                        {
                         sQuery = "insert into " + TableId + " values(?,?)";
                         result = -1;
                         m_appVariables.m_oleDbObjects.m_objCommand = new OleDbCommand(sQuery, m_appVariables.m_oleDbObjects.m_objConnection);
@@ -492,6 +502,7 @@ namespace PrinoVex.Recovery.Edb
                             ObjectHolder.m_objLogFile.Info("Error in inserting record :");
                                     ObjectHolder.m_objLogFile.Info("Table : " + TableId.ToString() + "\tkey : " + key.ToString() + "\tvalue : " + value.ToString());
                         }
+                        }
                         
                     }
                     catch (Exception ex)
@@ -504,6 +515,10 @@ namespace PrinoVex.Recovery.Edb
             {
                 status = false;
                 ObjectHolder.m_objLogFile.Info(Ex.Message); ObjectHolder.m_objLogFile.Info(Ex.StackTrace);
+            }
+            if (status)
+            {
+                m_iTotalCount++;
             }
             return status;
         }
@@ -570,7 +585,7 @@ namespace PrinoVex.Recovery.Edb
                             break;
                         }
                         iIndex = SearchKey(0, m_arlLocalKeys[intDict].Count, m_arlLocalKeys[intDict], key);
-                        if (iIndex != -1)
+                        if (iIndex != -1 && (m_DictArrList[intDict].ContainsKey(key) || intDict == m_iCurrentDictInUse))
                         {                            
                             break;
                         }
@@ -582,11 +597,17 @@ namespace PrinoVex.Recovery.Edb
                         /// dictionary index
                         if (iIndex == m_arlLocalKeys[intDict].Count)
                         {
-                            key = (TKey)m_arlLocalKeys[intDict][iIndex - 1];
-                            value1 = m_DictArrList[intDict][key];
+                            if ((iIndex - 1) >= 0)
+                            {
+                                key = (TKey)m_arlLocalKeys[intDict][iIndex - 1];
+                                value1 = m_DictArrList[intDict][key];
+                            }
 
-                            key = (TKey)m_arlLocalKeys[intDict][iIndex - 2];
-                            value2 = m_DictArrList[intDict][key];
+                            if ((iIndex - 2) >= 0)
+                            {
+                                key = (TKey)m_arlLocalKeys[intDict][iIndex - 2];
+                                value2 = m_DictArrList[intDict][key];
+                            }
 
                             blResult = true;
                             return blResult;
@@ -649,6 +670,7 @@ namespace PrinoVex.Recovery.Edb
                                 }
                                 alTableData.Add(dr.GetValue(0));
                             }
+                            dr.Close();
                             alTableData.Sort(new CustomComparer());
 
                             int index = SearchKey(0, alTableData.Count - 1, alTableData, key);
@@ -690,6 +712,7 @@ namespace PrinoVex.Recovery.Edb
                                     dict.TryGetValue(Oyster.Math.IntX.Parse(key2, 16), out value2);
                                 }
                             }
+                            dr.Close();
                         }
                         catch (Exception ex)
                         {
@@ -778,6 +801,7 @@ namespace PrinoVex.Recovery.Edb
                     }
                     alLeafPages.Add(dr.GetValue(1));
                 }
+                dr.Close();
             }
             catch (Exception Ex)
             {
@@ -818,6 +842,10 @@ namespace PrinoVex.Recovery.Edb
                         }
                     }
 
+                    if (iIndex != -1 && iIndex == m_arlLocalKeys[intDict].Count)
+                    {
+                        iIndex = iIndex - 1;
+                    }
                     if (iIndex != -1)
                     {
                         key = (TKey)m_arlLocalKeys[intDict][iIndex];
@@ -874,6 +902,7 @@ namespace PrinoVex.Recovery.Edb
                                 }
                                 alTableData.Add(dr.GetValue(0));
                             }
+                            dr.Close();
                             alTableData.Sort(new CustomComparer());
 
                             int index = SearchKey(0, alTableData.Count - 1, alTableData, key);
@@ -909,6 +938,7 @@ namespace PrinoVex.Recovery.Edb
                                     dict.TryGetValue(Oyster.Math.IntX.Parse(key2, 16), out value2);
                                 }
                             }
+                            dr.Close();
                         }
                         catch (Exception ex)
                         {
