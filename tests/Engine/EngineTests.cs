@@ -109,6 +109,18 @@ namespace Tests.Engine
             Assert.Equal("", objMail.BCC);
         }
 
+        [Fact]
+        public void SenderWithoutDisplayNameKeepsItsAddress()
+        {
+            // four bytes, the name's length (0), then the address's length and the address
+            byte[] btFrom = new byte[] { 0, 0, 0, 0, 0, 17 }.Concat(Encoding.ASCII.GetBytes("carol@example.com")).ToArray();
+
+            EdbRecipient objFrom;
+            Assert.True(N67b6.GetFromValueWithCodePage(btFrom, out objFrom, 65001));
+
+            Assert.Equal("carol@example.com", objFrom.strEmail);
+        }
+
         private static byte[] Blob(object[] p_arrParts)
         {
             MemoryStream objStream = new MemoryStream();

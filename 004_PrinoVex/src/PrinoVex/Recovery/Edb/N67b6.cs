@@ -139,6 +139,7 @@ namespace PrinoVex.Recovery.Edb
 
 					{
 
+						if (objFrom == null) objFrom = new EdbRecipient();
 						objFrom.strEmail = strEmailId;
 
 					}
@@ -152,6 +153,7 @@ namespace PrinoVex.Recovery.Edb
 					//email id stored in teh form of unicode
 
 					StringBuilder sbEmailId = new StringBuilder();
+					if (objFrom == null) objFrom = new EdbRecipient();
 
 					objBinaryReader.BaseStream.Position = objBinaryReader.BaseStream.Position - 1;
 
@@ -172,6 +174,7 @@ namespace PrinoVex.Recovery.Edb
 						tempVar = objBinaryReader.ReadByte();
 
 					}
+					if (tempVar != 0x00) sbEmailId.Append(char.ConvertFromUtf32(tempVar));
 
 
 
@@ -191,7 +194,7 @@ namespace PrinoVex.Recovery.Edb
 
 
 
-					tempVar = objBinaryReader.ReadByte();
+					tempVar = objMemoryStream.Position < objMemoryStream.Length ? objBinaryReader.ReadByte() : (byte)0x00;
 
 					//Get email id INFO
 
@@ -204,6 +207,7 @@ namespace PrinoVex.Recovery.Edb
 						tempVar = objBinaryReader.ReadByte();
 
 					}
+					if (tempVar != 0x00) sbEmailId.Append(char.ConvertFromUtf32(tempVar));
 
 
 
@@ -399,6 +403,7 @@ namespace PrinoVex.Recovery.Edb
 
 					{
 
+						if (objFrom == null) objFrom = new EdbRecipient();
 						objFrom.strEmail = strEmailId;
 
 					}
@@ -412,6 +417,7 @@ namespace PrinoVex.Recovery.Edb
 					//email id stored in teh form of unicode
 
 					StringBuilder sbEmailId = new StringBuilder();
+					if (objFrom == null) objFrom = new EdbRecipient();
 
 					objBinaryReader.BaseStream.Position = objBinaryReader.BaseStream.Position - 1;
 
@@ -432,6 +438,7 @@ namespace PrinoVex.Recovery.Edb
 						tempVar = objBinaryReader.ReadByte();
 
 					}
+					if (tempVar != 0x00) sbEmailId.Append(char.ConvertFromUtf32(tempVar));
 
 
 
@@ -447,7 +454,7 @@ namespace PrinoVex.Recovery.Edb
 
 					sbEmailId.Length = 0;
 
-					tempVar = objBinaryReader.ReadByte();
+					tempVar = objMemoryStream.Position < objMemoryStream.Length ? objBinaryReader.ReadByte() : (byte)0x00;
 
 					//Get email id INFO
 
@@ -460,6 +467,7 @@ namespace PrinoVex.Recovery.Edb
 						tempVar = objBinaryReader.ReadByte();
 
 					}
+					if (tempVar != 0x00) sbEmailId.Append(char.ConvertFromUtf32(tempVar));
 
 
 
