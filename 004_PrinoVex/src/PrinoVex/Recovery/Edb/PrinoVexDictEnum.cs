@@ -43,7 +43,7 @@ namespace PrinoVex.Recovery.Edb
 					this.m_IEnum = this.m_DictArrList[this.m_iCurrentdict].GetEnumerator();
 				}
 				flag = this.m_IEnum.MoveNext();
-				if (!flag && this.m_DictArrList.Length - this.m_iCurrentdict > 1)
+				while (!flag && this.m_DictArrList.Length - this.m_iCurrentdict > 1)
 				{
 					this.m_iCurrentdict++;
 					if (this.m_DictArrList[this.m_iCurrentdict] != null)
@@ -82,6 +82,7 @@ namespace PrinoVex.Recovery.Edb
 						this.m_IEnum.Reset();
 					}
 				}
+				this.m_iCurrentdict = 0;
 				if (this.m_DictArrList.Length > 0 && this.m_DictArrList[0] != null)
 				{
 					this.m_IEnum = this.m_DictArrList[0].GetEnumerator();
@@ -106,7 +107,10 @@ namespace PrinoVex.Recovery.Edb
 						break;
 					}
 					this.m_DictArrList[i].Clear();
-					this.m_arlArrayList[i].Clear();
+					if (this.m_arlArrayList != null)
+					{
+						this.m_arlArrayList[i].Clear();
+					}
 				}
 			}
 			catch (Exception exception)
