@@ -503,13 +503,14 @@ namespace TORTEZA.SysMessagingItems
 				m_ExceptionStartTime		= p_oAttachment.m_ExceptionStartTime;
 				m_Flags						= p_oAttachment.m_Flags;
 				m_bEmbeded					= p_oAttachment.m_bEmbeded;
+				result						= true;
 			}
 			catch (Exception)
 			{
 			}
 
-			// result keeps its initial false on every path, whether the copy completed or stopped
-			// early.
+			// result is true only when the copy completed, and keeps its initial false when it
+			// stopped early.
 			return result;
 		}	//end: method Clone
 	}	//end: class Attachment
