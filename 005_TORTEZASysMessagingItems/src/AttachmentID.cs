@@ -17,6 +17,7 @@ namespace TORTEZA.SysMessagingItems
             {
                 m_objItemID = p_objAttachmentID.m_objItemID;
             }
+            m_objItemType = p_objAttachmentID.m_objItemType;
             m_strAttachmentID = p_objAttachmentID.m_strAttachmentID;
         }
 
