@@ -53,6 +53,7 @@ namespace TORTEZA.SysMessagingItems
 		{
 			m_objMailboxId=new MailboxID(p_objFolderID.m_objMailboxId) ;
 			m_strFolderID=p_objFolderID.m_strFolderID;
+			m_FolderType=p_objFolderID.m_FolderType;
 		}
 		public FolderID(string p_strReaderID,string p_strMailboxID,string p_strFolderID)
 		{
