@@ -199,7 +199,7 @@ namespace TORTEZA.SysMessagingItems
         internal const string FILL_ORDER_NORMAL = "Normal";
         internal const string FILL_ORDER_RESERVED = "Reserved";
         internal const string GRAY_RESPONSE_UNIT_01 = "0.1";
-        internal const string GRAY_RESPONSE_UNIT_001 = "0.00";
+        internal const string GRAY_RESPONSE_UNIT_001 = "0.01";
         internal const string GRAY_RESPONSE_UNIT_0001 = "0.0001";
         internal const string GRAY_RESPONSE_UNIT_1E05 = "1e-05";
         internal const string GRAY_RESPONSE_UNIT_1E06 = "1e-06";
@@ -1346,6 +1346,8 @@ namespace TORTEZA.SysMessagingItems
             }
             finally
             {
+                if (img != null)
+                    img.Dispose();
                 img = null;
                 ImageFilePath = null;
             }
@@ -1421,6 +1423,8 @@ namespace TORTEZA.SysMessagingItems
             finally
             {
                 ImageContents = null;
+                if (img != null)
+                    img.Dispose();
                 img = null;
             }
             return objListItem;
@@ -1498,7 +1502,7 @@ namespace TORTEZA.SysMessagingItems
                                 this.SetAsciiPropertyValue(p, ref objImageItem);
                                 break;
 
-                            //16-bit signed int property
+                            //16-bit unsigned int property
                             case PropertyTagType.Int16:
                                 //set Int16 property value
                                 this.SetInt16PropertyValue(p, ref objImageItem);
@@ -1716,7 +1720,7 @@ namespace TORTEZA.SysMessagingItems
         private string GetNewSubFileType(int subFileType)
         {
             string propVal = subFileType.ToString();
-            string strTemp = ConvertDecimalToHex(subFileType);
+            string strTemp = unchecked((uint)subFileType).ToString("x");
 
             //Append 0x
             strTemp = "0x" + strTemp;
@@ -1836,7 +1840,7 @@ namespace TORTEZA.SysMessagingItems
             }
             finally
             {
-                if (ms != null)
+                if (ms != null && objImage == null)
                 {
                     ms.Close();
                     ms = null;
@@ -2012,10 +2016,9 @@ namespace TORTEZA.SysMessagingItems
             {
                 if (bytes != null && bytes.Length > 0)
                 {
-                    for (int x = 0; x < bytes.Length; x++)
-                    {
-                        strTemp += bytes.ToString();
-                    }
+                    UInt32 numerator1 = BitConverter.ToUInt32(bytes, 0);
+                    UInt32 denominator1 = BitConverter.ToUInt32(bytes, 4);
+                    strTemp = ((double)numerator1 / (double)denominator1).ToString();
                 }
             }
             catch (System.Exception ex)
@@ -2062,7 +2065,7 @@ namespace TORTEZA.SysMessagingItems
 
                 strTemp += " " + strMinutes + "' " + strSeconds;
                 
-                if(strTemp.ToString() == NAN)
+                if(strTemp.Contains(NAN))
                 {
                     strTemp = "0";
                 }
@@ -2140,10 +2143,9 @@ namespace TORTEZA.SysMessagingItems
             {
                 if (bytes != null && bytes.Length > 0)
                 {
-                    for (int x = 0; x < bytes.Length; x++)
-                    {
-                        strTemp = strTemp + x;
-                    }
+                    UInt32 numerator1 = BitConverter.ToUInt32(bytes, 0);
+                    UInt32 denominator1 = BitConverter.ToUInt32(bytes, 4);
+                    strTemp = ((double)numerator1 / (double)denominator1).ToString();
                 }
             }
             catch (System.Exception ex)
@@ -2164,10 +2166,9 @@ namespace TORTEZA.SysMessagingItems
             {
                 if (bytes != null && bytes.Length > 0)
                 {
-                    for (int x = 0; x < bytes.Length; x++)
-                    {
-                        strTemp = strTemp + x;
-                    }
+                    UInt32 numerator1 = BitConverter.ToUInt32(bytes, 0);
+                    UInt32 denominator1 = BitConverter.ToUInt32(bytes, 4);
+                    strTemp = ((double)numerator1 / (double)denominator1).ToString();
                 }
             }
             catch (System.Exception ex)
@@ -2353,7 +2354,7 @@ namespace TORTEZA.SysMessagingItems
 
                 strTemp += " " + strMinutes + "' " + strSeconds;
                                
-                if(strTemp.ToString() == NAN)
+                if(strTemp.Contains(NAN))
                 {
                     strTemp = "0";
                 }
@@ -2401,7 +2402,7 @@ namespace TORTEZA.SysMessagingItems
 
                 strTemp += " " + strMinutes + "' " + strSeconds;
                
-                if(strTemp.ToString() == NAN)
+                if(strTemp.Contains(NAN))
                 {
                     strTemp = "0";
                 }
@@ -2465,8 +2466,8 @@ namespace TORTEZA.SysMessagingItems
             string bTemp = null;
             try
             {
-                UInt32 numerator1 = BitConverter.ToUInt32(exposureBias, 0);
-                UInt32 denominator1 = BitConverter.ToUInt32(exposureBias, 4);
+                Int32 numerator1 = BitConverter.ToInt32(exposureBias, 0);
+                Int32 denominator1 = BitConverter.ToInt32(exposureBias, 4);
                 bTemp = numerator1 + " / " + denominator1;
             }
             catch (System.Exception ex)
@@ -3105,7 +3106,7 @@ namespace TORTEZA.SysMessagingItems
             object temp = null;
             try
             {
-                temp = System.BitConverter.ToInt16(property.Value, 0);
+                temp = System.BitConverter.ToUInt16(property.Value, 0);
 
                 switch (property.Id.ToString())
                 {
@@ -3181,6 +3182,7 @@ namespace TORTEZA.SysMessagingItems
 
                     //Subject Distance Range
                     case "41996":
+                        if (objImageItem.SubjectDistance == null)
                         objImageItem.SubjectDistance = this.GetSubjectDistanceRange(temp.ToString());
                         break;
 
@@ -4383,7 +4385,7 @@ namespace TORTEZA.SysMessagingItems
 
             try
             {
-                if (componentsConfig[0] == 1)
+                if (componentsConfig.Length > 0)
                 {
                     for (int x = 0; x < componentsConfig.Length; x++)
                     {
