@@ -74,8 +74,8 @@ namespace TORTEZA.SysMessagingItems
 				return false;
 			}
 			FolderID objFolderID = (FolderID)obj;
-			if(this.m_objMailboxId.Equals(objFolderID.m_objMailboxId) 
-				&& objFolderID.m_strFolderID.Equals (this.m_strFolderID))
+			if(object.Equals(this.m_objMailboxId, objFolderID.m_objMailboxId) 
+				&& string.Equals(objFolderID.m_strFolderID, this.m_strFolderID))
 			{
 				return true;
 			}

@@ -37,7 +37,7 @@ namespace TORTEZA.SysMessagingItems
 				return false;
 			}
 			MailID objMailID = (MailID)obj;
-			if(this.m_objFolderID.Equals(objMailID.m_objFolderID) && objMailID.m_strMailID.Equals(this.m_strMailID))
+			if(object.Equals(this.m_objFolderID, objMailID.m_objFolderID) && string.Equals(objMailID.m_strMailID, this.m_strMailID))
 			{
 				return true;
 			}
