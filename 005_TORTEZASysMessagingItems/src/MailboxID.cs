@@ -35,8 +35,8 @@ namespace TORTEZA.SysMessagingItems
 				return false;
 			}
 			MailboxID objMailboxID = (MailboxID)obj;
-			if(objMailboxID.m_strMailboxID.Equals(this.m_strMailboxID)
-				&& objMailboxID.m_strReaderID.Equals(this.m_strReaderID))
+			if(string.Equals(objMailboxID.m_strMailboxID, this.m_strMailboxID)
+				&& string.Equals(objMailboxID.m_strReaderID, this.m_strReaderID))
 			{
 				return true;
 			}

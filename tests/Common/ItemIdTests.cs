@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 
 using TORTEZA.SysMessagingItems;
 using Xunit;
@@ -44,6 +45,16 @@ namespace Tests.Common
             Assert.Null(AttachmentID.GetAttachmentIDObject(READER + "_0100000000000005_2"));
             Assert.Null(FolderID.GetObjectIdAndTheType(READER + "_1_2_x_3", out objKind));
             Assert.Null(FolderID.GetFolderObject(string.Empty));
+        }
+
+        [Fact]
+        public void AFolderOfNoMailboxIsFoundInAListOnlyByItself()
+        {
+            FolderID objFolder = new FolderID(READER, "0100000000000005", "0100000000000012");
+            FolderID objOrphan = new FolderID(READER, null, "0100000000000013");
+
+            Assert.False(new ArrayList { objFolder }.Contains(objOrphan));
+            Assert.True(new ArrayList { objFolder, objOrphan }.Contains(new FolderID(objOrphan)));
         }
     }
 }
