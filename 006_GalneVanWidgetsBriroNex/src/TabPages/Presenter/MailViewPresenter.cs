@@ -103,7 +103,11 @@ namespace GalneVan.Widgets.BriroNex.TabPages.Presenter
 
                 if (p_objMail.ByteArrHtmlBody != null && p_objMail.ByteArrHtmlBody.Length > 0)
                 {
-                    p_objMail.HTMLBody = GetHtmlBodyFromByteArr(p_objMail);
+                    string decodedHtmlBody = GetHtmlBodyFromByteArr(p_objMail);
+                    if (decodedHtmlBody != null)
+                    {
+                        p_objMail.HTMLBody = decodedHtmlBody;
+                    }
                 }
 
                 if (string.IsNullOrEmpty(p_objMail.HTMLBody))
@@ -183,6 +187,7 @@ namespace GalneVan.Widgets.BriroNex.TabPages.Presenter
                 catch (Exception) 
                 {
                     MainUserControl.LogError(CLASS_NAME, "SaveHtmlBodyAsMht[Copy File] ::", ex);
+                    if (!File.Exists(filePath)) filePath = string.Empty;
                 }
                 
             }
