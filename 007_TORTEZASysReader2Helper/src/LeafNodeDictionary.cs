@@ -30,7 +30,7 @@ namespace TORTEZA.SysReader2Helper
 
         /// <summary>
         /// Static, so one value is shared by all instances with the same TKey and TValue; every
-        /// constructor overwrites it, and TryGetValue and Add use it as their loop bound.
+        /// constructor overwrites it and uses it to size the new array.
         /// </summary>
         internal static int g_iNoOfDicts = 5;
         /// <summary>
@@ -39,7 +39,7 @@ namespace TORTEZA.SysReader2Helper
         /// </summary>
         internal Dictionary<TKey, TValue>[] m_DictArrList;
         /// <summary>
-        /// Only TryGetValue and Add lock on this object.
+        /// TryGetValue, Add, Remove and Clear lock on this object.
         /// </summary>
         private object lockObject;
         // Max elements in dictionary
@@ -154,7 +154,7 @@ namespace TORTEZA.SysReader2Helper
             {
                 lock (lockObject)
                 {
-                    for (iCounter = 0; iCounter < g_iNoOfDicts; iCounter++)
+                    for (iCounter = 0; iCounter < m_DictArrList.Length; iCounter++)
                     {
                         // Empty dictionaries are skipped, so a null key reaches
                         // Dictionary.TryGetValue, which throws ArgumentNullException into the
@@ -221,8 +221,15 @@ namespace TORTEZA.SysReader2Helper
 
                 lock (lockObject)
                 {
-                    for (iCounter = 0; iCounter < g_iNoOfDicts; iCounter++)
+                    for (iCounter = 0; iCounter < m_DictArrList.Length; iCounter++)
                     {
+                        // A key already held by this dictionary, full or not, ends the add with
+                        // ArgumentException, which skips the count increment and is logged by the
+                        // outer catch.
+                        if (m_DictArrList[iCounter].ContainsKey(key))
+                        {
+                            throw new ArgumentException("An item with the same key has already been added.");
+                        }
                         // The first dictionary with fewer than MAX_LIMIT entries takes the pair;
                         // once dictionary 0 holds 20,000,000 entries, the next key goes to
                         // dictionary 1. If every dictionary is full, the loop ends without adding
@@ -231,10 +238,6 @@ namespace TORTEZA.SysReader2Helper
                         {
                             try
                             {
-                                // A key already in this dictionary makes Dictionary.Add throw
-                                // ArgumentException, which skips the count increment and is logged
-                                // by the outer catch; only the target dictionary is checked for
-                                // the key.
                                 m_DictArrList[iCounter].Add(key, value);
                             }
                             catch (OutOfMemoryException)
@@ -242,7 +245,7 @@ namespace TORTEZA.SysReader2Helper
                                 // After an out-of-memory failure, a collection is forced and the
                                 // pair is tried once more in the next dictionary, if one exists.
                                 System.GC.Collect();
-                                if ((g_iNoOfDicts - iCounter) > 1)
+                                if ((m_DictArrList.Length - iCounter) > 1)
                                 {
                                     iCounter++;
                                     m_DictArrList[iCounter].Add(key, value);
@@ -250,6 +253,7 @@ namespace TORTEZA.SysReader2Helper
                                 else
                                 {
                                     m_objLogFile.LogDebug("Fatal:last dictionary reached");
+                                    break;
                                 }
                             }
                             // The break stops the loop, so a pair is stored in one dictionary
@@ -275,9 +279,9 @@ namespace TORTEZA.SysReader2Helper
         /// <returns>Iterator over all elements</returns>
         public PrinoVexDictEnum<TKey, TValue> GetEnumerator()
         {            
-                // Every call returns the same enumerator, and it is not reset here, so its
-                // position carries over from any earlier walk; Reset points it back at the first
-                // dictionary. foreach accepts it because it exposes MoveNext and Current.
+                // Every call returns the same enumerator, reset here so each walk starts at the
+                // first dictionary. foreach accepts it because it exposes MoveNext and Current.
+                m_SysIEnum.Reset();
                 return m_SysIEnum;
         }
 
@@ -291,8 +295,11 @@ namespace TORTEZA.SysReader2Helper
             {
                 // Clears the inner dictionaries through the iterator, which holds the same array,
                 // then zeroes the counter.
-                m_SysIEnum.Clear();
-                m_iTotalCount = 0;
+                lock (lockObject)
+                {
+                    m_SysIEnum.Clear();
+                    m_iTotalCount = 0;
+                }
             }
             catch (System.Exception ex)
             {
@@ -312,12 +319,15 @@ namespace TORTEZA.SysReader2Helper
             bool bResult = false;
             try
             {
-                bResult = m_SysIEnum.Remove(key);
-                // The count drops only when a pair was actually removed, and the check keeps it
-                // from going below zero.
-                if (bResult && m_iTotalCount > 0)
+                lock (lockObject)
                 {
-                    m_iTotalCount--;
+                    bResult = m_SysIEnum.Remove(key);
+                    // The count drops only when a pair was actually removed, and the check keeps it
+                    // from going below zero.
+                    if (bResult && m_iTotalCount > 0)
+                    {
+                        m_iTotalCount--;
+                    }
                 }
             }
             catch (System.Exception ex)
@@ -395,17 +405,14 @@ namespace TORTEZA.SysReader2Helper
                 // A Dictionary enumerator throws InvalidOperationException if its dictionary
                 // changed after it was created; the catch then ends the walk with false.
                 isMoveNext = m_IEnum.MoveNext();
-                if (!isMoveNext)
+                // While the current dictionary is used up and another follows, the iterator
+                // switches to the next index and tries that dictionary's first element in the
+                // same call, so empty dictionaries are passed over; with 5 dictionaries and
+                // m_iCurrentdict at 4, the difference is 1, so false is returned.
+                while (!isMoveNext && (m_DictArrList.Length - m_iCurrentdict) > 1)
                 {
-                    // When the current dictionary is used up and another follows, the iterator
-                    // switches to the next index and tries that dictionary's first element in the
-                    // same call; with 5 dictionaries and m_iCurrentdict at 4, the difference is 1,
-                    // so false is returned.
-                    if ((m_DictArrList.Length - m_iCurrentdict) > 1)
-                    {
-                        m_IEnum = m_DictArrList[++m_iCurrentdict].GetEnumerator();
-                        isMoveNext = m_IEnum.MoveNext();
-                    }
+                    m_IEnum = m_DictArrList[++m_iCurrentdict].GetEnumerator();
+                    isMoveNext = m_IEnum.MoveNext();
                 }
                 
                 if (isMoveNext)
@@ -440,10 +447,11 @@ namespace TORTEZA.SysReader2Helper
                     }
                 }
                 // Leaves m_IEnum on a fresh enumerator of dictionary 0 so the next MoveNext starts
-                // there; m_iCurrentdict keeps its value.
+                // there; m_iCurrentdict is set back to 0.
                 if (m_DictArrList.Length > 0)
                 {
                     m_IEnum = m_DictArrList[0].GetEnumerator();
+                    m_iCurrentdict = 0;
                 }
             }
             catch (System.Exception ex)
