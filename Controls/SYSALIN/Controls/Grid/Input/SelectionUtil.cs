@@ -1,132 +1,115 @@
-using System;
-using System.Collections.Generic;
-using System.Drawing;
-using System.Runtime.CompilerServices;
-
-
 using SYSALIN.Controls.Grid.Data;
+using SYSALIN.Controls.Grid.Events;
 
 namespace SYSALIN.Controls.Grid.Input
 {
-    #region class SelectionBlock
-    internal class SelectionBlock
-    {
-        #region Constructor
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        public SelectionBlock()
-        {
-            isEmpty = true;
-            leftTop = Point.Empty;
-            rightBottom = Point.Empty;
-        }
-        #endregion
-        
-        #region Properties
-        public Point LeftTop
-        {
-            [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return leftTop; }
-        }
+	internal class SelectionUtil
+	{
+		public static bool LastSelectWithShift = false;
+		public static SelectionBlock CurrentSelectionBlock = new SelectionBlock();
 
-        public Point RightBottom
-        {
-            [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return rightBottom; }
-        }
+		public static void ApplySingleRowSelect(TreeListView treeListView, TreeListRow row)
+		{
+			treeListView.SelectedElements.ClearAndRemoveSelection();
+			LastSelectWithShift = false;
+			SelectElement(row, true, true);
+		}
 
-        public Boolean IsEmpty
-        {
-            [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return isEmpty ; }
-        }
-        #endregion
+		public static void SelectGroupedRowsInRange(TreeListRowCollection rows, int idx1, int idx2)
+		{
+			foreach (TreeListRow row in rows)
+			{
+				if (row.SelectionIndex >= idx1 && row.SelectionIndex <= idx2)
+					row.IsSelected = true;
+			}
+		}
+		
+		public static void SelectAllRowsInRange(TreeListRowCollection rows, ref int currentIdx, int idx1, int idx2)
+		{
+			foreach (TreeListRow row in rows)
+			{
+				if (currentIdx >= idx1 && currentIdx <= idx2)
+					row.IsSelected = true;
+				currentIdx++;
+				if (row.HasChildren && row.IsExpanded)
+					SelectAllRowsInRange(row.Children, ref currentIdx, idx1, idx2);
+			}
+		}
 
-        #region Methods
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        public void Clear()
-        {
-            leftTop = Point.Empty;
-            rightBottom = Point.Empty;
-            isEmpty = true;
-        }
+		public static void SelectRows(TreeListRowCollection rows, bool select)
+		{
+			foreach (TreeListRow row in rows)
+			{
+				row.IsSelected = select;
+				if (row.HasChildren && row.IsExpanded)
+					SelectRows(row.Children, select);
+			}
+		}
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        public void SetBlockSize(int left, int top, int right, int bottom)
-        {
-            if(IsEmpty)
-            {
-                leftTop = new Point(left, top);
-                rightBottom = new Point(right, bottom);
-            }
-            else
-            {
-                leftTop.X = left;
-                leftTop.Y = top;
-                rightBottom.X = right;
-                rightBottom.Y = bottom;
-            }
-            isEmpty = false;
-        }
-        #endregion        
-        
-        #region Member variables
-        private Boolean isEmpty;
-        private Point leftTop;
-        private Point rightBottom;
-        #endregion
-    }
-    #endregion
-            
-    #region class KeySet
-    public class KeySet
-    {
-        #region constructor
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        public KeySet()
-        {
-            rows = new List<KeyRow>();
-        }
-        #endregion
+		public static void ApplySingleCellSelect(TreeListView treeListView, TreeListCell cell)
+		{
+			treeListView.SelectedElements.ClearAndRemoveSelection();
+			CurrentSelectionBlock.Clear();
+			SelectElement(cell, true, true);
+		}
 
-        #region properties
-        public UpperState Uppered
-        {
-            [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return upperState; }
+		public static void SelectAllCellsInRange(TreeListRowCollection rows, ref int currentIdx, int idx1, int idx2, int columnIdx1, int columnIdx2)
+		{
+			CurrentSelectionBlock.SetBlockSize(columnIdx1, idx1, columnIdx2, idx2);
+			foreach (TreeListRow row in rows)
+			{
+				if (currentIdx >= idx1 && currentIdx <= idx2)
+				{
+					for (int i = columnIdx1; i <= columnIdx2; i++)
+					{
+						TreeListCell cell = row.GetCellbyVisibleIndex(i);
+						cell.IsSelected = true;
+					}
+				}
+				currentIdx++;
+				if (row.HasChildren && row.IsExpanded)
+					SelectAllCellsInRange(row.Children, ref currentIdx, idx1, idx2, columnIdx1, columnIdx2);
+			}
+		}
 
-            [MethodImpl(MethodImplOptions.NoInlining)]
-            set { upperState = value; }
-        }
-        #endregion
+		internal static void SelectCells(TreeListRowCollection rows, bool select)
+		{
+			foreach (TreeListRow row in rows)
+			{
+				foreach (TreeListCell cell in row.Cells)
+					cell.IsSelected = select;
+				if (row.HasChildren && row.IsExpanded)
+					SelectCells(row.Children, select);
+			}
+		}
 
-        #region Methods
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        public void Add(KeyRow row)
-        {
-            rows.Add(row);
-        }
+		#region tools
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        public void Remove(KeyRow row)
-        {
-            if(rows.Contains(row))
-                rows.Remove(row);
-        }        
-        #endregion
+		internal static void ActivateElement(TreeListElement element)
+		{
+			if (element == null)
+				return;
+			element.TreeListView.ActiveElement = element;
+		}
 
-        #region properties
-        public List<KeyRow> Rows
-        {
-            [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return rows; }
-        }
-        #endregion
+		internal static void SelectElement(TreeListElement element, bool select, bool activate)
+		{
+			TreeListElementCancelEventArgs ea = new TreeListElementCancelEventArgs(
+				element.TreeListView);
+			element.TreeListView.OnBeforeSelectionChange(ea);
 
-        #region member variables
-        private UpperState upperState;
-        private List<KeyRow> rows;
-        #endregion
+			if (ea.Cancel == true)
+				return;
 
-    }
-    #endregion
+			element.IsSelected = select;
+
+			if (activate)
+				element.TreeListView.ActiveElement = element;
+			TreeListElementEventArgs eb = new TreeListElementEventArgs(
+				element.TreeListView);
+			element.TreeListView.OnAfterSelectionChanged(eb);
+		}
+
+		#endregion
+	}
 }
