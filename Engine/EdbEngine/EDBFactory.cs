@@ -159,38 +159,38 @@ namespace EdbEngine
 				{
 					try
 					{
-						int num = 0;
-						int num2 = EdbHelper.ReadFileHeader(p_oInstanceParams.m_strSourcePath, out num);
-						if (num <= FormatVersion.EXCHANGE2003.GetHashCode())
+						int iFormatVersion = 0;
+						int iPageSize = EdbHelper.ReadFileHeader(p_oInstanceParams.m_strSourcePath, out iFormatVersion);
+						if (iFormatVersion <= FormatVersion.EXCHANGE2003.GetHashCode())
 						{
-							result = new Edb2003(p_oInstanceParams.m_strSourcePath, p_oInstanceParams.m_DestFolderPath, num2, p_oInstanceParams.m_strkey);
+							result = new Edb2003(p_oInstanceParams.m_strSourcePath, p_oInstanceParams.m_DestFolderPath, iPageSize, p_oInstanceParams.m_strkey);
 							ObjectHolder.m_objLogFile.Info("Exchange version : 2003");
 						}
-						else if (num > FormatVersion.EXCHANGE2003.GetHashCode() && num <= FormatVersion.EXCHANGE2007.GetHashCode())
+						else if (iFormatVersion > FormatVersion.EXCHANGE2003.GetHashCode() && iFormatVersion <= FormatVersion.EXCHANGE2007.GetHashCode())
 						{
-							result = new Edb2007(p_oInstanceParams.m_strSourcePath, p_oInstanceParams.m_DestFolderPath, num2, p_oInstanceParams.m_strkey);
+							result = new Edb2007(p_oInstanceParams.m_strSourcePath, p_oInstanceParams.m_DestFolderPath, iPageSize, p_oInstanceParams.m_strkey);
 							ObjectHolder.m_objLogFile.Info("Exchange version : 2007");
 						}
-						else if (num > FormatVersion.EXCHANGE2007.GetHashCode() && num <= FormatVersion.EXCHANGE2010.GetHashCode())
+						else if (iFormatVersion > FormatVersion.EXCHANGE2007.GetHashCode() && iFormatVersion <= FormatVersion.EXCHANGE2010.GetHashCode())
 						{
-							result = new Edb2010(p_oInstanceParams.m_strSourcePath, p_oInstanceParams.m_DestFolderPath, num2, p_oInstanceParams.m_strkey);
+							result = new Edb2010(p_oInstanceParams.m_strSourcePath, p_oInstanceParams.m_DestFolderPath, iPageSize, p_oInstanceParams.m_strkey);
 							ObjectHolder.m_objLogFile.Info("Exchange version : 2010");
 						}
 						else
 						{
-							if (num <= FormatVersion.EXCHANGE2010.GetHashCode() || num > FormatVersion.EXCHANGE2013.GetHashCode())
+							if (iFormatVersion <= FormatVersion.EXCHANGE2010.GetHashCode() || iFormatVersion > FormatVersion.EXCHANGE2013.GetHashCode())
 							{
-								throw new EdbException(0xE000000Au, "Unknown EDB file format with Size " + num.ToString());
+								throw new EdbException(0xE000000Au, "Unknown EDB file format with Size " + iFormatVersion.ToString());
 							}
-							result = new Edb2013(p_oInstanceParams.m_strSourcePath, p_oInstanceParams.m_DestFolderPath, num2, p_oInstanceParams.m_strkey);
+							result = new Edb2013(p_oInstanceParams.m_strSourcePath, p_oInstanceParams.m_DestFolderPath, iPageSize, p_oInstanceParams.m_strkey);
 							ObjectHolder.m_objLogFile.Info("Exchange version : 2013");
 						}
 						return result;
 					}
-					catch (Exception exception2)
+					catch (Exception exception)
 					{
-						ObjectHolder.m_objLogFile.Error(exception2.Message + "[GenerateInstance:srcPath+destPath]");
-						ObjectHolder.m_objLogFile.Error(exception2.StackTrace.ToString());
+						ObjectHolder.m_objLogFile.Error(exception.Message + "[GenerateInstance:srcPath+destPath]");
+						ObjectHolder.m_objLogFile.Error(exception.StackTrace.ToString());
 						return null;
 					}
 				}
@@ -219,18 +219,18 @@ namespace EdbEngine
 							}
 						}
 					}
-					catch (Exception exception3)
+					catch (Exception exception)
 					{
-						ObjectHolder.m_objLogFile.Error(exception3.Message + "[GenerateInstance:DeSerialiseParams]");
-						ObjectHolder.m_objLogFile.Error(exception3.StackTrace.ToString());
+						ObjectHolder.m_objLogFile.Error(exception.Message + "[GenerateInstance:DeSerialiseParams]");
+						ObjectHolder.m_objLogFile.Error(exception.StackTrace.ToString());
 						return null;
 					}
 				}
 			}
-			catch (Exception exception4)
+			catch (Exception exception)
 			{
-				ObjectHolder.m_objLogFile.Error(exception4.Message + "[GenerateInstance]");
-				ObjectHolder.m_objLogFile.Error(exception4.StackTrace.ToString());
+				ObjectHolder.m_objLogFile.Error(exception.Message + "[GenerateInstance]");
+				ObjectHolder.m_objLogFile.Error(exception.StackTrace.ToString());
 			}
 			return result;
 		}

@@ -21,129 +21,129 @@ namespace SYSALIN.Controls.Grid
     public partial class TreeListView : Control, IRenderSupport
     {
         #region event handler fields
-        private AfterRowDisplayEventHandler cv;
-        private BeforeRowDisplayEventHandler ct;
-        private BeforeRowAddEventHandler cz;
-        private BeforeRowExpandEventHandler cw;
-        private BeforeRowRemoveEventHandler da;
-        private AfterCellValueChangeEventHandler dc;
-        private BeforeCellValueChangeEventHandler db;
-        private EditorInitializedEventHandler dd;
-        private KeyEventHandler df;
-        private KeyEventHandler dg;
-        private BeforeSelectionChangeEventHandler dh;
-        private AfterSelectionChangeEventHandler di;
-        private DoubleClickEventHandler dj;
-        private RowDetailsPaintEventHandler cu;
-        private ClickEventHandler dk;
+        private AfterRowDisplayEventHandler afterRowDisplayHandler;
+        private BeforeRowDisplayEventHandler beforeRowDisplayHandler;
+        private BeforeRowAddEventHandler beforeRowAddHandler;
+        private BeforeRowExpandEventHandler beforeRowExpandHandler;
+        private BeforeRowRemoveEventHandler beforeRowRemoveHandler;
+        private AfterCellValueChangeEventHandler afterCellValueChangeHandler;
+        private BeforeCellValueChangeEventHandler beforeCellValueChangeHandler;
+        private EditorInitializedEventHandler editorInitializedHandler;
+        private KeyEventHandler editorKeyDownHandler;
+        private KeyEventHandler editorKeyUpHandler;
+        private BeforeSelectionChangeEventHandler beforeSelectionChangeHandler;
+        private AfterSelectionChangeEventHandler afterSelectionChangeHandler;
+        private DoubleClickEventHandler doubleClickElementHandler;
+        private RowDetailsPaintEventHandler rowDetailsPaintHandler;
+        private ClickEventHandler clickElementHandler;
         #endregion
 
         /// <summary>
-        /// Handlers subscribed here are kept in cv, which OnAfterRowDisplay reads; the other events
-        /// below follow the same pairing between accessor field and On method.
+        /// Handlers subscribed here are kept in afterRowDisplayHandler, which OnAfterRowDisplay reads;
+        /// the other events below follow the same pairing between accessor field and On method.
         /// </summary>
         [Description("Event is raised after a row is displayed")]
         public event AfterRowDisplayEventHandler AfterRowDisplay
         {
-            add { this.cv += value; }
-            remove { this.cv -= value; }
+            add { this.afterRowDisplayHandler += value; }
+            remove { this.afterRowDisplayHandler -= value; }
         }
 
         [Description("Event is raised before a row is displayed")]
         public event BeforeRowDisplayEventHandler BeforeRowDisplay
         {
-            add { this.ct += value; }
-            remove { this.ct -= value; }
+            add { this.beforeRowDisplayHandler += value; }
+            remove { this.beforeRowDisplayHandler -= value; }
         }
 
         [Description("Event is raised before a row is added")]
         public event BeforeRowAddEventHandler BeforeRowAdd
         {
-            add { this.cz += value; }
-            remove { this.cz -= value; }
+            add { this.beforeRowAddHandler += value; }
+            remove { this.beforeRowAddHandler -= value; }
         }
 
         [Description("Event is raised before a row is expanded")]
         public event BeforeRowExpandEventHandler BeforeRowExpand
         {
-            add { this.cw += value; }
-            remove { this.cw -= value; }
+            add { this.beforeRowExpandHandler += value; }
+            remove { this.beforeRowExpandHandler -= value; }
         }
 
         [Description("Event is raised before a row is removed")]
         public event BeforeRowRemoveEventHandler BeforeRowRemove
         {
-            add { this.da += value; }
-            remove { this.da -= value; }
+            add { this.beforeRowRemoveHandler += value; }
+            remove { this.beforeRowRemoveHandler -= value; }
         }
 
         [Description("Event is raised after a cell-value has changed")]
         public event AfterCellValueChangeEventHandler AfterCellValueChange
         {
-            add { this.dc += value; }
-            remove { this.dc -= value; }
+            add { this.afterCellValueChangeHandler += value; }
+            remove { this.afterCellValueChangeHandler -= value; }
         }
 
         [Description("Event is raised before a cell-value is changed")]
         public event BeforeCellValueChangeEventHandler BeforeCellValueChange
         {
-            add { this.db += value; }
-            remove { this.db -= value; }
+            add { this.beforeCellValueChangeHandler += value; }
+            remove { this.beforeCellValueChangeHandler -= value; }
         }
 
         [Description("Event is raised when the editor is initialized")]
         public event EditorInitializedEventHandler EditorInitialized
         {
-            add { this.dd += value; }
-            remove { this.dd -= value; }
+            add { this.editorInitializedHandler += value; }
+            remove { this.editorInitializedHandler -= value; }
         }
 
         [Description("KeyDown is raised from editor")]
         public event KeyEventHandler EditorKeyDown
         {
-            add { this.df += value; }
-            remove { this.df -= value; }
+            add { this.editorKeyDownHandler += value; }
+            remove { this.editorKeyDownHandler -= value; }
         }
 
         [Description("KeyUp is raised from editor")]
         public event KeyEventHandler EditorKeyUp
         {
-            add { this.dg += value; }
-            remove { this.dg -= value; }
+            add { this.editorKeyUpHandler += value; }
+            remove { this.editorKeyUpHandler -= value; }
         }
 
         [Description("Event is raised before the selection changes")]
         public event BeforeSelectionChangeEventHandler BeforeSelectionChange
         {
-            add { this.dh += value; }
-            remove { this.dh -= value; }
+            add { this.beforeSelectionChangeHandler += value; }
+            remove { this.beforeSelectionChangeHandler -= value; }
         }
 
         [Description("Event is raised before the selection has changed")]
         public event AfterSelectionChangeEventHandler AfterSelectionChange
         {
-            add { this.di += value; }
-            remove { this.di -= value; }
+            add { this.afterSelectionChangeHandler += value; }
+            remove { this.afterSelectionChangeHandler -= value; }
         }
 
         [Description("Event is raised when an element is doubleclicked")]
         public event DoubleClickEventHandler DoubleClickElement
         {
-            add { this.dj += value; }
-            remove { this.dj -= value; }
+            add { this.doubleClickElementHandler += value; }
+            remove { this.doubleClickElementHandler -= value; }
         }
 
         [Description("Event is raised when row-details are painted")]
         public event RowDetailsPaintEventHandler RowDetailsPaint
         {
-            add { this.cu += value; }
-            remove { this.cu -= value; }
+            add { this.rowDetailsPaintHandler += value; }
+            remove { this.rowDetailsPaintHandler -= value; }
         }
 
         public event ClickEventHandler ClickElement
         {
-            add { this.dk += value; }
-            remove { this.dk -= value; }
+            add { this.clickElementHandler += value; }
+            remove { this.clickElementHandler -= value; }
         }
 
         /// <summary>
@@ -179,7 +179,7 @@ namespace SYSALIN.Controls.Grid
                 }
             }
             // The local copy keeps the null check and the call on the same delegate instance.
-            AfterCellValueChangeEventHandler handler = this.dc;
+            AfterCellValueChangeEventHandler handler = this.afterCellValueChangeHandler;
             if (handler != null)
             {
                 handler(this, e);
@@ -193,7 +193,7 @@ namespace SYSALIN.Controls.Grid
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual void OnAfterRowDisplay(TreeListRow row)
         {
-            AfterRowDisplayEventHandler handler = this.cv;
+            AfterRowDisplayEventHandler handler = this.afterRowDisplayHandler;
             if (handler != null)
             {
                 RowEventArgs e = new RowEventArgs(row);
@@ -204,7 +204,7 @@ namespace SYSALIN.Controls.Grid
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual void OnAfterSelectionChanged(TreeListElementEventArgs e)
         {
-            AfterSelectionChangeEventHandler handler = this.di;
+            AfterSelectionChangeEventHandler handler = this.afterSelectionChangeHandler;
             if (handler != null)
             {
                 handler(this, e);
@@ -218,7 +218,7 @@ namespace SYSALIN.Controls.Grid
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual void OnBeforeCellValueChange(CellCancelEventArgs e)
         {
-            BeforeCellValueChangeEventHandler handler = this.db;
+            BeforeCellValueChangeEventHandler handler = this.beforeCellValueChangeHandler;
             if (handler != null)
             {
                 handler(this, e);
@@ -231,7 +231,7 @@ namespace SYSALIN.Controls.Grid
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual void OnBeforeRowAdd(RowCancelEventArgs e)
         {
-            BeforeRowAddEventHandler handler = this.cz;
+            BeforeRowAddEventHandler handler = this.beforeRowAddHandler;
             if (handler != null)
             {
                 handler(this, e);
@@ -241,7 +241,7 @@ namespace SYSALIN.Controls.Grid
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual void OnBeforeRowDisplay(TreeListRow row)
         {
-            BeforeRowDisplayEventHandler handler = this.ct;
+            BeforeRowDisplayEventHandler handler = this.beforeRowDisplayHandler;
             if (handler != null)
             {
                 RowEventArgs e = new RowEventArgs(row);
@@ -252,7 +252,7 @@ namespace SYSALIN.Controls.Grid
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual void OnBeforeRowExpand(RowExpandEventArgs e)
         {
-            BeforeRowExpandEventHandler handler = this.cw;
+            BeforeRowExpandEventHandler handler = this.beforeRowExpandHandler;
             if (handler != null)
             {
                 handler(this, e);
@@ -265,7 +265,7 @@ namespace SYSALIN.Controls.Grid
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual void OnBeforeRowRemove(RowCancelEventArgs e)
         {
-            BeforeRowRemoveEventHandler handler = this.da;
+            BeforeRowRemoveEventHandler handler = this.beforeRowRemoveHandler;
             if (handler != null)
             {
                 handler(this, e);
@@ -279,7 +279,7 @@ namespace SYSALIN.Controls.Grid
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual void OnBeforeSelectionChange(TreeListElementCancelEventArgs e)
         {
-            BeforeSelectionChangeEventHandler handler = this.dh;
+            BeforeSelectionChangeEventHandler handler = this.beforeSelectionChangeHandler;
             if (handler != null)
             {
                 handler(this, e);
@@ -304,7 +304,7 @@ namespace SYSALIN.Controls.Grid
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual void OnDoubleClick(TreeListElementEventArgs e)
         {
-            DoubleClickEventHandler handler = this.dj;
+            DoubleClickEventHandler handler = this.doubleClickElementHandler;
             if (handler != null)
             {
                 handler(this, e);
@@ -314,7 +314,7 @@ namespace SYSALIN.Controls.Grid
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual void OnEditorInitialized(EditorEventArgs e)
         {
-            EditorInitializedEventHandler handler = this.dd;
+            EditorInitializedEventHandler handler = this.editorInitializedHandler;
             if (handler != null)
             {
                 handler(this, e);
@@ -328,7 +328,7 @@ namespace SYSALIN.Controls.Grid
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual void OnEditorKeyDown(object sender, KeyEventArgs e)
         {
-            KeyEventHandler handler = this.df;
+            KeyEventHandler handler = this.editorKeyDownHandler;
             if (handler != null)
             {
                 handler(sender, e);
@@ -338,7 +338,7 @@ namespace SYSALIN.Controls.Grid
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual void OnEditorKeyUp(object sender, KeyEventArgs e)
         {
-            KeyEventHandler handler = this.dg;
+            KeyEventHandler handler = this.editorKeyUpHandler;
             if (handler != null)
             {
                 handler(sender, e);
@@ -352,7 +352,7 @@ namespace SYSALIN.Controls.Grid
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnRowDetailsPaint(TreeListRow row, Graphics g)
         {
-            if ((this.cu != null) && ((row != null) && (row.RowDetails != null)))
+            if ((this.rowDetailsPaintHandler != null) && ((row != null) && (row.RowDetails != null)))
             {
                 // The strip starts one pixel inside the row's left edge at its bottom and is
                 // indicator height plus one tall; e.g. Bounds Left 10, Right 210, Bottom 100 with
@@ -373,9 +373,9 @@ namespace SYSALIN.Controls.Grid
                     // bottom 109 + 60 - 8 = 161, a 52-pixel area.
                     Rectangle rectangle2 = Rectangle.FromLTRB(detailsExpansionBounds.Left, row.DetailsExpansionBounds.Bottom, row.DetailsExpansionBounds.Right, (row.DetailsExpansionBounds.Bottom + row.RowDetails.Height) - row.RowDetails.ExpansionIndicatorHeight);
                     RowDetailsEventArgs e = new RowDetailsEventArgs(row, g, rectangle2);
-                    // cu was null-checked on entry, so it is invoked directly; subscribers paint
+                    // rowDetailsPaintHandler was null-checked on entry, so it is invoked directly; subscribers paint
                     // into the area through the Graphics they are given.
-                    this.cu(this, e);
+                    this.rowDetailsPaintHandler(this, e);
                 }
             }
         }

@@ -39,9 +39,9 @@ namespace SYSALIN.Controls.Grid
 		{
 			// Raises ClickElement only when a handler is attached, so a click with no subscribers
 			// costs nothing.
-			if (dk != null)
+			if (clickElementHandler != null)
 			{
-				dk(this, e);
+				clickElementHandler(this, e);
 			}
 		}
 

@@ -796,9 +796,9 @@ namespace SYSALIN.Controls.Grid
                     // Maximum is the overflow plus the width of the first scrollable column after
                     // the fixed ones. For example, a total of 900 against a data width of 600 with
                     // an 80-pixel column gives 300 + 80 = 380.
-                    int num4 = totalWidth - renderContext.Data.Width;
+                    int overflow = totalWidth - renderContext.Data.Width;
                     this.horizScrollBar.Minimum = 0;
-                    this.horizScrollBar.Maximum = num4 + this.GetColumnWidthAfterFixedColumns();
+                    this.horizScrollBar.Maximum = overflow + this.GetColumnWidthAfterFixedColumns();
                     this.horizScrollBar.SmallChange = 1;
                     this.horizScrollBar.LargeChange = 10;
                     this.horizScrollBar.Enabled = base.Enabled;

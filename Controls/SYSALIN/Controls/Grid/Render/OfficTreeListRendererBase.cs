@@ -144,20 +144,20 @@ namespace SYSALIN.Controls.Grid.Render
             {
                 int left = 15;
                 int x = 0;
-                int num3 = column.HasColumnFilter ? 0x10 : 0;
+                int filterOffset = column.HasColumnFilter ? 0x10 : 0;
                 if (!this.rightToLeft)
                 {
                     x = bounds.Right - left;
-                    x -= num3;
+                    x -= filterOffset;
                 }
                 else
                 {
                     x = bounds.Left + left;
-                    x += num3;
+                    x += filterOffset;
                 }
                 Image image = (column.SortDirection == SortOrder.Ascending) ? this.img_sort_up : this.img_sort_down;
-                int num4 = (bounds.Height / 2) - (image.Height / 2);
-                g.DrawImageUnscaled(image, x, bounds.Top + num4);
+                int yOffset = (bounds.Height / 2) - (image.Height / 2);
+                g.DrawImageUnscaled(image, x, bounds.Top + yOffset);
             }
         }
 
@@ -166,11 +166,11 @@ namespace SYSALIN.Controls.Grid.Render
         {
             if (bounds.Right > 0)
             {
-                int num = this.rightToLeft ? (bounds.Left - 1) : bounds.Right;
+                int lineX = this.rightToLeft ? (bounds.Left - 1) : bounds.Right;
                 this.PaintColumnHeaderBackGround(g, bounds);
                 using (Pen pen = new Pen(this.dividerColor2))
                 {
-                    g.DrawLine(pen, num, bounds.Top, num, bounds.Bottom - 1);
+                    g.DrawLine(pen, lineX, bounds.Top, lineX, bounds.Bottom - 1);
                 }
             }
         }
@@ -194,8 +194,8 @@ namespace SYSALIN.Controls.Grid.Render
             g.DrawLine(this.borderPen, bounds.Left, bounds.Bottom, bounds.Right, bounds.Bottom);
             if (row is TreeListFilterRow)
             {
-                int num2 = Resources.FilterRow.Width / 2;
-                g.DrawImage(Resources.FilterRow, (int) ((bounds.X + (bounds.Width / 2)) - num2), (int) ((bounds.Y + (bounds.Height / 2)) - num2));
+                int halfWidth = Resources.FilterRow.Width / 2;
+                g.DrawImage(Resources.FilterRow, (int) ((bounds.X + (bounds.Width / 2)) - halfWidth), (int) ((bounds.Y + (bounds.Height / 2)) - halfWidth));
             }
         }
 
@@ -360,12 +360,12 @@ namespace SYSALIN.Controls.Grid.Render
             using (StringFormat format = new StringFormat())
             {
                 format.FormatFlags |= StringFormatFlags.NoWrap;
-                foreach (SummarizerBase base2 in summarizers)
+                foreach (SummarizerBase summarizer in summarizers)
                 {
                     font = this.treeListView.Font;
                     using (SolidBrush textBrush = new SolidBrush(Color.FromArgb(0x16, 0x16, 0x16)))
                     {
-                        g.DrawString(base2.GetText(), font, textBrush, layoutRectangle, format);
+                        g.DrawString(summarizer.GetText(), font, textBrush, layoutRectangle, format);
                     }
                     layoutRectangle.Y += 20f;
                 }

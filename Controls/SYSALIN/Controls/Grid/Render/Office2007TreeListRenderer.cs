@@ -97,8 +97,8 @@ namespace SYSALIN.Controls.Grid.Render
 			base.PaintRowHeaderSelection(g, row, bounds);
 			if (row is Data.TreeListFilterRow)
 			{
-				int num = Controls.Grid.Properties.Resources.FilterRow.Width / 2;
-				g.DrawImage(Controls.Grid.Properties.Resources.FilterRow, (bounds.X + (bounds.Width / 2)) - num, (bounds.Y + (bounds.Height / 2)) - num);
+				int halfWidth = Controls.Grid.Properties.Resources.FilterRow.Width / 2;
+				g.DrawImage(Controls.Grid.Properties.Resources.FilterRow, (bounds.X + (bounds.Width / 2)) - halfWidth, (bounds.Y + (bounds.Height / 2)) - halfWidth);
 			}
 		}
 
