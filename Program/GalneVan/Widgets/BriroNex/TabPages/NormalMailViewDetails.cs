@@ -6,7 +6,7 @@ namespace GalneVan.Widgets.BriroNex.TabPages
 {
     /// <summary>
     /// What the normal mail view shows: the header fields, the body and the attachment list.
-    /// Minimal: it keeps what the presenter adds; the mail preview issue shows it.
+    /// Minimal: it keeps what the presenter adds.
     /// </summary>
     internal class NormalMailViewDetails
     {

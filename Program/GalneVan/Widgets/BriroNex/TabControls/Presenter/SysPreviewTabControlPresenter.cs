@@ -1,6 +1,6 @@
 namespace GalneVan.Widgets.BriroNex.TabControls.Presenter
 {
-    // Minimal presenters of the preview tab controls; the mail and contact preview issues fill them.
+    // Minimal presenters of the preview tab controls: nothing calls them.
 
     /// <summary>
     /// Presenter of a preview tab control.
