@@ -195,7 +195,7 @@ namespace SYSALIN.Controls.Grid.Render
             if (row is TreeListFilterRow)
             {
                 int halfWidth = Resources.FilterRow.Width / 2;
-                g.DrawImage(Resources.FilterRow, (int) ((bounds.X + (bounds.Width / 2)) - halfWidth), (int) ((bounds.Y + (bounds.Height / 2)) - halfWidth));
+                g.DrawImage(Resources.FilterRow, (bounds.X + (bounds.Width / 2)) - halfWidth, (bounds.Y + (bounds.Height / 2)) - halfWidth);
             }
         }
 
@@ -284,10 +284,10 @@ namespace SYSALIN.Controls.Grid.Render
             string s = (group.Value != null) ? group.Value.ToString() : "";
             using (SolidBrush brush = new SolidBrush(Color.FromArgb(0x49, 0x60, 0x7f)))
             {
-                g.DrawString(s, group.TreeListView.Font, brush, (float) (bounds.Left + 3), (float) (bounds.Top + 5));
+                g.DrawString(s, group.TreeListView.Font, brush, bounds.Left + 3, bounds.Top + 5);
                 using (Pen linePen = new Pen(Color.FromArgb(130, 0x99, 180), 2f))
                 {
-                    g.DrawLine(linePen, (int) (bounds.Left - 16), (int) (bounds.Bottom - 1), bounds.Right, (int) (bounds.Bottom - 1));
+                    g.DrawLine(linePen, bounds.Left - 16, bounds.Bottom - 1, bounds.Right, bounds.Bottom - 1);
                 }
             }
         }
@@ -299,7 +299,7 @@ namespace SYSALIN.Controls.Grid.Render
             {
                 g.FillRectangle(backBrush, bounds);
             }
-            RectangleF layoutRectangle = RectangleF.FromLTRB((float) (bounds.Left + 4), (float) bounds.Top, (float) (bounds.Right - 4), (float) bounds.Bottom);
+            RectangleF layoutRectangle = RectangleF.FromLTRB(bounds.Left + 4, bounds.Top, bounds.Right - 4, bounds.Bottom);
             if (!groupsAvailable)
             {
                 using (StringFormat format = new StringFormat {
@@ -330,7 +330,7 @@ namespace SYSALIN.Controls.Grid.Render
             if (bounds.Width >= 25)
             {
                 Image filter_Office_Applied = column.Filter.IsApplied ? Resources.Filter_Office_Applied : Resources.Filter_Office;
-                g.DrawImage(filter_Office_Applied, (int) (bounds.Right - 20), bounds.Top + 4);
+                g.DrawImage(filter_Office_Applied, bounds.Right - 20, bounds.Top + 4);
             }
         }
 
@@ -356,7 +356,7 @@ namespace SYSALIN.Controls.Grid.Render
             {
                 g.DrawLine(pen, bounds.X + bounds.Width, bounds.Y + 4, bounds.X + bounds.Width, (bounds.Y + bounds.Height) - 4);
             }
-            RectangleF layoutRectangle = RectangleF.FromLTRB((float) (bounds.Left + 4), (float) (bounds.Top + 6), (float) (bounds.Right - 4), (float) bounds.Bottom);
+            RectangleF layoutRectangle = RectangleF.FromLTRB(bounds.Left + 4, bounds.Top + 6, bounds.Right - 4, bounds.Bottom);
             using (StringFormat format = new StringFormat())
             {
                 format.FormatFlags |= StringFormatFlags.NoWrap;
