@@ -42,6 +42,23 @@ namespace Tests.Controls
                 WinFormsHost.Click(slider, new Point(170, 36));
                 Assert.InRange(slider.Value, 60, 100);
                 Assert.True(changes >= 4);
+
+                // The thumb dragged past either end gives that end, once, also with a range wider than the track.
+                slider.Maximum = 1000;
+                WinFormsHost.Click(slider, new Point(170, 36));
+                changes = 0;
+                WinFormsHost.Raise(slider, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 170, 36, 0));
+                WinFormsHost.Raise(slider, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, -20, 36, 0));
+                Assert.Equal(0, slider.Value);
+                Assert.Equal(1, changes);
+            }
+            ExSlider vertical = new ExSlider { Orientation = Orientation.Vertical, Size = new Size(45, 200), Maximum = 1000, Renderer = new SliderRendererGradient() };
+            using (WinFormsHost.Show(vertical))
+            {
+                WinFormsHost.Click(vertical, new Point(36, 170));
+                WinFormsHost.Raise(vertical, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 36, 170, 0));
+                WinFormsHost.Raise(vertical, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, 36, -20, 0));
+                Assert.Equal(1000, vertical.Value);
             }
         }
 

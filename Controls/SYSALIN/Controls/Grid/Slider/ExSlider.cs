@@ -604,7 +604,7 @@ namespace SYSALIN.Controls.Grid.Slider
                                 this.MoveThumb(px);
                                 this.ValueInternal = Minimum;
                             }
-                            if (px >= sliderBounds.Width - thumbBounds.Width)
+                            else if (px >= sliderBounds.Width - thumbBounds.Width)
                             {
                                 px = sliderBounds.Width - thumbBounds.Width;
                                 this.MoveThumb(px);
@@ -626,7 +626,7 @@ namespace SYSALIN.Controls.Grid.Slider
                                 this.MoveThumb(py);
                                 this.ValueInternal = Maximum;
                             }
-                            if (py >= sliderBounds.Height - thumbBounds.Height)
+                            else if (py >= sliderBounds.Height - thumbBounds.Height)
                             {
                                 py = sliderBounds.Height - thumbBounds.Height;
                                 this.MoveThumb(py);
