@@ -68,6 +68,14 @@ namespace Tests.Controls
                 button.ToggleState();
                 Assert.True(WinFormsHost.Pump(3000, () => button.State == SwitchState.State1));
                 Assert.Equal(2, changes);
+
+                // A second click while it turns sends it back; without a fixed image it still paints.
+                button.ToggleState();
+                button.ToggleState();
+                Assert.False(WinFormsHost.Pump(500, () => button.State == SwitchState.State2));
+                Assert.Equal(4, changes);
+                button.FixedImage = null;
+                button.DrawToBitmap(new Bitmap(42, 42), new Rectangle(0, 0, 42, 42));
             }
         }
 

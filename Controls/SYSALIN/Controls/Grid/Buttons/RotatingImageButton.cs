@@ -55,8 +55,8 @@ namespace SYSALIN.Controls.Grid.Buttons {
 
             int newAngle = 0;
 
-            // Check for switch to State1
-            if (State == SwitchState.State1) {
+            // Check for switch to State2
+            if (newState == SwitchState.State2) {
                 newAngle = Angle + 10;
                 if (newAngle >= StartAngle + AngleRange) {
                     newAngle = StartAngle + AngleRange;
@@ -65,7 +65,7 @@ namespace SYSALIN.Controls.Grid.Buttons {
                 }
 
             }
-            else { // Switch to State2
+            else { // Switch to State1
                 newAngle = Angle - 10;
                 if (newAngle <= StartAngle) {
                     newAngle = StartAngle;
@@ -121,10 +121,10 @@ namespace SYSALIN.Controls.Grid.Buttons {
                 return state;
             }
             set {
-                if (this.state != value) {
+                if (this.newState != value) {
 
                     if (this.DesignMode) {
-                        this.state = value;
+                        this.state = newState = value;
                         SetNewAngle();
                         return;
                     }
@@ -216,7 +216,7 @@ namespace SYSALIN.Controls.Grid.Buttons {
         /// Toggles between the two possible states
         /// </summary>
         public void ToggleState() {
-            if (State == SwitchState.State1) {
+            if (newState == SwitchState.State1) {
                 State = SwitchState.State2;
             }
             else {
@@ -241,7 +241,8 @@ namespace SYSALIN.Controls.Grid.Buttons {
             Graphics g = e.Graphics;
             Image roundedImage = GraphicUtil.RotateImage(RotatedImage, Angle);
 
-            g.DrawImage(FixedImage, 0, 0, FixedImage.Width, FixedImage.Height);
+            if (FixedImage != null)
+                g.DrawImage(FixedImage, 0, 0, FixedImage.Width, FixedImage.Height);
             g.DrawImage(roundedImage, 0, 0, RotatedImage.Width, RotatedImage.Height);
             roundedImage.Dispose();
         }
