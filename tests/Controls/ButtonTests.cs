@@ -52,6 +52,21 @@ namespace Tests.Controls
                 Assert.True(clicked);
                 Assert.Equal(DialogResult.Cancel, form.DialogResult);
             }
+
+            // The whole image is painted, its left edge at the margin.
+            Bitmap image = new Bitmap(128, 128);
+            using (Graphics g = Graphics.FromImage(image))
+            {
+                g.Clear(Color.Red);
+                g.FillRectangle(Brushes.Blue, 0, 0, 4, 128);
+            }
+            button.Image = image;
+            button.Size = new Size(150, 260);
+            using (Bitmap painted = new Bitmap(150, 260))
+            {
+                button.DrawToBitmap(painted, new Rectangle(0, 0, 150, 260));
+                Assert.True(painted.GetPixel(6, 60).B > painted.GetPixel(6, 60).R);
+            }
         }
 
         [Fact]

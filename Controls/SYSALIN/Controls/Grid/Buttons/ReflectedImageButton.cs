@@ -206,7 +206,7 @@ namespace SYSALIN.Controls.Grid.Buttons {
 				// by 128 bitmap and offSetHover at 0 it spans 5 to 138, and at 5 it spans 0 to
 				// 143, scaling the image up.
 				Rectangle destOffs = Rectangle.FromLTRB(offsetPx - (int) offSetHover, offsetPx - (int) offSetHover, txtRect.Right + (int) offSetHover + offsetPx, txtRect.Bottom + (int) offSetHover + offsetPx);
-				e.Graphics.DrawImage(sizedBitmap, destOffs, txtRect, GraphicsUnit.Pixel);
+				e.Graphics.DrawImage(sizedBitmap, destOffs, new Rectangle(Point.Empty, sizedBitmap.Size), GraphicsUnit.Pixel);
 				// The clip starts just above the enlarged image's bottom, while the reflection is
 				// always drawn at y = height + 5. For a 128-pixel image the clip top is 132 at
 				// rest and 137 at full hover, so the top rows of the reflection are hidden as the
