@@ -382,7 +382,7 @@ namespace SYSALIN.Controls.Grid.Checkbox
 		#endregion
 
 		#region AutoSize property
-		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
 		[Browsable(true)]
 		[EditorBrowsable(EditorBrowsableState.Always)]
 		[DefaultValue(true)]
