@@ -294,6 +294,12 @@ namespace Tests.Controls
             Assert.Throws<ArgumentException>(() => narrow.LoadSettings(layout));
             Assert.Null(narrow.SortColumn);
             Assert.Equal(90, narrow.Columns[1].Width);
+
+            // A column added to another grid leaves the one it was in.
+            TreeListColumn moved = narrow.Columns[1];
+            other.Columns.Add(moved);
+            Assert.Equal(1, narrow.Columns.Count);
+            Assert.Same(other, moved.TreeListView);
         }
 
         [Fact]

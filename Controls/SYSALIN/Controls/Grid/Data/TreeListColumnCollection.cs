@@ -84,8 +84,8 @@ namespace SYSALIN.Controls.Grid.Data
         public int Add(TreeListColumn column)
         {
             int index = this.Count;
-            column.TreeListView = treeListView;
             Insert(index, column);
+            column.TreeListView = treeListView;
             return index;
         }
 
