@@ -27,6 +27,8 @@ namespace Tests.Common
                 Assert.Equal(4, objItem.ImageWidth);
                 Assert.Equal(3, objItem.ImageHeight);
                 Assert.Equal("Uncompressed", objItem.Compression);
+                Assert.Equal(new FileInfo(strImage).Length, objItem.Size);
+                Assert.Equal(DocumentType.Image, objItem.Type);
 
                 string strText = Path.Combine(strDir, "notes.txt");
                 File.WriteAllText(strText, "not an image");

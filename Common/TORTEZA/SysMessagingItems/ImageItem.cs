@@ -1471,7 +1471,7 @@ namespace TORTEZA.SysMessagingItems
         /// <returns>Image item holding the meta data</returns>
         private ImageItem GetImageMetaData(Image img)
         {
-            ImageItem objImageItem = new ImageItem();
+            ImageItem objImageItem = this;
 
             try
             {
