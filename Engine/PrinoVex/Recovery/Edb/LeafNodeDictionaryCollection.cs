@@ -240,6 +240,8 @@ namespace PrinoVex.Recovery.Edb
             }
             catch (Exception ex)
             {
+                ObjectHolder.m_objLogFile.Error(ex.Message); ObjectHolder.m_objLogFile.Error(ex.StackTrace);
+                throw;
             }
         }
 
