@@ -255,7 +255,7 @@ namespace PrinoVex.Recovery.Edb
                 {
                     if(this.SentOn.Year < 1950)
                     {
-                        if (p_dtRow["Date"] != null)
+                        if (p_dtRow["Date"] != DBNull.Value)
                         {
                             this.SentOn = DateTime.Parse(p_dtRow["Date"].ToString());
                         }
@@ -1093,7 +1093,7 @@ namespace PrinoVex.Recovery.Edb
                                     arrNativeBody = EdbHelper.HexStringToByteArray(f_alsTemp[0].ToString());
                                 }
 
-                                alsCodePage = p_dictColVal["L3fde"];
+                                p_dictColVal.TryGetValue("L3fde", out alsCodePage);
                                 if (alsCodePage != null)
                                 {
                                     if (alsCodePage[0] != null)
@@ -1665,7 +1665,7 @@ namespace PrinoVex.Recovery.Edb
                                     arrNativeBody = EdbHelper.HexStringToByteArray(f_alsTemp[0].ToString());
                                 }
 
-                                alsCodePage = p_dictColVal["L3fde"];
+                                p_dictColVal.TryGetValue("L3fde", out alsCodePage);
                                 if (alsCodePage != null)
                                 {
                                     if (alsCodePage[0] != null)

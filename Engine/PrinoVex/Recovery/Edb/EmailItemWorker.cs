@@ -862,7 +862,7 @@ namespace PrinoVex.Recovery.Edb
 									bytVal = EdbHelper.HexStringToByteArray(arr67b6[0].ToString());
 								}
 
-								codePage = p_dictColVal["L3fde"];
+								p_dictColVal.TryGetValue("L3fde", out codePage);
 								if (codePage != null)
 								{
 									if (codePage[0] != null)
@@ -885,7 +885,7 @@ namespace PrinoVex.Recovery.Edb
 									}
 									p_emailItem.SenderEmailAddress = objEdb.strEmail;
 
-									if ((strName != "") && (strName != From.strName))
+									if ((strName != "") && (strName != p_emailItem.SenderName))
 									{
 										p_emailItem.SenderName = strName;
 									}
@@ -941,7 +941,7 @@ namespace PrinoVex.Recovery.Edb
 
 					if (this.m_oMail.SentOn.Year < 1950)
 					{
-						if (p_dtRow["Date"] != null)
+						if (p_dtRow["Date"] != DBNull.Value)
 						{
 							this.m_oMail.SentOn =
 								DateTime.Parse(p_dtRow["Date"].ToString());
