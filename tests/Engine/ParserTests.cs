@@ -174,7 +174,7 @@ namespace Tests.Engine
             Assert.Equal("room.txt", ((Attachment)objTaskWithFile.Attachments.Cast<object>().Single()).FileName);
             FolderItems<NoteItem>(objReader, "Notes");
             FolderID objNotes = Folder("Notes").m_objFolderID;
-            Assert.Equal("Wi-Fi code 1234.", objReader.GetNote(objParams, new NoteID(objReader.m_ReaderGuid.ToString(), EdbSampleWriter.MAILBOX_ID, objNotes.m_strFolderID, "0100000000003002")).HTMLBody);
+            Assert.Equal("Wi-Fi code 1234, café.", objReader.GetNote(objParams, new NoteID(objReader.m_ReaderGuid.ToString(), EdbSampleWriter.MAILBOX_ID, objNotes.m_strFolderID, "0100000000003002")).HTMLBody);
             FolderItems<JournalItem>(objReader, "Journal");
             FolderID objJournal = Folder("Journal").m_objFolderID;
             Assert.Equal("Talked about the budget.", objReader.GetJournal(objParams, new JournalID(objReader.m_ReaderGuid.ToString(), EdbSampleWriter.MAILBOX_ID, objJournal.m_strFolderID, "0100000000004001")).HTMLBody);

@@ -121,7 +121,7 @@ namespace Tests.Program
                 Tuple.Create((Control)objTaskView, (Action)(() => objTaskView.AssignValues(objTask)), (Action)objTaskView.ClearValues, 0,
                     new[] { "m_txtSubject=Write the summary", "m_richTextBoxBody=Two pages at most.", "m_txtStatus=NotStarted", "m_txtPercentComplete=0%" }),
                 Tuple.Create((Control)objNoteView, (Action)(() => objNoteView.AssignValues(objNote)), (Action)objNoteView.ClearValues, 0,
-                    new[] { "m_txtSubject=Parking: level 3", "m_richTextBoxBody=Parking: level 3, row B.", "m_txtColor=Blue" }),
+                    new[] { "m_txtSubject=Parking: level 3", "m_richTextBoxBody=Parking: level 3, row B, by the café.", "m_txtColor=Blue" }),
                 Tuple.Create((Control)objJournalView, (Action)(() => objJournalView.AssignValues(objJournal)), (Action)objJournalView.ClearValues, 0,
                     new[] { "m_txtSubject=Call with Bob", "m_richTextBoxBody=Talked about the budget." }),
                 Tuple.Create((Control)objCalendarView, (Action)(() => objCalendarView.AssignValues(objAppointment)), (Action)objCalendarView.ClearValues, 0,

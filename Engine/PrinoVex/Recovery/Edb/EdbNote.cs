@@ -707,7 +707,10 @@ namespace PrinoVex.Recovery.Edb
                                                     {
                                                         arrTemp = EdbHelper.HexStringToByteArray(l_arrColArr[0].ToString());
                                                     }
-                                                    ASCIIEncoding objEnt = new ASCIIEncoding();
+                                                    Encoding objEnt = new ASCIIEncoding();
+                                                    ArrayList l_arrCodePage;
+                                                    if (p_dictColVal.TryGetValue("L3fde", out l_arrCodePage) && l_arrCodePage != null && l_arrCodePage[0] != null)
+                                                        objEnt = Encoding.GetEncoding(Convert.ToInt32(l_arrCodePage[0]));
                                                     this.strBody = objEnt.GetString(arrTemp);
                                                     m_oNoteItem.HTMLBody = this.strBody;
                                                 }
@@ -741,9 +744,9 @@ namespace PrinoVex.Recovery.Edb
                                                 }
                                                 else
                                                 {
-                                                    arrTemp = System.Text.Encoding.ASCII.GetBytes(l_arrColArr[0].ToString());
+                                                    arrTemp = System.Text.Encoding.UTF8.GetBytes(l_arrColArr[0].ToString());
                                                 }
-                                                System.Text.ASCIIEncoding objEnte = new System.Text.ASCIIEncoding();
+                                                System.Text.UTF8Encoding objEnte = new System.Text.UTF8Encoding();
                                                 this.strBody = objEnte.GetString(arrTemp);
                                                 m_oNoteItem.HTMLBody = this.strBody;
                                             }
@@ -992,7 +995,7 @@ namespace PrinoVex.Recovery.Edb
                                         break;
                                     // 0x1013 - HTML BODY COLUMN
                                     case "N1013":
-                                        ASCIIEncoding objEn = null;
+                                        Encoding objEn = null;
                                         try
                                         {
                                             if (l_arrColArr[0] != null)
@@ -1007,6 +1010,9 @@ namespace PrinoVex.Recovery.Edb
                                                     arrTemp = EdbHelper.HexStringToByteArray(l_arrColArr[0].ToString());
                                                 }
                                                 objEn = new ASCIIEncoding();
+                                                ArrayList l_arrCodePage;
+                                                if (p_dictColVal.TryGetValue("L3fde", out l_arrCodePage) && l_arrCodePage != null && l_arrCodePage[0] != null)
+                                                    objEn = Encoding.GetEncoding(Convert.ToInt32(l_arrCodePage[0]));
                                                 this.strBody = objEn.GetString(arrTemp);
                                                 m_oNoteItem.HTMLBody = this.strBody;
                                             }
@@ -1034,9 +1040,9 @@ namespace PrinoVex.Recovery.Edb
                                                 }
                                                 else
                                                 {
-                                                    arrTemp = System.Text.Encoding.ASCII.GetBytes(l_arrColArr[0].ToString());
+                                                    arrTemp = System.Text.Encoding.UTF8.GetBytes(l_arrColArr[0].ToString());
                                                 }
-                                                System.Text.ASCIIEncoding objEnte = new System.Text.ASCIIEncoding();
+                                                System.Text.UTF8Encoding objEnte = new System.Text.UTF8Encoding();
                                                 this.strBody = objEnte.GetString(arrTemp);
                                                 m_oNoteItem.HTMLBody = this.strBody;
                                             }
