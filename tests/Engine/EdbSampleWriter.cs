@@ -75,7 +75,10 @@ namespace Tests.Engine
                     // weekly on Mondays, no end: versions, frequency, pattern type, calendar, first date, period, sliding, days, end type, count
                     { "N8216", new[] { 0x3004, 0x3004, 0x200B, 1, 0 }.SelectMany(i => BitConverter.GetBytes((short)i)).Concat(new[] { 0, 1, 0, 2, 0x2023, 10 }.SelectMany(BitConverter.GetBytes)).ToArray() } } },
             new Item { Id = "0100000000005002", Folder = "0100000000000036", Class = "IPM.Appointment", Subject = "Budget meeting",
-                Props = { { "T39", SENT.AddYears(1).ToFileTimeUtc() }, { "T820d", START.AddYears(1).ToFileTimeUtc() }, { "T820e", START.AddYears(1).AddHours(2).ToFileTimeUtc() }, { "S8208", "Room 7" } } },
+                Props = { { "T39", SENT.AddYears(1).ToFileTimeUtc() }, { "T820d", START.AddYears(1).ToFileTimeUtc() }, { "T820e", START.AddYears(1).AddHours(2).ToFileTimeUtc() }, { "S8208", "Room 7" },
+                    // yearly on the second Tuesday of the month the range starts in: ..., pattern type 3 (nth weekday), ..., interval 12, sliding, days (Tuesday), nth, end type, count
+                    { "L8231", 4 }, { "T8235", START.AddYears(1).ToFileTimeUtc() },
+                    { "N8216", new[] { 0x3004, 0x3004, 0x200D, 3, 0 }.SelectMany(i => BitConverter.GetBytes((short)i)).Concat(new[] { 0, 12, 0, 4, 2, 0x2023, 10 }.SelectMany(BitConverter.GetBytes)).ToArray() } } },
             new Item { Id = "0100000000006001", Folder = "0100000000000037", Class = "IPM.Contact", Subject = "Ann Lee", AttachmentName = "card.txt", AttachmentText = "Ann Lee, Example Ltd",
                 Props = { { "S3a06", "Ann" }, { "S3a11", "Lee" }, { "S3001", "Ann Lee" }, { "S8005", "Lee, Ann" }, { "S3a16", "Example Ltd" }, { "S3a08", "+1 555 0100" }, { "S3a1c", "+1 555 0199" } } },
             new Item { Id = "0100000000006002", Folder = "0100000000000037", Class = "IPM.DistList", Subject = "Project team",
@@ -161,7 +164,7 @@ namespace Tests.Engine
             Table objMessages = objNewTable(bLarge ? "Body" + strSuffix : "Msg", "Q6748:1:9 T39:2:5 L3fde:3:4 Le08:4:4 N67b0:128:9 S1a:129:10:1252 S70:130:10:1200 "
                 + "Se1d:131:10:1200 S42:132:10:1200 S1000:256:12:1200 N1013:257:11 N1009:258:11 N67b4:259:11 N67b6:260:11 N67b3:261:11 F6659:262:11 T820d:263:5 "
                 + "T820e:264:5 L8213:265:4 S8208:266:10:1200 N8216:267:11 L8231:268:4 S3a06:269:10:1200 S3a11:270:10:1200 S3001:271:10:1200 S8005:272:10:1200 "
-                + "S3a16:273:10:1200 S3a08:274:10:1200 S3a1c:275:10:1200 S8053:276:10:1200 N8054:277:11");
+                + "S3a16:273:10:1200 S3a08:274:10:1200 S3a1c:275:10:1200 S8053:276:10:1200 N8054:277:11 T8235:278:5");
             Table objAttachments = objNewTable(bLarge ? "Attachment" + strSuffix : "1-23", (bLarge ? "Q674a:1:9" : "Q3f88:1:9") + " Le08:2:4 "
                 + (bLarge ? "S3001" : "S3707") + ":128:10:1200 S3703:129:10:1252 N3701:256:11 F3701:257:11");
 

@@ -201,6 +201,20 @@ namespace Tests.Engine
             Assert.Equal(RecType.Weekly, objItem.RecurrenceObject.RecurrencePattern);
             Assert.Equal("1", objItem.RecurrenceObject.WeeklyRecurrence.WeekDays);
 
+            // A yearly recurrence on the nth weekday, read where dates are written day first.
+            System.Globalization.CultureInfo objCulture = System.Globalization.CultureInfo.CurrentCulture;
+            System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("en-GB");
+            Yearly objYearly;
+            try
+            {
+                objYearly = objReader.GetCalendar(new GetParams { EnumMode = Mode.ALL }, new AppointmentID(objReader.m_ReaderGuid.ToString(), EdbSampleWriter.MAILBOX_ID, objCalendar.m_strFolderID, "0100000000005002")).RecurrenceObject.YearlyRecurrence;
+            }
+            finally
+            {
+                System.Globalization.CultureInfo.CurrentCulture = objCulture;
+            }
+            Assert.Equal(new object[] { WeekDays.Tuesday, Weeks.Second, Months.May }, new object[] { objYearly.WeekDaysEnum, objYearly.WeekEnum, objYearly.MonthOfYearEnum });
+
             AppointmentItem objIcs = objReader.GetCalendar(new GetParams { EnumMode = Mode.RECOVER }, objItem.Appointment_ID);
             string strIcs = File.ReadAllText(objIcs.ICSPath);
             Assert.Contains("DTSTART:20100510T090000Z", strIcs);

@@ -504,25 +504,25 @@ namespace TORTEZA.SysReader2Helper
                 switch (p_iDay)
                 {
                     case 1:
-                        p_oDay = WeekDays.Saturday;
-                        break;
-                    case 2:
                         p_oDay = WeekDays.Sunday;
                         break;
-                    case 4:
+                    case 2:
                         p_oDay = WeekDays.Monday;
                         break;
-                    case 8:
+                    case 4:
                         p_oDay = WeekDays.Tuesday;
                         break;
-                    case 16:
+                    case 8:
                         p_oDay = WeekDays.Wednesday;
                         break;
-                    case 32:
+                    case 16:
                         p_oDay = WeekDays.Thursday;
                         break;
-                    case 64:
+                    case 32:
                         p_oDay = WeekDays.Friday;
+                        break;
+                    case 64:
+                        p_oDay = WeekDays.Saturday;
                         break;
                     case 62:
                         p_oDay = WeekDays.Weekday;
@@ -1065,7 +1065,7 @@ namespace TORTEZA.SysReader2Helper
                 if (ClipStart != DateTime.Parse("1/1/4500 12:00:00 AM"))
                 {
                     int f_index = -1;
-                    f_sTempDate = ClipStart.ToString();
+                    f_sTempDate = ClipStart.ToString("M/d/yyyy", System.Globalization.CultureInfo.InvariantCulture);
                     f_index = f_sTempDate.IndexOf("/");
                     f_sMonth = f_sTempDate.Substring(0, f_index);
                     setMonthValue(f_sMonth, ref f_oMonth);
