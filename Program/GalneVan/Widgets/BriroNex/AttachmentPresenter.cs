@@ -299,7 +299,8 @@ namespace GalneVan.Widgets.BriroNex
 
             try
             {
-                ico = Icon.FromHandle(shfi.hIcon);
+                ico = (Icon)Icon.FromHandle(shfi.hIcon).Clone();
+                Helper.DestroyIcon(shfi.hIcon);
 
                 return ico;
             }

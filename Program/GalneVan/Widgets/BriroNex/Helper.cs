@@ -14,8 +14,8 @@ namespace GalneVan.Widgets.BriroNex
     }
 
     /// <summary>
-    /// Shell call that gets the icon of a file type (Windows only; elsewhere the call throws and the
-    /// caller goes on without an icon).
+    /// Shell call that gets the icon of a file type, and the call that frees the icon handle it returns
+    /// (Windows only; elsewhere the call throws and the caller goes on without an icon).
     /// </summary>
     internal static class Helper
     {
@@ -33,5 +33,8 @@ namespace GalneVan.Widgets.BriroNex
 
         [DllImport("shell32.dll", CharSet = CharSet.Auto)]
         internal static extern IntPtr SHGetFileInfo(string pszPath, uint dwFileAttributes, out SHFILEINFO psfi, uint cbFileInfo, SHGFI uFlags);
+
+        [DllImport("user32.dll")]
+        internal static extern bool DestroyIcon(IntPtr hIcon);
     }
 }

@@ -52,7 +52,7 @@ namespace RalneLio.Tools.OutlookComponent
                             }
                             else
                             {
-                                f_ObjCreateParams.DestinationFileNameWithoutExtension = f_Task.Subject;
+                                f_ObjCreateParams.DestinationFileNameWithoutExtension = RemoveInvalidCharsFromFileName(f_Task.Subject);
                             }
                             if (Common.IsDemoVersion)
                             {
@@ -109,7 +109,7 @@ namespace RalneLio.Tools.OutlookComponent
                             }
                             else
                             {
-                                f_ObjCreateParams.DestinationFileNameWithoutExtension = f_Journal.Subject;
+                                f_ObjCreateParams.DestinationFileNameWithoutExtension = RemoveInvalidCharsFromFileName(f_Journal.Subject);
                             }
                             if (Common.IsDemoVersion)
                             {

@@ -648,7 +648,7 @@ namespace RalneLio.Tools.OutlookComponent
                             }
                             else
                             {
-                                ObjCreateParams.DestinationFileNameWithoutExtension = f_CalendarObj.Subject;
+                                ObjCreateParams.DestinationFileNameWithoutExtension = RemoveInvalidCharsFromFileName(f_CalendarObj.Subject);
                             }
                             if(Common.IsDemoVersion)
                             {
@@ -828,7 +828,7 @@ namespace RalneLio.Tools.OutlookComponent
                             }
                             else
                             { 
-                                ObjCreateParams.DestinationFileNameWithoutExtension = f_NoteObj.Subject;
+                                ObjCreateParams.DestinationFileNameWithoutExtension = RemoveInvalidCharsFromFileName(f_NoteObj.Subject);
                             }
 
                             if (Common.IsDemoVersion)
