@@ -32,6 +32,11 @@ namespace Tests.Common
             Assert.Equal(4, objDict.Count);
             Assert.False(objDict.ContainsKey(3));
 
+            // A key held by a later dictionary is refused, though an earlier one has room.
+            objDict.Add(5, "again");
+            Assert.Equal(4, objDict.Count);
+            Assert.Equal("v5", objDict[5]);
+
             // The freed place in the second dictionary takes the next key.
             objDict.Add(6, "v6");
             Assert.Equal(5, objDict.Count);

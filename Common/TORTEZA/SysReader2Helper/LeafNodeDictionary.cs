@@ -221,15 +221,15 @@ namespace TORTEZA.SysReader2Helper
 
                 lock (lockObject)
                 {
+                    // A key already held by any of the dictionaries, full or not, ends the add
+                    // with ArgumentException, which skips the count increment and is logged by the
+                    // outer catch.
+                    if (ContainsKey(key))
+                    {
+                        throw new ArgumentException("An item with the same key has already been added.");
+                    }
                     for (iCounter = 0; iCounter < m_DictArrList.Length; iCounter++)
                     {
-                        // A key already held by this dictionary, full or not, ends the add with
-                        // ArgumentException, which skips the count increment and is logged by the
-                        // outer catch.
-                        if (m_DictArrList[iCounter].ContainsKey(key))
-                        {
-                            throw new ArgumentException("An item with the same key has already been added.");
-                        }
                         // The first dictionary with fewer than MAX_LIMIT entries takes the pair;
                         // once dictionary 0 holds 20,000,000 entries, the next key goes to
                         // dictionary 1. If every dictionary is full, the loop ends without adding
